@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using Shared;
+
+public class DriverData
+{
+	public int Position;
+
+	public string Name;
+
+	public int Laps;
+
+	public int Sector;
+
+	public float DistanceIntoLap;
+
+	public float GapBehind;
+
+	public float BestLap;
+
+	public float BestS1;
+
+	public float BestS2;
+
+	public float BestS3;
+
+	public float LastLap;
+
+	public float LastS1;
+
+	public float LastS2;
+
+	public float LastS3;
+
+	public float CurrS1;
+
+	public float CurrS2;
+
+	public float CurrS3;
+}
+
+public class SessionLapData
+{
+	public float BestLap;
+
+	public float BestS1;
+
+	public float BestS2;
+
+	public float BestS3;
+
+	public int CurrentSession;
+}
+
+public class StandingsDataHelper
+{
+	public StandingsDataHelper()
+	{
+	}
+
+	/// <summary>
+	/// Index 0 is the leader and gets no gap. Session type 2 shows the raw gap; other types show
+	/// the best-lap difference to the leader, e.g. 92.512 - 91.800 gives "+0.712", or empty if
+	/// either driver has no best lap yet.
+	/// </summary>
+	public static string GetGapForSession(int driverIndex)
+	{
+		string str;
+		if (driverIndex == 0)
+		{
+			return string.Empty;
+		}
+		DriverData item = StandingsDataHelper.StandingsData[driverIndex];
+		switch (DataAccessor.SessionType)
+		{
+			case 2:
+				{
+					str = item.GapBehind.ToString("0.###");
+					break;
+				}
+			default:
+				{
+					DriverData item1 = StandingsDataHelper.StandingsData[0];
+					if (item1.BestLap > 0f && item.BestLap > 0f)
+					{
+						str = (item.BestLap - item1.BestLap).ToString("+#0.000");
+					}
+					else
+					{
+						str = string.Empty;
+					}
+					break;
+				}
+		}
+		return str;
+	}
+
+	/// <summary>
+	/// Expects records split by '@' with a first entry that is skipped, and 14 '|'-separated fields
+	/// per record; a missing field or bad number throws and leaves StandingsData unchanged.
+	/// </summary>
+	public static void ParseStandingsData(string standingsString)
+	{
+		if (standingsString == string.Empty || standingsString == null)
+		{
+			return;
+		}
+		// Session bests reset to float.MaxValue whenever the session type changes, so any first
+		// positive time replaces them.
+		if (StandingsDataHelper.sessionData == null || StandingsDataHelper.sessionData.CurrentSession != DataAccessor.SessionType)
+		{
+			StandingsDataHelper.sessionData = new SessionLapData()
+			{
+				BestLap = 3.40282347E+38f,
+				BestS1 = 3.40282347E+38f,
+				BestS2 = 3.40282347E+38f,
+				BestS3 = 3.40282347E+38f
+			};
+			StandingsDataHelper.sessionData.CurrentSession = DataAccessor.SessionType;
+		}
+		List<DriverData> driverDatas = new List<DriverData>();
+		string[] strArrays = standingsString.Split(new char[] { '@' });
+		for (int i = 1; i < (int)strArrays.Length; i++)
+		{
+			DriverData driverData = new DriverData();
+			string[] strArrays1 = strArrays[i].Split(new char[] { '|' });
+			driverData.Position = int.Parse(strArrays1[0]);
+			driverData.Name = strArrays1[1];
+			driverData.Laps = int.Parse(strArrays1[2]);
+			driverData.Sector = int.Parse(strArrays1[3]);
+			driverData.DistanceIntoLap = float.Parse(strArrays1[4]);
+			driverData.GapBehind = float.Parse(strArrays1[5]);
+			driverData.BestLap = float.Parse(strArrays1[6]);
+			driverData.BestS1 = float.Parse(strArrays1[7]);
+			// Sector 2 arrives as a cumulative split and is turned into a sector time; e.g. best
+			// split 61.2 with S1 30.0 gives S2 31.2, and S3 = lap - S2 - S1.
+			driverData.BestS2 = float.Parse(strArrays1[8]) - driverData.BestS1;
+			driverData.BestS3 = driverData.BestLap - driverData.BestS2 - driverData.BestS1;
+			driverData.CurrS1 = float.Parse(strArrays1[9]);
+			// CurrS3 is never set here, so it stays 0 and the BestS3 update below never fires.
+			driverData.CurrS2 = float.Parse(strArrays1[10]) - driverData.CurrS1;
+			driverData.LastLap = float.Parse(strArrays1[11]);
+			driverData.LastS1 = float.Parse(strArrays1[12]);
+			driverData.LastS2 = float.Parse(strArrays1[13]) - driverData.LastS1;
+			driverData.LastS3 = driverData.LastLap - driverData.LastS2 - driverData.LastS1;
+			driverDatas.Add(driverData);
+			// Zero or negative times mean no time set and are ignored when updating session bests.
+			if (driverData.LastLap > 0f && driverData.LastLap < StandingsDataHelper.sessionData.BestLap)
+			{
+				StandingsDataHelper.sessionData.BestLap = driverData.LastLap;
+			}
+			if (driverData.CurrS1 > 0f && driverData.CurrS1 < StandingsDataHelper.sessionData.BestS1)
+			{
+				StandingsDataHelper.sessionData.BestS1 = driverData.CurrS1;
+			}
+			if (driverData.CurrS2 > 0f && driverData.CurrS2 < StandingsDataHelper.sessionData.BestS2)
+			{
+				StandingsDataHelper.sessionData.BestS2 = driverData.CurrS2;
+			}
+			if (driverData.CurrS3 > 0f && driverData.CurrS3 < StandingsDataHelper.sessionData.BestS3)
+			{
+				StandingsDataHelper.sessionData.BestS3 = driverData.CurrS3;
+			}
+		}
+		// Records may arrive in any order; sorting by position makes index 0 the leader that
+		// GetGapForSession relies on.
+		driverDatas.Sort((DriverData x, DriverData y) => x.Position.CompareTo(y.Position));
+		StandingsDataHelper.StandingsData = driverDatas;
+	}
+
+	public static SessionLapData sessionData;
+
+	public static List<DriverData> StandingsData = new List<DriverData>();
+}

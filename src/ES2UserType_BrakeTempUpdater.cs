@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class ES2UserType_BrakeTempUpdater : ES2Type
+{
+
+	public ES2UserType_BrakeTempUpdater() : base(typeof(BrakeTempUpdater)){}
+
+	public override void Write(object obj, ES2Writer writer)
+	{
+		// Writes through the shared text-data layout.
+		UpdateTextDataSaver.Write( obj, writer);
+	}
+
+	public override object Read(ES2Reader reader)
+	{
+		BrakeTempUpdater component = ES2Type.GetOrCreate<BrakeTempUpdater>();
+		Read(reader, component);
+		return component;
+	}
+
+	public override void Read(ES2Reader reader, object c)
+	{
+		UpdateTextDataSaver.Read( reader, c);
+	}
+}

@@ -1,0 +1,26 @@
+public class GameItemData 
+{
+
+    public string Name;
+
+    public delegate void SelectedChangedDelegate(bool val);
+    public SelectedChangedDelegate selectedChanged;
+
+    private bool _selected;
+    public bool Selected
+    {
+        get { return _selected; }
+        set
+        {
+            if (_selected != value)
+            {
+                _selected = value;
+
+                if (selectedChanged != null)
+                {
+                    selectedChanged(_selected);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+	
+	public class IntervalsEdit : MonoBehaviour
+	{
+		public Toggle ShowPlayerToggle;
+		public Toggle ColourAheadBehindToggle;
+		public InputField NumPlacesInput;
+		public Dropdown PrecisionDropDown;
+		
+
+		private IntervalsUpdater GetIntervalsUpdater()
+		{
+			return EditMenuController.currSelectedItem.GetComponentInChildren<IntervalsUpdater> ();
+		}
+
+		void OnEnable() 
+		{
+			IntervalsUpdater intv = GetIntervalsUpdater();
+
+			ShowPlayerToggle.isOn = intv.bShowPlayer;
+			ColourAheadBehindToggle.isOn = intv.bColourAheadBehind;
+			NumPlacesInput.text = intv.ShowNumPlaces.ToString();
+			PrecisionDropDown.value = (intv.PrecisionPlaces - 1);
+		}
+
+		void OnDisable() 
+		{
+			IntervalsUpdater intv = GetIntervalsUpdater();
+
+			intv.bShowPlayer = ShowPlayerToggle.isOn;
+			intv.bColourAheadBehind = ColourAheadBehindToggle.isOn;
+			// int.Parse throws on empty text; OnEndEditNumPlaces clamps the field to 1..50
+			// beforehand.
+			intv.ShowNumPlaces = int.Parse(NumPlacesInput.text);
+
+			// enums from 1 to 6 - adjust to work properly with property
+			intv.PrecisionPlaces = (PrecisionDropDown.value + 1);
+		}
+
+		// Called by unity outside editor (Butto)
+		public void OnEndEditNumPlaces(string value)
+		{
+			// ===========================
+			// validate for numerical formatting in drop downs
+			// ===========================
+			int intVal = int.Parse(value);
+			
+			// lower limit
+			if (intVal < 1)
+			{
+				intVal = 1;
+				NumPlacesInput.text = intVal.ToString();
+			}
+			// upper limit
+			if (intVal > 50)
+			{
+				intVal = 50;
+				NumPlacesInput.text = intVal.ToString();
+			}
+		}
+	}

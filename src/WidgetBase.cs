@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Compatability lists the games this widget supports.
+/// </summary>
+public class WidgetBase : MonoBehaviour
+{
+	public List<Shared.GameType> Compatability;
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WidgetRotator : EditButtonBase
+{
+    public void Update()
+    {
+        bool bDisable = false;
+        // Clickable only with a selection whose WidgetDetails allows rotation.
+        if (EditMenuController.currSelectedItem != null && EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanRotate)
+        {
+            bDisable = true;
+        }
+        gameObject.GetComponent<Button>().interactable = bDisable;
+    }
+
+	public void RotateSelectedWidget()
+	{
+		if (EditMenuController.currSelectedItem == null)
+		{
+			return;
+		}
+		GameObject obj = EditMenuController.currSelectedItem as GameObject;
+		// Cycles 0→90→180→270→0 in quarter turns. Any angle not landing exactly on one of those
+		// integers after truncation is left unrotated.
+		int quat = (int)obj.transform.localRotation.eulerAngles.z;
+		if (quat == 0)
+		{
+			obj.transform.localRotation = Quaternion.Euler(0, 0, 90);
+		}
+		else if (quat == 90)
+		{
+			obj.transform.localRotation = Quaternion.Euler(0, 0, 180);
+		}
+		else if (quat == 180)
+		{
+			obj.transform.localRotation = Quaternion.Euler(0, 0, 270);
+		}
+		else if (quat == 270)
+		{
+			obj.transform.localRotation = Quaternion.Euler(0, 0, 0);
+		}
+	}
+}
