@@ -228,6 +228,11 @@ public class Client
         }
     }
 
+    public NetOutgoingMessage CreateMessage()
+    {
+        return m_client.CreateMessage();
+    }
+
     public void SendMessage(ref NetOutgoingMessage message)
     {
         // While no connection exists, messages are dropped rather than queued.

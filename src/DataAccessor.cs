@@ -49,7 +49,7 @@ public static class DataAccessor
 		uDataMap.Version = version;
 		uDataMapLastSync = uDataMap;
 
-		var msg = new NetOutgoingMessage();
+		var msg = Main.m_Client.CreateMessage();
 		// The snapshot is written, not the live map, so getters that fire later in the frame
 		// cannot change what was sent.
 		UpdateDataMapNet.WriteMessage(ref msg, ref uDataMapLastSync);

@@ -152,7 +152,8 @@ public class Main : MonoBehaviour
             m_Client.Quit();
             m_Client = null;
 
-            if (Client.Mode != eClientMode.Search)
+            // Search mode is Discover: server mode without a direct address.
+            if (Client.Mode != Client.ClientMode.Server || Client.bDirectConnect)
             {
                 return;
             }

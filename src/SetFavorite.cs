@@ -16,7 +16,7 @@ public class SetFavorite : MonoBehaviour {
 	void Update()
 	{
 		// A favourite needs a loaded dashboard, a running game and a known car.
-		if (SaveLoadLayout.DashboardFilename == string.Empty || Global.RunningGame == Global.GameFlag.None || DataAccessor.CarModel == string.Empty)
+		if (SaveLoadLayout.DashboardFilename == string.Empty || Global.RunningGame == Shared.GameType.None || DataAccessor.CarModel == string.Empty)
 		{
 			SetAsFavButton.interactable = false;
 			DashText.text = "None";

@@ -8,6 +8,20 @@ namespace Shared
         public float DeltaFront;
     }
 
+    public struct WorkingData
+    {
+        public List<DriverInfo> DriverInfoList;
+        public int SectorMaxIndex;
+        public float[] CurrentLapSectors;
+        public float[] SessionBestLapSectors;
+        public float[] PlayerCoordinates;
+        public float TrackLength;
+        public float DistanceIntoLap;
+        public float DistanceIntoLapMeters;
+        public int InPitLane;
+        public bool LapValid;
+    }
+
     public static class InitWorkingData
     {
         public static void Init(ref WorkingData workingDataRef)

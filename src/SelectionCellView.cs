@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.UI;
+using EnhancedUI.EnhancedScroller;
+
+/// <summary>
+/// One row of the dashboard selection list: the dashboard's picture and description, with the
+/// panel colour following the data's Selected flag.
+/// </summary>
+public class SelectionCellView : EnhancedScrollerCellView
+{
+    private SelectionData _data;
+    public Image selectionPanel;
+    public Color selectedColor;
+    public Color unSelectedColor;
+
+    public Image SelectionImage;
+    public Text DescriptionText;
+
+    public delegate void SelectedDelegate(EnhancedScrollerCellView cellView);
+    public SelectedDelegate selected;
+
+    public int DataIndex { get; private set; }
+
+    private void OnDestroy()
+    {
+        if (_data != null)
+            _data.selectedChanged = null;
+    }
+
+    public void SetData(int dataIndex, SelectionData data)
+    {
+        if (_data != null)
+            _data.selectedChanged = null;
+
+        DataIndex = dataIndex;
+        _data = data;
+
+        DescriptionText.text = data.Description;
+        SelectionImage.sprite = Resources.Load<Sprite>(data.ImagePath);
+
+        _data.selectedChanged = SelectedChanged;
+        SelectedChanged(data.Selected);
+    }
+
+    private void SelectedChanged(bool selected)
+    {
+        selectionPanel.color = selected ? selectedColor : unSelectedColor;
+    }
+
+    public void OnSelected()
+    {
+        if (selected != null)
+            selected(this);
+    }
+}

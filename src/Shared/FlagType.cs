@@ -1,0 +1,14 @@
+namespace Shared
+{
+	/// <summary>
+	/// The flag shown to the driver; sent as one byte (MessageUpdate).
+	/// </summary>
+	public enum FlagType
+	{
+		None,
+		Yellow,
+		Blue,
+		Black,
+		White
+	}
+}
