@@ -32,6 +32,7 @@ namespace Host
 			Player.Reset("Base");
 			Directory.CreateDirectory(Application.persistentDataPath);
 			Scenes.Attach();
+			Widgets.Register();
 			Player.Build(Scenes.BuildBase);
 			Frames(5);
 		}
@@ -178,8 +179,11 @@ namespace Host
 			Type t = c.GetType();
 			if (c is Transform tr)
 			{
-				if (tr.GetComponent("WidgetDetails") != null)
-					sb.AppendFormat(CultureInfo.InvariantCulture, " pos={0} scale={1} rot={2:0.#}", Fmt(tr.localPosition), Fmt(tr.localScale), tr.localEulerAngles.z);
+				// A widget's place always; elsewhere a scale or rotation that is not the identity.
+				bool widget = tr.GetComponent("WidgetDetails") != null;
+				if (widget) sb.Append(" pos=").Append(Fmt(tr.localPosition));
+				if (widget || tr.localScale != Vector3.one) sb.Append(" scale=").Append(Fmt(tr.localScale));
+				if (widget || tr.localEulerAngles.z != 0) sb.AppendFormat(CultureInfo.InvariantCulture, " rot={0:0.#}", tr.localEulerAngles.z);
 				return sb.ToString();
 			}
 			if (c is Behaviour b && !b.enabled) return " [" + t.Name + " off]";

@@ -31,6 +31,7 @@ namespace Host
 			switch (name)
 			{
 				case "MainMenu": MainMenuScene.Create(); break;
+				case "DashboardEditor": DashboardScene.Create(); break;
 			}
 		}
 	}
