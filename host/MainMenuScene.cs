@@ -16,8 +16,8 @@ namespace Host
 			BuildHints(root);
 			BuildStandings(root);
 			BuildSelection(root);
-			BuildMenus(root);
 			BuildStore(root);
+			BuildMenus(root);
 		}
 
 		static partial void BuildSettings(Transform root);
@@ -35,6 +35,7 @@ namespace Host
 			connect.PortInput.text = "9999";
 			connect.IPAddressInput.text = "127.0.0.1";
 			connect.IPAddressInput.interactable = false;
+			connect.ConnectModeDropdown.captionText = Build.Object("Label", connect.ConnectModeDropdown.transform).AddComponent<Text>();
 			connect.ConnectModeDropdown.AddOptions(new List<string> { "Discover", "Direct", "pCars UDP" });
 			connect.ConnectModeDropdown.onValueChanged.AddListener(connect.OnAutoConnectModeChange);
 			connect.AutoConnectToggle.onValueChanged.AddListener(connect.OnAutoConnectChange);

@@ -89,9 +89,9 @@ public class Main : MonoBehaviour
 
         Application.logMessageReceived += HandleLog;
 
-        // The old error log is removed on each start, so the file holds errors from the current
-        // session only.
-        string errorLogFilePath = Application.persistentDataPath + "/ErrorLog.txt";
+        // The old error log (the file HandleLog saves) is removed on each start, so the file holds
+        // the last error of the current session only.
+        string errorLogFilePath = Application.persistentDataPath + "/errorlog";
         if (File.Exists(errorLogFilePath))
         {
             File.Delete(errorLogFilePath);
