@@ -19,7 +19,11 @@ namespace Host
 		public static void BuildBase()
 		{
 			GameObject main = Build.Object("Main");
-			main.AddComponent<Main>();
+			Main m = Build.Fill(main.AddComponent<Main>());
+			m.BetaObject.SetActive(false);
+			DemoObject demo = Build.Fill(m.DemoObject.AddComponent<DemoObject>());
+			demo.DemoCanvas.gameObject.SetActive(false);
+			Build.Fill(demo.DemoCanvas.gameObject.AddComponent<DemoTransition>()).DemoText.text = "DEMO";
 			main.AddComponent<DashpanelStore>();
 			main.AddComponent<ContextController>();
 			Build.Add<ES2Init>("ES2Init");

@@ -9,6 +9,9 @@ public class MenuCloser : MonoBehaviour
 
 	private int myDepth;
 
+	// frame in which the menu key last closed a menu: a lower menu updated later in that frame is then the top one
+	private static int closedFrame = -1;
+
 	/// <summary>
 	/// Each opened menu takes the next depth and becomes the top one. Widget touch stays off until
 	/// every menu has closed and the depth returns to 0.
@@ -32,8 +35,11 @@ public class MenuCloser : MonoBehaviour
 	void Update()
 	{
 		// Only the top-most menu reacts to the menu key, so one press closes one level.
-		if (InputHelper.IsMenuKeyDown() && myDepth == MaxDepth)
+		if (InputHelper.IsMenuKeyDown() && myDepth == MaxDepth && closedFrame != Time.frameCount)
+		{
+			closedFrame = Time.frameCount;
 			CloseMenu ();
+		}
 	}
 
 	public void CloseMenu()

@@ -1,0 +1,131 @@
+using System.Linq;
+using Host;
+using Shared;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Issue 11: the main menu's panels and navigation, the store and demo mode.</summary>
+public class MenuTests
+{
+	const string Cells = "MainMenu/Store/Items/myScroller/Container";
+
+	static string[] Scenes() => Enumerable.Range(0, SceneManager.sceneCount).Select(i => SceneManager.GetSceneAt(i).name).ToArray();
+
+	static string[] Products() => App.Find(Cells).GetComponentsInChildren<ItemCellView>().Select(c => c.nameText.text).ToArray();
+
+	static bool DemoShown() => GameObject.Find("Main/DemoObject/DemoCanvas") != null;
+
+	[Fact]
+	public void PanelsOpenAndTheBackKeyClosesTheTopOneThenQuits()
+	{
+		var app = new App();
+		app.Start(TestData.NewFolder());
+		app.Run("call MainMenu/DemoInfo DemoInfo.OnOkButton");
+		app.Run("call MainMenu/Buttons/StoreButton MenuEnabler.Toggle");
+		app.Run("call MainMenu/Buttons/SettingsButton MenuEnabler.Toggle");
+		app.Run("call MainMenu/Store StoreGui.ShowInfoList");
+		Assert.Equal(3, MenuCloser.MaxDepth);
+
+		app.Run("key Escape");
+		Assert.Null(GameObject.Find("MainMenu/Store/WidgetInfoScreen"));
+		Assert.NotNull(GameObject.Find("MainMenu/Settings"));
+		app.Run("key Escape");
+		Assert.Null(GameObject.Find("MainMenu/Settings"));
+		Assert.NotNull(GameObject.Find("MainMenu/Store"));
+		app.Run("key Escape");
+		Assert.Null(GameObject.Find("MainMenu/Store"));
+		Assert.False(app.Quitting);
+
+		app.Run("key Escape");
+		Assert.True(app.Quitting);
+		app.Quit();
+	}
+
+	[Fact]
+	public void MainMenuButtonAndNavigatorGoBackToTheMainMenu()
+	{
+		var app = new App();
+		app.Start(TestData.NewFolder());
+		GameObject menu = GameObject.Find("MainMenu");
+		app.Run("call MainMenu MainMenu.OpenSimracingSelection");
+		app.Frames(2);
+		Assert.Equal(new[] { "Base", "MainMenu" }, Scenes());
+		Assert.True(menu == null);
+
+		app.Run("call Main ContextController.LoadScene DashboardEditor");
+		Assert.Equal(new[] { "Base", "DashboardEditor" }, Scenes());
+		Build.Object("Navigator").AddComponent<DefaultSceneNavigator>();
+		app.Run("key Escape");
+		app.Frames(2);
+		Assert.Equal(new[] { "Base", "MainMenu" }, Scenes());
+		app.Quit();
+	}
+
+	[Fact]
+	public void StoreListsTheProductsAndAFailedPurchaseUnlocksNothing()
+	{
+		var app = new App();
+		app.Start(TestData.NewFolder());
+		Main.SetRunningGame(GameType.AssettoCorsa);
+		app.Frames(1);
+		Assert.True(DemoShown());
+
+		app.Run("call MainMenu/Buttons/StoreButton MenuEnabler.Toggle");
+		Assert.Equal(new[] { "ac_unlock", "cmasters_unlock", "pcars_unlock", "rfactor_unlock", "simbin_s3s_unlock" }, Products());
+		app.Run("call " + Cells + "/ItemCellView0 ItemCellView.OnSelected");
+		Assert.StartsWith("Product ac_unlock", App.Find("MainMenu/Store/descriptionText").GetComponent<Text>().text);
+		app.Run("call MainMenu/Store StoreGui.BuySelectedProduct");
+
+		Assert.Contains("Purchasing product: 'ac_unlock'\r\nPurchase Failed!", Main.ClientLog);
+		Assert.Equal(5, Products().Length);
+		Assert.False(Main.bFullDataMode);
+		Assert.True(DemoShown());
+		app.Quit();
+	}
+
+	[Fact]
+	public void APurchaseThatSucceedsRefreshesTheListAndTurnsOnFullData()
+	{
+		var app = new App();
+		app.Start(TestData.NewFolder());
+		Main.SetRunningGame(GameType.AssettoCorsa);
+		app.Run("call MainMenu/Buttons/StoreButton MenuEnabler.Toggle");
+		app.Run("call " + Cells + "/ItemCellView0 ItemCellView.OnSelected");
+		UnityPurchasing.SucceedNextPurchase("ac_unlock");
+		app.Run("call MainMenu/Store StoreGui.BuySelectedProduct");
+
+		Assert.DoesNotContain("ac_unlock", Products());
+		Assert.True(Main.bFullDataMode);
+		Assert.False(DemoShown());
+		app.Quit();
+	}
+
+	[Fact]
+	public void EachGameNeedsItsProductAndNothingCountsWhileTheStoreIsNotInitialised()
+	{
+		var app = new App();
+		app.Start(TestData.NewFolder());
+		GameType[] free = { GameType.None, GameType.iRacing, GameType.LFS, GameType.BeamNG };
+		foreach (GameType game in System.Enum.GetValues(typeof(GameType)))
+			Assert.Equal(free.Contains(game), Main.Store.ShouldRunInFullDataMode(game));
+
+		UnityPurchasing.SucceedNextPurchase("cmasters_unlock");
+		Main.Store.PurchaseProduct("cmasters_unlock");
+		UnityPurchasing.SucceedNextPurchase("pcars_unlock");
+		Main.Store.PurchaseProduct("pcars_unlock");
+		Assert.True(Main.Store.ShouldRunInFullDataMode(GameType.F1_2017));
+		Assert.True(Main.Store.ShouldRunInFullDataMode(GameType.DirtSeries));
+		Assert.True(Main.Store.ShouldRunInFullDataMode(GameType.PCARS_UDP));
+		Assert.False(Main.Store.ShouldRunInFullDataMode(GameType.AssettoCorsa_UDP));
+		Assert.False(Main.Store.ShouldRunInFullDataMode(GameType.rF2));
+
+		Main.Store.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
+		Assert.Contains("Billing disabled!", Main.ClientLog);
+		Assert.False(Main.Store.ShouldRunInFullDataMode(GameType.F1_2017));
+		Assert.True(Main.Store.ShouldRunInFullDataMode(GameType.LFS));
+		app.Quit();
+	}
+}
