@@ -3,6 +3,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -22,6 +23,15 @@ namespace Host
 			return Fill(Object(name, parent, active).AddComponent<T>());
 		}
 
+		/// <summary>An engine control as the editor creates it: a dropdown shows its choice in a
+		/// "Label" text.</summary>
+		static Component Control(GameObject go, Type type)
+		{
+			Component c = go.AddComponent(type);
+			if (c is Dropdown d) d.captionText = Object("Label", go.transform).AddComponent<Text>();
+			return c;
+		}
+
 		/// <summary>Fills the project script's null public fields of engine types: a GameObject or
 		/// engine component becomes a child object named after the field, art a blank placeholder.
 		/// Fields of the project's own script types are wired by the scene code.</summary>
@@ -36,7 +46,7 @@ namespace Host
 					if ((UnityEngine.Object)f.GetValue(c) != null) continue;
 					if (ft == typeof(GameObject)) f.SetValue(c, Object(f.Name, c.transform));
 					else if (ft == typeof(Transform)) f.SetValue(c, Object(f.Name, c.transform).transform);
-					else if (typeof(Component).IsAssignableFrom(ft)) f.SetValue(c, Object(f.Name, c.transform).AddComponent(ft));
+					else if (typeof(Component).IsAssignableFrom(ft)) f.SetValue(c, Control(Object(f.Name, c.transform), ft));
 					else f.SetValue(c, Resources.Load(f.Name, ft));
 				}
 			}

@@ -216,7 +216,11 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				foreach (Transform child in go.transform) DestroyNow(child.gameObject);
-				foreach (Component c in go.m_Components.ToArray()) Retire(c);
+				// As the engine does: every script is disabled, then every one destroyed, and only
+				// then are the components gone, so a script's OnDisable still finds its siblings.
+				Component[] components = go.m_Components.ToArray();
+				foreach (Component c in components) Disable(c);
+				foreach (Component c in components) Retire(c);
 				go.transform.m_Parent?.m_Children.Remove(go.transform);
 				go.m_Scene?.roots.Remove(go);
 				go.m_Destroyed = true;
@@ -224,17 +228,22 @@ namespace UnityEngine
 			else if (obj is Component comp)
 			{
 				if (comp is Transform) { DestroyNow(comp.gameObject); return; }
+				Disable(comp);
 				Retire(comp);
 				comp.m_GameObject?.m_Components.Remove(comp);
 			}
 			else obj.m_Destroyed = true;
 		}
 
+		static void Disable(Component c)
+		{
+			if (c is MonoBehaviour b && b.m_Live) { b.m_Live = false; Call(b, "OnDisable", null); }
+		}
+
 		static void Retire(Component c)
 		{
 			if (c is MonoBehaviour b)
 			{
-				if (b.m_Live) { b.m_Live = false; Call(b, "OnDisable", null); }
 				if (b.m_Awoken) Call(b, "OnDestroy", null);
 				b.StopAllCoroutines();
 				b.CancelInvoke();
