@@ -77,7 +77,7 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Component> m_Components = new List<Component>();
 		[NonSerialized] internal Transform m_Transform;
 		[NonSerialized] internal SceneData m_Scene;
-		[NonSerialized] internal bool m_IsAsset;
+		[NonSerialized] internal bool m_IsAsset, m_Dying;
 		[NonSerialized] bool m_Active = true;
 		public string tag = "Untagged";
 		public int layer;
@@ -123,7 +123,7 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public Scene scene => new Scene(m_Scene);
 		public bool activeSelf => m_Active;
-		public bool activeInHierarchy => !m_Destroyed && m_Active && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy => !m_Destroyed && !m_Dying && m_Active && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
 		public bool isStatic;
 
 		public void SetActive(bool value)

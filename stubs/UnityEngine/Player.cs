@@ -215,15 +215,17 @@ namespace UnityEngine
 			if ((object)obj == null || obj.m_Destroyed) return;
 			if (obj is GameObject go)
 			{
-				foreach (Transform child in go.transform) DestroyNow(child.gameObject);
-				// As the engine does: every script is disabled, then every one destroyed, and only
-				// then are the components gone, so a script's OnDisable still finds its siblings.
-				Component[] components = go.m_Components.ToArray();
+				// As the engine does: the whole tree goes inactive, every script is disabled, then every
+				// one destroyed, and only then are the components gone, so a script's OnDisable still
+				// finds its siblings and nothing in the tree is enabled again meanwhile.
+				GameObject[] tree = Walk(go).ToArray();
+				foreach (GameObject g in tree) g.m_Dying = true;
+				Component[] components = tree.SelectMany(g => g.m_Components).ToArray();
 				foreach (Component c in components) Disable(c);
 				foreach (Component c in components) Retire(c);
 				go.transform.m_Parent?.m_Children.Remove(go.transform);
 				go.m_Scene?.roots.Remove(go);
-				go.m_Destroyed = true;
+				foreach (GameObject g in tree) g.m_Destroyed = true;
 			}
 			else if (obj is Component comp)
 			{
