@@ -1,6 +1,6 @@
 // What a new process gives the program: every static field of the project and the stand-ins at its
-// first value. A run starts once per process; tests start many runs in one, so each start runs the
-// type initializers again (a type without one gets its fields cleared).
+// first value. A run starts once per process; tests start many runs in one, so each start clears the
+// fields and runs the type initializers again.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -9,17 +9,14 @@ namespace Host
 {
 	static class StaticState
 	{
-		public static void Restore(Assembly assembly)
+		public static unsafe void Restore(Assembly assembly)
 		{
 			foreach (Type t in assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
 			{
-				if (t.TypeInitializer != null)
-				{
-					t.TypeInitializer.Invoke(null, null);
-					continue;
-				}
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				// Reflection's Invoke does not run a type initializer a second time: it is called directly.
+				if (t.TypeInitializer != null) ((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())();
 			}
 		}
 	}

@@ -41,7 +41,7 @@ public class ContextController : MonoBehaviour {
     /// <summary>
     /// Swaps the single additive scene at index 1 for Scene, keeping the root scene loaded.
     /// </summary>
-    void LoadScene(string Scene)
+    public void LoadScene(string Scene)
     {
         UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(UnityEngine.SceneManagement.SceneManager.GetSceneAt(1).name);
         UnityEngine.SceneManagement.SceneManager.LoadScene(Scene, UnityEngine.SceneManagement.LoadSceneMode.Additive);

@@ -6,8 +6,8 @@ public class RootPersist : MonoBehaviour
 	{
 		ES2Writer writer = WidgetPersistence.writer;
 		writer.Write<GameObject>(RootObject, "Root");
-		// Only the page count is stored; on load the pages are created empty and filled by the
-		// root read.
+		// Only the page count is stored; on load the pages the scene lacks are created empty and
+		// filled by the root read.
 		writer.Write<int>(PageController.Pages.Count, "PageCount");
 	}
 
@@ -25,7 +25,7 @@ public class RootPersist : MonoBehaviour
 		//add them
 		PageController PageController = RootObject.GetComponent<PageController>();
 		// Runs after the root is read, and Init then sorts the pages and shows the first one.
-		PageController.CreatePages(RootObject, pageCount);
+		PageController.CreatePages(RootObject, pageCount - PageController.Pages.Count);
 	}
 
 }

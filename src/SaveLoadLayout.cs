@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Start reads the static DashboardFilename, which is set before this scene starts. An empty name
@@ -131,6 +133,22 @@ public class SaveLoadLayout : MonoBehaviour {
 		
 		SavedMessage.SaveMessageString = "Saved File: " + DashboardFilename;
 		SavedMessageObject.SetActive(true);
+	}
+	
+	/// <summary>
+	/// The save dialog's save button: the name typed in the dialog, with the layout extension, becomes
+	/// the dashboard's file name when such a file can be created in the save folder.
+	/// </summary>
+	public void SaveDialogButton()
+	{
+		string fileName = SaveDialog.GetComponentInChildren<InputField>().text + DashFileHelper.Extention;
+		Directory.CreateDirectory(DashFileHelper.DashSavePath);
+		if (DashFileHelper.CanCreateFile(DashFileHelper.DashSavePath + fileName))
+		{
+			SaveDialog.SetActive(false);
+			DashboardFilename = fileName;
+			SaveLayout();
+		}
 	}
 	
 	public static bool LayoutExists()

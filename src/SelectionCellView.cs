@@ -15,6 +15,7 @@ public class SelectionCellView : EnhancedScrollerCellView
 
     public Image SelectionImage;
     public Text DescriptionText;
+    public GameObject DeleteButton;
 
     public delegate void SelectedDelegate(EnhancedScrollerCellView cellView);
     public SelectedDelegate selected;
@@ -36,7 +37,10 @@ public class SelectionCellView : EnhancedScrollerCellView
         _data = data;
 
         DescriptionText.text = data.Description;
-        SelectionImage.sprite = Resources.Load<Sprite>(data.ImagePath);
+        // A saved dashboard's preview is a file beside it; a built-in one's is a resource. Only saved
+        // dashboards can be deleted.
+        SelectionImage.sprite = data.bUserDashboard ? DashFileHelper.LoadSprite(data.ImagePath) : Resources.Load<Sprite>(data.ImagePath);
+        DeleteButton.SetActive(data.bUserDashboard);
 
         _data.selectedChanged = SelectedChanged;
         SelectedChanged(data.Selected);
@@ -51,5 +55,11 @@ public class SelectionCellView : EnhancedScrollerCellView
     {
         if (selected != null)
             selected(this);
+    }
+
+    public void OnDelete()
+    {
+        DashFileHelper.DeleteDashboard(_data.SceneName);
+        FindObjectOfType<SelectionController>().LoadScrollList();
     }
 }

@@ -97,6 +97,10 @@ public class SelectionController : MonoBehaviour, IEnhancedScrollerDelegate
         _data.Add(new SelectionData { SceneName = "MultiGauge", bLoadFromEditor = true, Description = "Dynamic Multi Gauge - RPM, Speed, Gear", ImagePath = "SelectionImages/MultiGauge" });
         _data.Add(new SelectionData { SceneName = "Classic RPM", bLoadFromEditor = true, Description = "Dynamic classic RPM Gauge", ImagePath = "SelectionImages/Classic RPM" });
 
+        // The user's saved dashboards follow, each named by its file and shown with its preview.
+        foreach (var dash in DashFileHelper.DashFiles)
+            _data.Add(new SelectionData { SceneName = dash.FileNameNoext + DashFileHelper.Extention, bLoadFromEditor = true, bUserDashboard = true, Description = dash.FileNameNoext, ImagePath = dash.ImageFullPath });
+
         // The delegate must be set before ReloadData, which asks it for the cell count and the
         // cells.
         myScroller.Delegate = this;
@@ -195,15 +199,15 @@ public class SelectionController : MonoBehaviour, IEnhancedScrollerDelegate
         for (var i = 0; i < _data.Count; i++)
             _data[i].Selected = newSelectedIndex == i;
 
-        // Only this branch sets bBuiltInDashboard, telling the editor that DashboardFilename names
-        // a shipped layout and not one saved by the user.
+        // Only this branch sets bBuiltInDashboard, telling the editor whether DashboardFilename names
+        // a shipped layout or one saved by the user.
         SelectionData data = _data[newSelectedIndex];
         if (data.bLoadFromEditor)
         {
             SelectionMenu.bLoadFromEditor = true;
             SelectionMenu.SelectedScene = "DashboardEditor";
             SaveLoadLayout.DashboardFilename = data.SceneName;
-            SaveLoadLayout.bBuiltInDashboard = true;
+            SaveLoadLayout.bBuiltInDashboard = !data.bUserDashboard;
         }
         else
         {
@@ -213,6 +217,8 @@ public class SelectionController : MonoBehaviour, IEnhancedScrollerDelegate
             SaveLoadLayout.bBuiltInDashboard = false;
         }
 
+        // The choice opens at once: the base scene's context controller swaps this menu for it.
+        FindObjectOfType<ContextController>().LoadScene(SelectionMenu.SelectedScene);
     }
 
     #endregion

@@ -12,6 +12,7 @@ public class SelectionData
 	public string Description;
 	public string SceneName;
 	public bool bLoadFromEditor;
+	public bool bUserDashboard;
 
 	public SelectedChangedDelegate selectedChanged;
 

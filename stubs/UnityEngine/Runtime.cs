@@ -140,10 +140,11 @@ namespace UnityEngine
 		/// <summary>stand-in: the folder the build copies src/Resources to.</summary>
 		public static string Folder => Path.Combine(AppContext.BaseDirectory, "Resources");
 		static readonly Dictionary<string, Object> s_Registered = new Dictionary<string, Object>();
+		static readonly Dictionary<string, Object> s_Art = new Dictionary<string, Object>();
 
 		/// <summary>stand-in: the host registers the prefabs a scene would ship with.</summary>
 		public static void Register(string path, Object asset) => s_Registered[path] = asset;
-		internal static void Reset() => s_Registered.Clear();
+		internal static void Reset() { s_Registered.Clear(); s_Art.Clear(); }
 
 		public static Object Load(string path) => Load(path, typeof(Object));
 		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
@@ -154,10 +155,12 @@ namespace UnityEngine
 			if ((type == typeof(TextAsset) || type == typeof(Object)) && File.Exists(file))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
 			if (type == typeof(Object) || type == typeof(GameObject) || type == typeof(TextAsset) || type.IsAbstract) return null;
-			// Art that is not in this repository: a blank placeholder named after the path.
-			var art = (Object)Activator.CreateInstance(type, true);
+			// Art that is not in this repository: a blank placeholder named after the path, one a path and
+			// type, as an asset is loaded once (a shared material's colour reaches all its users).
+			if (s_Art.TryGetValue(type.FullName + ":" + path, out Object art)) return art;
+			art = (Object)Activator.CreateInstance(type, true);
 			art.name = Path.GetFileName(path);
-			return art;
+			return s_Art[type.FullName + ":" + path] = art;
 		}
 		public static T[] LoadAll<T>(string path) where T : Object => s_Registered.Where(p => p.Key.StartsWith(path)).Select(p => p.Value).OfType<T>().ToArray();
 		public static void UnloadUnusedAssets() { }
