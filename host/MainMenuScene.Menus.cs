@@ -1,5 +1,7 @@
-// The MainMenu scene's menu buttons: one MenuEnabler a panel, for each panel of the scene that
-// closes with the back key (a MenuCloser on the panel). Built after the panels, so it finds them all.
+// The MainMenu scene's menu buttons: a MenuEnabler "<Panel>Button" for each panel of the scene that
+// closes with the back key (a MenuCloser on the panel) and has no button of its own.
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Host
@@ -8,11 +10,11 @@ namespace Host
 	{
 		static partial void BuildMenus(Transform root)
 		{
-			Transform buttons = Build.Object("Buttons", root).transform;
-			foreach (Transform panel in root)
+			var opened = new HashSet<GameObject>(root.GetComponentsInChildren<MenuEnabler>(true).Select(e => e.MenuObject));
+			foreach (Transform panel in root.Cast<Transform>().ToList())
 			{
-				if (panel.GetComponent<MenuCloser>() == null) continue;
-				Build.Object(panel.name + "Button", buttons).AddComponent<MenuEnabler>().MenuObject = panel.gameObject;
+				if (panel.GetComponent<MenuCloser>() == null || opened.Contains(panel.gameObject)) continue;
+				Build.Object(panel.name + "Button", root).AddComponent<MenuEnabler>().MenuObject = panel.gameObject;
 			}
 		}
 	}

@@ -1,7 +1,7 @@
 // The MainMenu scene's store panel: the product list (StoreScrollerController with ItemCellView
 // cells), the chosen product's description, and the widget compatibility screen (StoreGui's
-// WidgetInfoScreen: the games list and, for the chosen game, its widgets). Buttons: buy is
-// StoreGui.BuySelectedProduct, info is StoreGui.ShowInfoList, a cell's is its OnSelected.
+// WidgetInfoScreen: the games list and, for the chosen game, its widgets), and the button that opens
+// it. Buttons: buy is StoreGui.BuySelectedProduct, info is StoreGui.ShowInfoList, a cell's is its OnSelected.
 using UnityEngine;
 
 namespace Host
@@ -14,6 +14,7 @@ namespace Host
 		{
 			StoreGui gui = Build.Add<StoreGui>("Store", root, false);
 			gui.gameObject.AddComponent<MenuCloser>();
+			Build.Object("StoreButton", root).AddComponent<MenuEnabler>().MenuObject = gui.gameObject;
 
 			StoreScrollerController items = Build.Add<StoreScrollerController>("Items", gui.transform);
 			items.itemCellViewPrefab = Build.Prefab(null, () =>

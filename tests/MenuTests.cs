@@ -24,8 +24,8 @@ public class MenuTests
 		var app = new App();
 		app.Start(TestData.NewFolder());
 		app.Run("call MainMenu/DemoInfo DemoInfo.OnOkButton");
-		app.Run("call MainMenu/Buttons/StoreButton MenuEnabler.Toggle");
-		app.Run("call MainMenu/Buttons/SettingsButton MenuEnabler.Toggle");
+		app.Run("call MainMenu/StoreButton MenuEnabler.Toggle");
+		app.Run("call MainMenu/SettingsButton MenuEnabler.Toggle");
 		app.Run("call MainMenu/Store StoreGui.ShowInfoList");
 		Assert.Equal(3, MenuCloser.MaxDepth);
 
@@ -73,7 +73,7 @@ public class MenuTests
 		app.Frames(1);
 		Assert.True(DemoShown());
 
-		app.Run("call MainMenu/Buttons/StoreButton MenuEnabler.Toggle");
+		app.Run("call MainMenu/StoreButton MenuEnabler.Toggle");
 		Assert.Equal(new[] { "ac_unlock", "cmasters_unlock", "pcars_unlock", "rfactor_unlock", "simbin_s3s_unlock" }, Products());
 		app.Run("call " + Cells + "/ItemCellView0 ItemCellView.OnSelected");
 		Assert.StartsWith("Product ac_unlock", App.Find("MainMenu/Store/descriptionText").GetComponent<Text>().text);
@@ -92,7 +92,7 @@ public class MenuTests
 		var app = new App();
 		app.Start(TestData.NewFolder());
 		Main.SetRunningGame(GameType.AssettoCorsa);
-		app.Run("call MainMenu/Buttons/StoreButton MenuEnabler.Toggle");
+		app.Run("call MainMenu/StoreButton MenuEnabler.Toggle");
 		app.Run("call " + Cells + "/ItemCellView0 ItemCellView.OnSelected");
 		UnityPurchasing.SucceedNextPurchase("ac_unlock");
 		app.Run("call MainMenu/Store StoreGui.BuySelectedProduct");
@@ -126,6 +126,25 @@ public class MenuTests
 		Assert.Contains("Billing disabled!", Main.ClientLog);
 		Assert.False(Main.Store.ShouldRunInFullDataMode(GameType.F1_2017));
 		Assert.True(Main.Store.ShouldRunInFullDataMode(GameType.LFS));
+		app.Quit();
+	}
+
+	[Fact]
+	public void CompatibilityScreenListsTheGamesAndTheWidgetsOfTheChosenOne()
+	{
+		const string Games = "MainMenu/Store/WidgetInfoScreen/Games/myScroller/Container";
+		var app = new App();
+		app.Start(TestData.NewFolder());
+		app.Run("call MainMenu/StoreButton MenuEnabler.Toggle");
+		app.Run("call MainMenu/Store StoreGui.ShowInfoList");
+		GameItemCellView[] games = App.Find(Games).GetComponentsInChildren<GameItemCellView>();
+		Assert.DoesNotContain(games, g => new[] { "None", "TestData", "RBR", "Grid2" }.Contains(g.nameText.text));
+
+		app.Run("call " + Games + "/" + games.First(g => g.nameText.text == "F1_2017").name + " GameItemCellView.OnSelected");
+		string[] widgets = App.Find("MainMenu/Store/WidgetInfoScreen/Widgets").GetComponentsInChildren<WidgetCompatibilityItemCellView>()
+			.Select(c => c.nameText.text).ToArray();
+		Assert.Contains("Gear", widgets);
+		Assert.DoesNotContain("ABS Active", widgets);
 		app.Quit();
 	}
 }

@@ -20,7 +20,7 @@ public class SettingsTests
 		string dir = TestData.NewFolder();
 		var app = new App();
 		app.Start(dir);
-		app.Run("call MainMenu/Buttons/SettingsButton MenuEnabler.Toggle");
+		app.Run("call MainMenu/SettingsButton MenuEnabler.Toggle");
 		app.Run("pick MainMenu/Settings/SpeedUnitsDropdown MPH");
 		app.Run("pick MainMenu/Settings/TempUnitsDropdown Kelvin");
 		app.Run("pick MainMenu/Settings/PressureUnitsDropdown bar");
@@ -35,7 +35,7 @@ public class SettingsTests
 		app.Start(dir);
 		Assert.Equal(Global.TempUnitE.Kelvin, Global.TempUnits);
 		Assert.True(Global.ErrorLogging);
-		app.Run("call MainMenu/Buttons/SettingsButton MenuEnabler.Toggle");
+		app.Run("call MainMenu/SettingsButton MenuEnabler.Toggle");
 		app.Frames(1);
 		Assert.Equal("MPH", Caption("MainMenu/Settings/SpeedUnitsDropdown"));
 		Assert.Equal("bar", Caption("MainMenu/Settings/PressureUnitsDropdown"));
@@ -128,7 +128,7 @@ public class SettingsTests
 		Debug.LogError("not saved");
 		Assert.False(File.Exists(log));
 
-		app.Run("call MainMenu/Buttons/SettingsButton MenuEnabler.Toggle");
+		app.Run("call MainMenu/SettingsButton MenuEnabler.Toggle");
 		app.Run("toggle MainMenu/Settings/WriteToErrorLogToggle on");
 		app.Run("call MainMenu/Settings GlobalSettingsMenu.SaveButton");
 		app.Run("type MainMenu/Connect/PortInput abc");
