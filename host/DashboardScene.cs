@@ -9,10 +9,12 @@ namespace Host
 			BuildScene();
 			BuildEditing();
 			BuildSaving();
+			BuildLights();
 		}
 
 		static partial void BuildScene();
 		static partial void BuildEditing();
 		static partial void BuildSaving();
+		static partial void BuildLights();
 	}
 }

@@ -77,12 +77,12 @@ public class EditLightsTab : MonoBehaviour
         // set alarm
         lightController.bAlarmEnabled = AlarmToggle.isOn;
         // Parses the field text as a number and divides by 100.
-        lightController.AlarmThreshold = float.Parse(AlarmThresholdInput.text)/100f;
+        lightController.AlarmThreshold = float.Parse(AlarmThresholdInput.text.TrimEnd('%'))/100f;
         lightController.AlarmColour = AlarmColourWidget.CurrentColour;
 
         // set blink
         lightController.bBlinkEnabled = BlinkToggle.isOn;
-        lightController.BlinkThreshold = float.Parse(BlinkThresholdInput.text)/100f;
+        lightController.BlinkThreshold = float.Parse(BlinkThresholdInput.text.TrimEnd('%'))/100f;
 
         // set tint
         lightController.bTintBacking = TintToggle.isOn;

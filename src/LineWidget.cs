@@ -26,7 +26,7 @@ public class LineWidget : MonoBehaviour
     {
         // Redraws every frame only while the edit selection is the object named "Root"; this keeps
         // colour changes to the shared material live.
-        if(EditMenuController.currSelectedItem.name == "Root")
+        if(EditMenuController.currSelectedItem != null && EditMenuController.currSelectedItem.name == "Root")
         {
             DrawLines();
         }

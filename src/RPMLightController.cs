@@ -330,9 +330,10 @@ public class RPMLightController : MonoBehaviour
 				}
 			case RPMRangeTypes.Custom:
 				{
+					// A light without a value of its own (none set yet, or lights added) gets the shift point.
+					while (RPMCustomStepValues.Count < RPMLights.Count) RPMCustomStepValues.Add(DashboardSettings.RPMShiftPoint);
 					for (int i = 0; i < RPMLights.Count; i++)
 					{
-						// Needs at least one custom value per light.
 						RPMLights[i].RPMThreshold = RPMCustomStepValues[i];
 					}
 					break;

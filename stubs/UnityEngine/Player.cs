@@ -215,9 +215,11 @@ namespace UnityEngine
 			if ((object)obj == null || obj.m_Destroyed) return;
 			if (obj is GameObject go)
 			{
+				// As the engine does: every script under the object is disabled, then every one destroyed,
+				// and only then are the components gone, so a script's OnDisable still finds its siblings
+				// and the objects under it.
+				foreach (Transform t in go.GetComponentsInChildren<Transform>(true)) foreach (Component c in t.gameObject.m_Components.ToArray()) Disable(c);
 				foreach (Transform child in go.transform) DestroyNow(child.gameObject);
-				// As the engine does: every script is disabled, then every one destroyed, and only
-				// then are the components gone, so a script's OnDisable still finds its siblings.
 				Component[] components = go.m_Components.ToArray();
 				foreach (Component c in components) Disable(c);
 				foreach (Component c in components) Retire(c);
