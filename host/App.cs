@@ -121,8 +121,12 @@ namespace Host
 			if (t == typeof(string)) return s;
 			if (t.IsEnum) return Enum.Parse(t, s, true);
 			if (t == typeof(bool)) return s == "on" || s == "true" || s == "1";
+			if (t == typeof(Color)) return (Color)new Color32(HexByte(s, 0), HexByte(s, 2), HexByte(s, 4), s.TrimStart('#').Length > 6 ? HexByte(s, 6) : (byte)255);
 			return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
 		}
+
+		/// <summary>A colour typed as RRGGBB or RRGGBBAA, with or without a leading #.</summary>
+		static byte HexByte(string s, int at) => byte.Parse(s.TrimStart('#').Substring(at, 2), NumberStyles.HexNumber);
 
 		static void Pick(Dropdown d, string choice)
 		{
@@ -142,7 +146,10 @@ namespace Host
 				foreach (Component c in t.GetComponents<Component>())
 				{
 					MethodInfo tap = c.GetType().GetMethod("SimulateTap");
-					if (tap != null) { tap.Invoke(c, new object[] { (Vector2)screen }); return; }
+					if (tap == null) continue;
+					try { tap.Invoke(c, new object[] { (Vector2)screen }); }
+					catch (TargetInvocationException e) { Debug.LogException(e.InnerException); } // as a handler's throw is logged
+					return;
 				}
 			}
 		}
@@ -198,6 +205,7 @@ namespace Host
 			}
 			if (c is Renderer r && r.sharedMaterial != null) sb.Append(' ').Append(t.Name).Append(".color=#").Append(Hex(r.sharedMaterial.color));
 			if (c is Renderer r2 && !r2.enabled) sb.Append(" [" + t.Name + " off]");
+			if (c is Selectable sel && !sel.interactable) sb.Append(" [" + t.Name + " disabled]");
 			return sb.ToString();
 		}
 

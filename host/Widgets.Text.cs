@@ -1,11 +1,14 @@
 // The widget prefabs' common shape (Widget, Text: other families build theirs with them) and the
-// text readout widgets: a "TextData" child with the updater and its TextMeshPro, and a "Label".
+// text readout widgets: a "TextData" child with the updater and its TextMeshPro, and a "Label",
+// with their edit panels (Details).
 using System;
+using System.Collections.Generic;
 using TMPro;
 using TouchScript.Behaviors;
 using TouchScript.Gestures;
 using TouchScript.Gestures.TransformGestures;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -47,15 +50,86 @@ namespace Host
 			return updater;
 		}
 
-		/// <summary>A readout: TextData with updater T above its label.</summary>
-		static void Readout<T>(string name, string label, Action<T> setup = null, bool showLabel = true) where T : UpdateTextData
+		/// <summary>A readout: TextData with updater T above its label; own adds its own edit
+		/// controls to the panel.</summary>
+		static void Readout<T>(string name, string label, Action<T> setup = null, bool showLabel = true, Action<Transform> own = null) where T : UpdateTextData
 		{
 			Widget(name, w =>
 			{
 				T data = Text<T>(w, "TextData", text: showLabel ? "" : label);
 				Text<UpdateTextData>(w, "Label", y: 0.8f, text: label).gameObject.SetActive(showLabel);
 				setup?.Invoke(data);
+			}, own == null && showLabel ? s_Details : Details(showLabel, own));
+		}
+
+		static Transform s_Details;
+		static readonly List<string> Alignments = new List<string>(Enum.GetNames(typeof(UpdateTextData.Alignment)));
+
+		/// <summary>A text readout's edit panel (WidgetDetails.DetailsObject; MenuCloser.CloseMenu
+		/// closes it): IgnoreGlobal (the readout keeps its own font and colour), the Font and the
+		/// Colour (a swatch: WidgetColour.OpenColourTray), the Label on/off and the Align of the
+		/// values, or for a readout whose text is its label the Text and its alignment (LabelEdit);
+		/// then the readout's own controls.</summary>
+		static Transform Details(bool labelled = true, Action<Transform> own = null)
+		{
+			return Build.Prefab(null, () =>
+			{
+				GameObject panel = Build.Object("TextDetails");
+				panel.AddComponent<MenuCloser>().bDestroyMenuObject = true;
+				Transform p = panel.transform;
+				IgnoreGlobal ignore = Build.Object("IgnoreGlobal", p).AddComponent<IgnoreGlobal>();
+				ignore.FontDropdown = Build.Add<WidgetFont>("Font", p).FontDropdown;
+				ignore.WidgetColourPrefab = Swatch<WidgetColour>("Colour", p).transform;
+				Build.Fill(ignore);
+				if (labelled)
+				{
+					Build.Add<WidgetLabel>("Label", p);
+					Build.Add<WidgetTextAlign>("Align", p).textAlignDropdown.AddOptions(Alignments);
+				}
+				else Build.Add<LabelEdit>("Text", p).textAlignDropdown.AddOptions(Alignments);
+				own?.Invoke(p);
+				Wiring.Add(panel, "TextDetails", Wire);
+				return panel;
+			}).transform;
+		}
+
+		/// <summary>A readout's own controls: its edit script T, with its controls as children.</summary>
+		static Action<Transform> Own<T>(Action<T> setup = null) where T : Component => p => setup?.Invoke(Build.Add<T>(typeof(T).Name, p));
+
+		/// <summary>A colour swatch: its colour shows on its image; OpenColourTray is its button.</summary>
+		static T Swatch<T>(string name, Transform parent) where T : BaseColourWidget
+		{
+			GameObject go = Build.Object(name, parent);
+			go.AddComponent<Image>();
+			return go.AddComponent<T>();
+		}
+
+		static List<string> Places(int from, int to)
+		{
+			var places = new List<string>();
+			for (int i = from; i <= to; i++) places.Add(i.ToString());
+			return places;
+		}
+
+		/// <summary>The text panels' events, as their prefabs wired them.</summary>
+		static void Wire(GameObject copy)
+		{
+			Wiring.On<IgnoreGlobal>(copy, c => c.IgnoreToggle.onValueChanged.AddListener(c.ChangeValue));
+			Wiring.On<WidgetFont>(copy, c => c.FontDropdown.onValueChanged.AddListener(c.ChangeFont));
+			Wiring.On<WidgetLabel>(copy, c => c.LabelToggle.onValueChanged.AddListener(c.ChangeValue));
+			Wiring.On<WidgetTextAlign>(copy, c => c.textAlignDropdown.onValueChanged.AddListener(_ => c.ChangeFont()));
+			Wiring.On<LabelEdit>(copy, c =>
+			{
+				c.LabelInputField.onEndEdit.AddListener(c.OnEndEdit);
+				c.textAlignDropdown.onValueChanged.AddListener(_ => c.SetLabelAlign());
 			});
+			Wiring.On<GearUpdaterEdit>(copy, c =>
+			{
+				c.NeutralStringInputField.onEndEdit.AddListener(c.OnEndEdit);
+				c.ShiftAlarmToggle.onValueChanged.AddListener(c.OnShiftAlarmChange);
+			});
+			Wiring.On<IntervalsEdit>(copy, c => c.NumPlacesInput.onEndEdit.AddListener(c.OnEndEditNumPlaces));
+			Wiring.On<LapTimeEdit>(copy, c => c.PrevLapSecInput.onEndEdit.AddListener(c.OnEndEditPrevLap));
 		}
 
 		/// <summary>One readout a wheel (TextData_FL, _FR, _RL, _RR), each set to its tyre.</summary>
@@ -67,28 +141,29 @@ namespace Host
 				for (int i = 0; i < 4; i++)
 					target(Text<T>(w, "TextData_" + wheels[i], i % 2 == 0 ? -0.6f : 0.6f, i < 2 ? 0.3f : -0.3f), i);
 				Text<UpdateTextData>(w, "Label", y: 0.9f, text: label);
-			});
+			}, s_Details);
 		}
 
 		static partial void RegisterText()
 		{
+			s_Details = Details();
 			Readout<RPMUpdater>("RPM", "RPM");
 			Readout<SpeedUpdater>("Speed", "SPEED");
-			Readout<GearUpdater>("Gear", "GEAR");
-			Readout<FuelUpdater>("Fuel", "FUEL");
-			Readout<FuelLapsUpdater>("Fuel Laps", "FUEL LAPS");
-			Readout<FuelLapAverageUpdater>("Fuel Lap Average", "FUEL PER LAP");
-			Readout<FuelLastLapUpdater>("Fuel Last Lap", "FUEL LAST LAP");
-			Readout<FuelTimeUpdater>("Fuel Time", "FUEL TIME");
-			Readout<LapUpdater>("Lap", "LAP");
-			Readout<LapTimeUpdater>("Lap Time", "LAP TIME");
+			Readout<GearUpdater>("Gear", "GEAR", own: Own<GearUpdaterEdit>(c => Swatch<GearShiftAlarmColourWidget>("ShiftAlarmColour", c.transform)));
+			Readout<FuelUpdater>("Fuel", "FUEL", own: Own<FuelUpdaterEdit>(c => c.FuelAlarmColour = Swatch<DefaultColourWidget>("FuelAlarmColour", c.transform)));
+			Readout<FuelLapsUpdater>("Fuel Laps", "FUEL LAPS", own: Own<FuelLapsEdit>());
+			Readout<FuelLapAverageUpdater>("Fuel Lap Average", "FUEL PER LAP", own: Own<FuelLapAverageEdit>(c => c.PrecisionDropDown.AddOptions(Places(0, 3))));
+			Readout<FuelLastLapUpdater>("Fuel Last Lap", "FUEL LAST LAP", own: Own<FuelLastLapEdit>(c => c.PrecisionDropDown.AddOptions(Places(0, 3))));
+			Readout<FuelTimeUpdater>("Fuel Time", "FUEL TIME", own: Own<FuelTimeEdit>());
+			Readout<LapUpdater>("Lap", "LAP", own: Own<LapEdit>());
+			Readout<LapTimeUpdater>("Lap Time", "LAP TIME", own: Own<LapTimeEdit>(c => c.PrecisionDropDown.AddOptions(Places(1, 3))));
 			Readout<LastLapUpdater>("Last Lap", "LAST LAP");
 			Readout<BestLapUpdater>("Best Lap", "BEST LAP");
-			Readout<PositionUpdater>("Position", "POS");
+			Readout<PositionUpdater>("Position", "POS", own: Own<PositionEdit>());
 			Readout<SessionUpdater>("Session", "SESSION");
 			Readout<SessionTimeUpdater>("Session Time", "SESSION TIME");
-			Readout<DeltaUpdater>("Delta", "DELTA");
-			Readout<SplitTimeUpdater>("Split Time", "SPLIT");
+			Readout<DeltaUpdater>("Delta", "DELTA", own: Own<DeltaEdit>(c => c.PrecisionDropDown.AddOptions(Places(1, 3))));
+			Readout<SplitTimeUpdater>("Split Time", "SPLIT", own: Own<SplitTimeEdit>(c => c.SplitTypeDropdown.AddOptions(new List<string>(Enum.GetNames(typeof(SplitTimeUpdater.SplitTypeE))))));
 			Readout<AirTempUpdater>("Air Temp", "AIR TEMP");
 			Readout<TrackTempUpdater>("Track Temp", "TRACK TEMP");
 			Readout<OilTempUpdater>("Oil Temp", "OIL TEMP");
@@ -105,7 +180,7 @@ namespace Host
 			{
 				TimeLapUpdater data = Text<TimeLapUpdater>(w, "TextData");
 				data.Label = Text<UpdateTextData>(w, "Label", y: 0.8f, text: "REMAINING LAPS");
-			});
+			}, s_Details);
 
 			// Gaps beside a column of positions.
 			Widget("Intervals", w =>
@@ -113,7 +188,7 @@ namespace Host
 				IntervalsUpdater data = Text<IntervalsUpdater>(w, "TextData", 0.4f);
 				data.PositionsTextPro = Text<UpdateTextData>(w, "Positions", -0.6f).TextMeshProObject;
 				Text<UpdateTextData>(w, "Label", y: 0.8f, text: "INTERVALS");
-			});
+			}, Details(own: Own<IntervalsEdit>(c => c.PrecisionDropDown.AddOptions(Places(1, 3)))));
 
 			Wheels<TyreTempUpdater>("Tyre Temps", "TYRE TEMP", (t, i) => t.TargetTyre = (TyreTempUpdater.TyreType)(i + 1));
 			Wheels<BrakeTempUpdater>("Brake Temps", "BRAKE TEMP", (t, i) => t.TargetTyre = (BrakeTempUpdater.TyreType)(i + 1));

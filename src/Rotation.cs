@@ -14,9 +14,8 @@ public class Rotation : MonoBehaviour
         if (bSelected)
             return;
 
-        // Rotation is gated on CanScale, so a widget that cannot scale cannot rotate either.
         if (EditMenuController.currSelectedItem == null 
-            || EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanScale == false)
+            || EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanRotate == false)
         {
             RotationInput.interactable = false;
             RotationInput.text = string.Empty;

@@ -37,7 +37,7 @@ public class SelectionSelecter : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Rebuilds the dropdown from every object tagged "Widget", sorted by name, with "None" first.
+	/// Rebuilds the dropdown from every object tagged "Widget", sorted by name, with "None" and "Root" first.
 	/// Returns early while a value is being set so a value-change callback cannot rebuild the list
 	/// mid-update.
 	/// </summary>
@@ -69,6 +69,7 @@ public class SelectionSelecter : MonoBehaviour {
 		}
 
 		WidgetInfoList.Sort((w1, w2) => w1.Name.CompareTo(w2.Name));
+		WidgetInfoList.Insert(0, new WidgetInfo { Name = "Root", SceneIndex = -1, Selected = EditMenuController.currSelectedItem == DashScene.Root });
 
 		List<string> namesList = new List<string>() { "None" };
 
@@ -121,7 +122,7 @@ public class SelectionSelecter : MonoBehaviour {
 		{
 			EditMenuController.SetSelectedItem(DashScene.Root);
 		}
-		if (value > 0)
+		if (value > 1)
 		{
 			// The dropdown index maps through the sorted list back to the original
 			// FindGameObjectsWithTag order. That order must not change between the rebuild and

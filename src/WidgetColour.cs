@@ -51,7 +51,7 @@ public class WidgetColour : BaseColourWidget
         {
             if (textData.IgnoreGlobalValues)
             {
-                textData.ChangeColour(CurrentColour);
+                textData.ChangeColour(CurrentColour, true);
             }
         }
     }

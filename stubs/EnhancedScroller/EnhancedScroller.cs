@@ -96,11 +96,12 @@ namespace EnhancedUI.EnhancedScroller
 			ScrollPosition = scrollPositionFactor * m_ScrollSize;
 		}
 
-		/// <summary>A new cell view from the prefab, under the container; its indexes are those of the
-		/// cell the delegate is being asked for.</summary>
+		/// <summary>A new cell view from the prefab, under the container, named after the prefab and its
+		/// index (so a path finds each cell); its indexes are those of the cell the delegate is being asked for.</summary>
 		public EnhancedScrollerCellView GetCellView(EnhancedScrollerCellView cellPrefab)
 		{
 			EnhancedScrollerCellView cell = Instantiate(cellPrefab, Container, false);
+			cell.name = cellPrefab.name + m_Requested;
 			cell.dataIndex = cell.cellIndex = m_Requested;
 			cell.active = true;
 			return cell;
