@@ -21,7 +21,7 @@ public class ACDataFetcher
 	public bool bConnected = false;
 
     public bool bAttempHandshake = false;
-	private static Thread m_HandshakeThread;
+	private Thread m_HandshakeThread;
 
     string _currentCar = string.Empty;
     float _maxRPM = 0.0f;
@@ -39,11 +39,6 @@ public class ACDataFetcher
         _uDPListener = uDPListener;
 
         _ACIpAddress = ipAddress;
-    }
-
-    ~ACDataFetcher()
-    {
-        StopHandshakeThread();
     }
 
 	public void StartHandshakeThread()
@@ -80,9 +75,7 @@ public class ACDataFetcher
 		if (m_HandshakeThread != null)
 		{
 			Main.Log("StopHandshakeThread", true);
-			m_HandshakeThread.Abort();
-
-			Thread.Sleep(1000);
+			m_HandshakeThread.Join();
 		}
 	}
 
@@ -175,13 +168,8 @@ public class ACDataFetcher
         if (((DateTime.Now) - UDPListener.LastUpdate).TotalSeconds < 5)
            return;
        
-        // check if connection is dead (4s timeout in client )
-        bool result = SendHandshake();
-        if (result)
-            return;
-
-		// A failed probe drops to unconnected, clears the learned max RPM, and restarts the
-		// handshake loop, which pauses the listener again.
+		// The silence drops to unconnected, clears the learned max RPM, and restarts the
+		// handshake loop, which pauses the listener before it sends.
 		bConnected = false;
         ResetValues();
         StartHandshakeThread();

@@ -20,6 +20,7 @@ public class CM_F12017_DataFetcher
     {
         // Multicast stays on for the fetcher's lifetime and is turned off in Dismiss.
         WifiAndroid.EnableMulticast();
+        InitWorkingData.Init(ref workingData);
     }
 
     public void Dismiss(ref UpdateData updateData)

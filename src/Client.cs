@@ -209,8 +209,8 @@ public class Client
     private void ReadMessage(NetIncomingMessage msg)
     {
         // Every data message starts with an int32 type. 1 is a telemetry update, 2 is the running
-        // game as a byte, and 3 is next page. Any other type is ignored and its payload left
-        // unread.
+        // game as a byte, 3 is next page and 4 is the standings string. Any other type is ignored
+        // and its payload left unread.
         int messageType = msg.ReadInt32();
 
         if (messageType == 1)
@@ -226,6 +226,8 @@ public class Client
         {
             PageController.NextPageStatic();
         }
+        else if (messageType == 4)
+            StandingsDataHelper.ParseStandingsData(msg.ReadString());
     }
 
     public NetOutgoingMessage CreateMessage()
@@ -304,7 +306,7 @@ public class Client
 
 	public void Listen_PCARS_UDP(string ipAddress, int portNum)
 	{
-		Main.SetRunningGame (GameType.PCARS, false);
+		Main.SetRunningGame (GameType.PCARS_UDP, false);
 
         _pCarsFetcher = new PCarsFetcher();
 

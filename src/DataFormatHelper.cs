@@ -28,6 +28,9 @@ public class DataFormatHelper
 	/// </summary>
 	public static T ByteArrayToStructure<T>(byte[] bytes) where T : struct
 	{
+		// A short packet is read as if zeros followed it, not from the memory past its end.
+		if (bytes.Length < Marshal.SizeOf(typeof(T)))
+			Array.Resize(ref bytes, Marshal.SizeOf(typeof(T)));
 		GCHandle gCHandle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
 		T result;
 		try

@@ -41,6 +41,7 @@ public class PCarsFetcher
         DriverCompletedLaps = new int[STORED_PARTICIPANTS_MAX];
         DriverDeltas = new float[STORED_PARTICIPANTS_MAX];
         WifiAndroid.EnableMulticast();
+        InitWorkingData.Init(ref workingData);
     }
 
     public void Dismiss(ref UpdateData updateData)
