@@ -30,6 +30,8 @@ namespace UnityEngine
 		public static bool HasQuit { get; private set; }
 
 		internal static bool BuildingAsset => s_Asset > 0;
+		/// <summary>True while the host builds a scene or a prefab.</summary>
+		public static bool Building => s_Suspend > 0 || s_Asset > 0;
 		internal static SceneData CreationScene => LoadingScene ?? SceneManager.s_Active;
 
 		/// <summary>Starts an empty world with one base scene of the given name.</summary>
@@ -153,7 +155,7 @@ namespace UnityEngine
 
 		internal static void Sync(MonoBehaviour b)
 		{
-			if (s_Suspend > 0 || b.m_Destroyed || b.m_GameObject == null || b.m_GameObject.m_IsAsset) return;
+			if (s_Suspend > 0 || b.m_Destroyed || b.m_GameObject == null || b.m_GameObject.m_IsAsset || b.m_GameObject.m_Dying) return;
 			bool active = b.m_GameObject.activeInHierarchy;
 			if (active && !b.m_Awoken)
 			{
@@ -213,20 +215,7 @@ namespace UnityEngine
 		internal static void DestroyNow(Object obj)
 		{
 			if ((object)obj == null || obj.m_Destroyed) return;
-			if (obj is GameObject go)
-			{
-				// As the engine does: the whole tree goes inactive, every script is disabled, then every
-				// one destroyed, and only then are the components gone, so a script's OnDisable still
-				// finds its siblings and nothing in the tree is enabled again meanwhile.
-				GameObject[] tree = Walk(go).ToArray();
-				foreach (GameObject g in tree) g.m_Dying = true;
-				Component[] components = tree.SelectMany(g => g.m_Components).ToArray();
-				foreach (Component c in components) Disable(c);
-				foreach (Component c in components) Retire(c);
-				go.transform.m_Parent?.m_Children.Remove(go.transform);
-				go.m_Scene?.roots.Remove(go);
-				foreach (GameObject g in tree) g.m_Destroyed = true;
-			}
+			if (obj is GameObject go) DestroyTrees(new[] { go });
 			else if (obj is Component comp)
 			{
 				if (comp is Transform) { DestroyNow(comp.gameObject); return; }
@@ -235,6 +224,24 @@ namespace UnityEngine
 				comp.m_GameObject?.m_Components.Remove(comp);
 			}
 			else obj.m_Destroyed = true;
+		}
+
+		/// <summary>As the engine does: every script in the trees is disabled, then every one destroyed,
+		/// and only then are the objects gone, so a script's OnDisable still finds its siblings and the
+		/// objects under it; nothing being torn down is enabled again meanwhile.</summary>
+		internal static void DestroyTrees(GameObject[] roots)
+		{
+			GameObject[] tree = roots.Where(r => !r.m_Destroyed).SelectMany(Walk).ToArray();
+			foreach (GameObject g in tree) g.m_Dying = true;
+			Component[] components = tree.SelectMany(g => g.m_Components).ToArray();
+			foreach (Component c in components) Disable(c);
+			foreach (Component c in components) Retire(c);
+			foreach (GameObject g in roots)
+			{
+				g.transform.m_Parent?.m_Children.Remove(g.transform);
+				g.m_Scene?.roots.Remove(g);
+			}
+			foreach (GameObject g in tree) g.m_Destroyed = true;
 		}
 
 		static void Disable(Component c)
@@ -333,6 +340,7 @@ namespace UnityEngine
 			{
 				case null: return null;
 				case Object o: return map.TryGetValue(o, out Object m) ? m : o;
+				case Delegate d: return d.Target is Object t && map.TryGetValue(t, out Object to) ? Delegate.CreateDelegate(d.GetType(), to, d.Method) : d;
 				case string _: return v;
 				case Array a:
 					var arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
@@ -523,7 +531,7 @@ namespace UnityEngine.SceneManagement
 
 		static void Unload(SceneData s)
 		{
-			foreach (GameObject go in s.roots.ToArray()) Player.DestroyNow(go);
+			Player.DestroyTrees(s.roots.ToArray());
 			s.loaded = false;
 			s_Loaded.Remove(s);
 			if (s_Active == s) s_Active = s_Loaded.FirstOrDefault();
