@@ -30,12 +30,12 @@ public class PercentageInput : MonoBehaviour
     }
 
     /// <summary>
-    /// float.Parse throws on non-numeric text, including the "%" this control itself displays. The
+    /// float.Parse throws on non-numeric text; the "%" this control itself displays is dropped. The
     /// input is clamped to 0..100, then divided, so 12.5 becomes 0.125.
     /// </summary>
     public void OnEndEdit(string value)
     {
-        float f = float.Parse(value);
+        float f = float.Parse(value.TrimEnd('%'));
         if (f > _maxValue)
         {
             PercentInputControl.text = _maxValue.ToString();

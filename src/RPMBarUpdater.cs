@@ -86,7 +86,7 @@ public class RPMBarUpdater : MonoBehaviour
 
             //updated drawn objects
             RPMGuideDrawer.RedrawGuide(rpmBarBuilder);
-            _RPMTicks.RebuildTickPoints();
+            if (bDisplayRPMTickPoints) _RPMTicks.RebuildTickPoints();
         }
 
         UpdateFromValueCurve();

@@ -39,9 +39,9 @@ public class TyreWearEdit : MonoBehaviour {
         updater.bWearAlert = WearAlertToggle.isOn;
         updater.bUseCustomRange = CustomRangeToggle.isOn;
 
-        // Parses the field text as a number; the stored floor becomes 1 minus the percentage
-        // divided by 100.
-        float value = (float.Parse(CustomRange.text)) / 100f;
+        // Parses the field text as a percentage, with or without its "%"; the stored floor becomes 1
+        // minus the percentage divided by 100.
+        float value = (float.Parse(CustomRange.text.TrimEnd('%'))) / 100f;
         updater.CustomScaleFloor = 1f - value;
 
         updater.UpdateOptions();
@@ -51,7 +51,7 @@ public class TyreWearEdit : MonoBehaviour {
     public void OnCustomRangeEndEdit(string value)
     {
         // Only the text is clamped; the value itself is read later, when the panel closes.
-        float newVal = float.Parse(value);
+        float newVal = float.Parse(value.TrimEnd('%'));
 
         if (newVal > 100)
         {

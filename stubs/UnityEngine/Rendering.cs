@@ -44,8 +44,21 @@ namespace UnityEngine
 			set { sharedMaterial = value; m_OwnMaterial = true; }
 		}
 		[NonSerialized] bool m_OwnMaterial;
-		public Material[] materials { get => new[] { material }; set { if (value.Length > 0) material = value[0]; } }
-		public Material[] sharedMaterials { get => new[] { sharedMaterial }; set { if (value.Length > 0) sharedMaterial = value[0]; } }
+		// Materials after the first (a mesh with several parts); each renderer gets its own copies too.
+		Material[] m_More = new Material[0];
+		[NonSerialized] bool m_OwnMore;
+		public Material[] materials
+		{
+			get
+			{
+				Material first = material;
+				if (!m_OwnMore) { m_More = Array.ConvertAll(m_More, m => m != null ? new Material(m) : new Material((Shader)null)); m_OwnMore = true; }
+				return Prepend(first, m_More);
+			}
+			set { if (value.Length > 0) material = value[0]; m_More = value.Length > 1 ? value[1..] : new Material[0]; m_OwnMore = true; }
+		}
+		public Material[] sharedMaterials { get => Prepend(sharedMaterial, m_More); set { if (value.Length > 0) sharedMaterial = value[0]; m_More = value.Length > 1 ? value[1..] : new Material[0]; } }
+		static Material[] Prepend(Material first, Material[] more) { var all = new Material[more.Length + 1]; all[0] = first; more.CopyTo(all, 1); return all; }
 		public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
 		public bool isVisible => enabled && gameObject.activeInHierarchy;
 	}
