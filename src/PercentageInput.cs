@@ -30,8 +30,8 @@ public class PercentageInput : MonoBehaviour
     }
 
     /// <summary>
-    /// float.Parse throws on non-numeric text; the "%" this control itself displays is dropped. The
-    /// input is clamped to 0..100, then divided, so 12.5 becomes 0.125.
+    /// The "%" this control itself displays is dropped; float.Parse throws on other non-numeric
+    /// text. The input is clamped to 0..100, then divided, so 12.5 becomes 0.125.
     /// </summary>
     public void OnEndEdit(string value)
     {
