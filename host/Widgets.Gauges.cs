@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 namespace Host
 {
-	/// <summary>What a panel prefab's inspector-wired UI events are: each copy is wired as it wakes,
+	/// <summary>A panel prefab's UI events, as the inspector wired them: each copy is wired as it wakes,
 	/// before the panel script beside it (this component comes first).</summary>
 	sealed class PanelEvents : MonoBehaviour
 	{

@@ -174,11 +174,15 @@ public class GaugeTests
 
 		panel = OpenPanel(app, wear, "TyreWearEdit");
 		app.Run("type " + panel + "/CustomRange\" 25.00%");
+		app.Run("toggle " + panel + "/WearAlertToggle\" on");
 		app.Run("call " + panel + "\" MenuCloser.CloseMenu");
 		Client.m_updateData.TyreWear_FL = 0.95f;
+		Client.m_updateData.TyreWear_RR = 0.8f;
 		app.Frames(1, false);
-		// The bar covers wear from 75 % to 100 %.
+		// The bars cover wear from 75 % to 100 %; a bar under half is red.
 		Assert.Equal(0.8f, updater.FLWearBar.transform.localScale.y, 4);
+		Assert.Equal(0.2f, updater.RRWearBar.transform.localScale.y, 4);
+		Assert.Equal((Color.green, Color.red), (updater.FLWearBar.GetComponent<Renderer>().material.color, updater.RRWearBar.GetComponent<Renderer>().material.color));
 		Assert.Empty(errors);
 		app.Quit();
 	}

@@ -39,9 +39,10 @@ namespace UnityEngine
 		public Material sharedMaterial;
 		public Material material
 		{
-			// Like the engine, reading material gives this renderer its own copy of the shared one.
+			// Like the engine, reading material gives this renderer its own copy of the shared one, or of
+			// one assigned to it.
 			get { if (!m_OwnMaterial) { sharedMaterial = sharedMaterial != null ? new Material(sharedMaterial) : new Material((Shader)null); m_OwnMaterial = true; } return sharedMaterial; }
-			set { sharedMaterial = value; m_OwnMaterial = true; }
+			set { sharedMaterial = value; m_OwnMaterial = false; }
 		}
 		[NonSerialized] bool m_OwnMaterial;
 		// Materials after the first (a mesh with several parts); each renderer gets its own copies too.
@@ -55,7 +56,7 @@ namespace UnityEngine
 				if (!m_OwnMore) { m_More = Array.ConvertAll(m_More, m => m != null ? new Material(m) : new Material((Shader)null)); m_OwnMore = true; }
 				return Prepend(first, m_More);
 			}
-			set { if (value.Length > 0) material = value[0]; m_More = value.Length > 1 ? value[1..] : new Material[0]; m_OwnMore = true; }
+			set { if (value.Length > 0) material = value[0]; m_More = value.Length > 1 ? value[1..] : new Material[0]; m_OwnMore = false; }
 		}
 		public Material[] sharedMaterials { get => Prepend(sharedMaterial, m_More); set { if (value.Length > 0) sharedMaterial = value[0]; m_More = value.Length > 1 ? value[1..] : new Material[0]; } }
 		static Material[] Prepend(Material first, Material[] more) { var all = new Material[more.Length + 1]; all[0] = first; more.CopyTo(all, 1); return all; }
