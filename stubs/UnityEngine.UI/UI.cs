@@ -11,26 +11,45 @@ namespace UnityEngine.Events
 	[Serializable]
 	public abstract class UnityEventBase
 	{
-		[NonSerialized] protected List<Delegate> m_Calls;
-		protected List<Delegate> Calls => m_Calls ?? (m_Calls = new List<Delegate>());
-		public void RemoveAllListeners() => Calls.Clear();
-		public int GetListenerCount() => Calls.Count;
+		// Listeners wired while a scene or prefab is built are the event's own, as the editor's are: a
+		// copy of the object gets them, pointed at the copy's scripts. Those added at run time are not
+		// copied, and RemoveAllListeners removes only those.
+		List<Delegate> m_Persistent;
+		[NonSerialized] List<Delegate> m_Runtime;
+		protected void Add(Delegate call)
+		{
+			if (Player.Building) (m_Persistent ?? (m_Persistent = new List<Delegate>())).Add(call);
+			else (m_Runtime ?? (m_Runtime = new List<Delegate>())).Add(call);
+		}
+		protected void Remove(Delegate call) { m_Persistent?.Remove(call); m_Runtime?.Remove(call); }
+		protected Delegate[] Calls => (m_Persistent ?? new List<Delegate>()).Concat(m_Runtime ?? new List<Delegate>()).ToArray();
+		public void RemoveAllListeners() => m_Runtime?.Clear();
+		public int GetPersistentEventCount() => m_Persistent?.Count ?? 0;
 	}
 
 	[Serializable]
 	public class UnityEvent : UnityEventBase
 	{
-		public void AddListener(UnityAction call) => Calls.Add(call);
-		public void RemoveListener(UnityAction call) => Calls.Remove(call);
-		public void Invoke() { foreach (UnityAction a in Calls.ToArray()) a(); }
+		public void AddListener(UnityAction call) => Add(call);
+		public void RemoveListener(UnityAction call) => Remove(call);
+		public void Invoke() { foreach (UnityAction a in Calls) a(); }
 	}
 
 	[Serializable]
 	public class UnityEvent<T0> : UnityEventBase
 	{
-		public void AddListener(UnityAction<T0> call) => Calls.Add(call);
-		public void RemoveListener(UnityAction<T0> call) => Calls.Remove(call);
-		public void Invoke(T0 arg) { foreach (UnityAction<T0> a in Calls.ToArray()) a(arg); }
+		public void AddListener(UnityAction<T0> call) => Add(call);
+		/// <summary>stand-in: a method without the argument, as the editor lets a scene wire one.</summary>
+		public void AddListener(UnityAction call) => Add(call);
+		public void RemoveListener(UnityAction<T0> call) => Remove(call);
+		public void Invoke(T0 arg)
+		{
+			foreach (Delegate d in Calls)
+			{
+				if (d is UnityAction<T0> a) a(arg);
+				else ((UnityAction)d)();
+			}
+		}
 	}
 }
 

@@ -123,7 +123,7 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public Scene scene => new Scene(m_Scene);
 		public bool activeSelf => m_Active;
-		public bool activeInHierarchy => !m_Destroyed && !m_Dying && m_Active && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy => !m_Destroyed && m_Active && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
 		public bool isStatic;
 
 		public void SetActive(bool value)
