@@ -11,15 +11,6 @@ using UnityEngine.UI;
 
 namespace Host
 {
-	/// <summary>A panel prefab's UI events, as the inspector wired them: each copy is wired as it wakes,
-	/// before the panel script beside it (this component comes first).</summary>
-	sealed class PanelEvents : MonoBehaviour
-	{
-		internal static readonly Dictionary<string, Action<GameObject>> Wiring = new Dictionary<string, Action<GameObject>>();
-		public string Panel;
-		void Awake() => Wiring[Panel](gameObject);
-	}
-
 	public static partial class Widgets
 	{
 		static Transform s_Tick, s_Segment, s_GuideBox;
@@ -80,40 +71,25 @@ namespace Host
 
 		// ---- edit panels ----
 
-		/// <summary>An edit panel prefab: T with the controls its fields name (engine controls, colour
-		/// swatches that open the colour tray, percentage inputs), closed and destroyed by MenuCloser;
-		/// wire hooks a copy's UI events up to it.</summary>
-		static Transform Panel<T>(Action<T> wire = null, Action<T> setup = null) where T : MonoBehaviour
+		/// <summary>An edit panel named after its script T, with the colour swatches (their button opens
+		/// the colour tray) and percentage inputs its fields name besides the engine controls.</summary>
+		static Transform Panel<T>(Action<T> build = null) where T : Component
 		{
-			string name = typeof(T).Name;
-			PanelEvents.Wiring[name] = go =>
+			return Panel<T>(typeof(T).Name, p =>
 			{
-				foreach (DefaultColourWidget s in go.GetComponentsInChildren<DefaultColourWidget>(true))
-					s.GetComponent<Button>().onClick.AddListener(s.OpenColourTray);
-				wire?.Invoke(go.GetComponent<T>());
-			};
-			return Build.Prefab(null, () =>
-			{
-				GameObject p = Build.Object(name);
-				p.AddComponent<PanelEvents>().Panel = name;
-				p.AddComponent<MenuCloser>().bDestroyMenuObject = true;
-				T panel = p.AddComponent<T>();
 				for (Type t = typeof(T); t != typeof(MonoBehaviour); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 					{
 						if (f.FieldType == typeof(DefaultColourWidget))
 						{
-							GameObject swatch = Build.Object(f.Name, p.transform);
-							swatch.AddComponent<Image>();
-							swatch.AddComponent<Button>();
-							f.SetValue(panel, swatch.AddComponent<DefaultColourWidget>());
+							DefaultColourWidget swatch = Swatch<DefaultColourWidget>(p, f.Name);
+							swatch.gameObject.AddComponent<Button>().onClick.AddListener(swatch.OpenColourTray);
+							f.SetValue(p, swatch);
 						}
-						else if (f.FieldType == typeof(PercentageInput)) f.SetValue(panel, Build.Add<PercentageInput>(f.Name, p.transform));
+						else if (f.FieldType == typeof(PercentageInput)) f.SetValue(p, Build.Add<PercentageInput>(f.Name, p.transform));
 					}
-				Build.Fill(panel);
-				setup?.Invoke(panel);
-				return p;
-			}).transform;
+				build?.Invoke(p);
+			});
 		}
 
 		/// <summary>Toggles of which one is on at a time.</summary>
@@ -126,23 +102,21 @@ namespace Host
 		/// <summary>A gauge panel: the per-widget font and "ignore global" switch (which shows the text
 		/// colour only while the global style is ignored) are the shared IgnoreGlobal and WidgetFont
 		/// parts, as BaseGaugeEdit leaves those two controls to them.</summary>
-		static Transform GaugePanel<T>(Action<T> wire = null, Action<T> setup = null) where T : BaseGaugeEdit
+		static Transform GaugePanel<T>(Action<T> build = null) where T : BaseGaugeEdit
 		{
 			return Panel<T>(p =>
 			{
 				p.StartDegreesInput.onEndEdit.AddListener(p.OnStartDegreesEndEdit);
 				p.RangeDegreesInput.onEndEdit.AddListener(p.OnRangeDegreesEndEdit);
-				p.IgnoreGlobalToggle.onValueChanged.AddListener(p.IgnoreGlobalToggle.GetComponent<IgnoreGlobal>().ChangeValue);
-				p.FontDropdown.onValueChanged.AddListener(p.FontDropdown.GetComponent<WidgetFont>().ChangeFont);
-				wire?.Invoke(p);
-			}, p =>
-			{
 				IgnoreGlobal ignore = p.IgnoreGlobalToggle.gameObject.AddComponent<IgnoreGlobal>();
 				ignore.IgnoreToggle = p.IgnoreGlobalToggle;
 				ignore.FontDropdown = p.FontDropdown;
 				ignore.WidgetColourPrefab = p.TextColour.transform;
-				p.FontDropdown.gameObject.AddComponent<WidgetFont>().FontDropdown = p.FontDropdown;
-				setup?.Invoke(p);
+				p.IgnoreGlobalToggle.onValueChanged.AddListener(ignore.ChangeValue);
+				WidgetFont font = p.FontDropdown.gameObject.AddComponent<WidgetFont>();
+				font.FontDropdown = p.FontDropdown;
+				p.FontDropdown.onValueChanged.AddListener(font.ChangeFont);
+				build?.Invoke(p);
 			});
 		}
 
@@ -195,7 +169,8 @@ namespace Host
 			{
 				p.MinRPMSetInput.onEndEdit.AddListener(p.OnMinRPMEndEdit);
 				p.RedlinePctInput.PercentInputControl.onEndEdit.AddListener(p.RedlinePctInput.OnEndEdit);
-			}, p => Radio(p.DynamicRPMToggle, p.SetRPMToggle));
+				Radio(p.DynamicRPMToggle, p.SetRPMToggle);
+			});
 			Widget("RPM Gauge", w =>
 			{
 				RPMGauge gauge = Gauge<RPMGauge, RPMGaugePersist, DynamicRPMReader>(w, "RPM x 1000");
@@ -222,7 +197,8 @@ namespace Host
 				p.FixedMaxBoostInput.onEndEdit.AddListener(p.OnMaxBoostEndEdit);
 				p.MinBoostInput.onEndEdit.AddListener(p.OnMinBoostEndEdit);
 				p.StepSizeInput.onEndEdit.AddListener(p.OnStepSizeEndEdit);
-			}, p => Radio(p.DynamicMaxBoostToggle, p.SetBoostToggle)));
+				Radio(p.DynamicMaxBoostToggle, p.SetBoostToggle);
+			}));
 
 			Widget("Fuel Gauge", w => Gauge<FuelGauge, FuelGaugePersist, FuelNeedle>(w, "FUEL"), GaugePanel<FuelGaugeEdit>());
 
@@ -259,12 +235,13 @@ namespace Host
 					Gradient(Color.white, new Color(1f, 0.5f, 0f), Color.red),
 				};
 				bar.NonLinearValueCurve = Curve(0, 0, 0.5f, 0.25f, 1, 1);
-			}, Panel<RPMBarSolidEdit>(p => p.GradientDropdown.onValueChanged.AddListener(p.GradientDropdown.SetCaption), p =>
+			}, Panel<RPMBarSolidEdit>(p =>
 			{
 				GameObject dropdown = Build.Object("GradientDropdown", p.transform);
 				p.GradientDropdown = dropdown.AddComponent<GradientDropdown>();
 				p.GradientDropdown.captionText = Build.Object("Label", dropdown.transform).AddComponent<Text>();
 				Build.Object("CaptionGradientImage", dropdown.transform).AddComponent<Image>();
+				p.GradientDropdown.onValueChanged.AddListener(p.GradientDropdown.SetCaption);
 			}));
 
 			// Pedal inputs: a bar that grows upwards with the input (its background bar is hidden).
@@ -318,15 +295,13 @@ namespace Host
 				updater.RPMGuideDrawer.WidgetParent = w;
 			}, Panel<RPMBarEditScreen>(p =>
 			{
+				p.PresetDropdown.AddOptions(new List<string>(Enum.GetNames(typeof(RPMBarUpdater.RPMBarBuilderPreset))));
 				p.PresetDropdown.onValueChanged.AddListener(p.OnPresetValueChange);
 				p.LinearToggle.onValueChanged.AddListener(p.OnLinearToggleChange);
 				p.NonLinearToggle.onValueChanged.AddListener(p.OnNonLinearToggleChange);
 				p.BottomGuideToggle.onValueChanged.AddListener(p.OnBottomGuideToggleChange);
 				p.TicksToggle.onValueChanged.AddListener(p.OnTicksToggleChange);
 				p.RPMGuideToggle.onValueChanged.AddListener(p.OnRPMGuideToggleChange);
-			}, p =>
-			{
-				p.PresetDropdown.AddOptions(new List<string>(Enum.GetNames(typeof(RPMBarUpdater.RPMBarBuilderPreset))));
 				Radio(p.LinearToggle, p.NonLinearToggle);
 			}));
 
