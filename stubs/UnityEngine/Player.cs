@@ -37,7 +37,7 @@ namespace UnityEngine
 		/// <summary>Starts an empty world with one base scene of the given name.</summary>
 		public static void Reset(string baseScene)
 		{
-			foreach (GameObject go in AllSceneObjects().Where(g => g.transform.parent == null).ToArray()) DestroyNow(go);
+			DestroyTrees(AllSceneObjects().Where(g => g.transform.parent == null).ToArray());
 			s_Behaviours = new List<MonoBehaviour>();
 			s_DestroyQueue = new List<KeyValuePair<Object, float>>();
 			s_Suspend = 0; s_Asset = 0; HasQuit = false;
