@@ -41,9 +41,7 @@ namespace Host
 			edit.AddWidgetMenuObject.SetActive(false);
 			edit.DashboardSettings_MenuObject.SetActive(false);
 
-			// A tap anywhere behind the widgets (no collider: it is not a widget for raycasts). The script
-			// comes before its gesture: the stand-in retires components in order, and its OnDisable
-			// still needs the gesture.
+			// A tap anywhere behind the widgets (no collider: it is not a widget for raycasts).
 			GameObject background = Build.Object("Background");
 			background.AddComponent<FullScreenSelection>();
 			background.AddComponent<TapGesture>();
