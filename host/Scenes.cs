@@ -8,15 +8,11 @@ namespace Host
 {
 	public static class Scenes
 	{
-		/// <summary>Called once a start. The event outlives a start (re-running SceneManager's type
-		/// initializer does nothing), so the handler is taken off before it goes on.</summary>
+		/// <summary>Called once a start, after the static state (and with it the event) is fresh.</summary>
 		public static void Attach()
 		{
-			SceneManager.sceneLoaded -= Loaded;
-			SceneManager.sceneLoaded += Loaded;
+			SceneManager.sceneLoaded += (scene, mode) => Load(scene.name);
 		}
-
-		static void Loaded(Scene scene, LoadSceneMode mode) => Load(scene.name);
 
 		/// <summary>The base scene: "Main" with the app's controller, the store and the context
 		/// controller; the object that registers the save types; the UI event system.</summary>

@@ -82,7 +82,7 @@ namespace Host
 					{
 						if (f.FieldType == typeof(DefaultColourWidget))
 						{
-							DefaultColourWidget swatch = Swatch<DefaultColourWidget>(p, f.Name);
+							DefaultColourWidget swatch = Swatch<DefaultColourWidget>(f.Name, p.transform);
 							swatch.gameObject.AddComponent<Button>().onClick.AddListener(swatch.OpenColourTray);
 							f.SetValue(p, swatch);
 						}

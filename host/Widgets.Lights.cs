@@ -41,8 +41,8 @@ namespace Host
 				drs.DRSNumber = Text<UpdateTextData>(w, "TextData", 0.5f, text: "0");
 			}, Panel<DRSUpdaterEdit>("DRSDetails", p =>
 			{
-				p.DRSAvailColourWidget = Swatch<DefaultColourWidget>(p, "DRSAvailColourWidget");
-				p.DRSActiveColourWidget = Swatch<DefaultColourWidget>(p, "DRSActiveColourWidget");
+				p.DRSAvailColourWidget = Swatch<DefaultColourWidget>("DRSAvailColourWidget", p.transform);
+				p.DRSActiveColourWidget = Swatch<DefaultColourWidget>("DRSActiveColourWidget", p.transform);
 			}));
 
 			Widget("P2P", w =>
@@ -57,8 +57,8 @@ namespace Host
 				p2p.P2PNumber = Text<UpdateTextData>(w, "TextData", 0.5f, text: "0");
 			}, Panel<P2PUpdaterEdit>("P2PDetails", p =>
 			{
-				p.PTPAvailColourWidget = Swatch<DefaultColourWidget>(p, "PTPAvailColourWidget");
-				p.PTPActiveColourWidget = Swatch<DefaultColourWidget>(p, "PTPActiveColourWidget");
+				p.PTPAvailColourWidget = Swatch<DefaultColourWidget>("PTPAvailColourWidget", p.transform);
+				p.PTPActiveColourWidget = Swatch<DefaultColourWidget>("PTPActiveColourWidget", p.transform);
 			}));
 
 			Background();
@@ -104,14 +104,6 @@ namespace Host
 				build(Build.Fill(go.AddComponent<T>()));
 				return go;
 			}).transform;
-		}
-
-		/// <summary>A colour swatch: its colour shows on its Image.</summary>
-		static T Swatch<T>(Component panel, string name) where T : BaseColourWidget
-		{
-			GameObject go = Build.Object(name, panel.transform);
-			go.AddComponent<Image>();
-			return go.AddComponent<T>();
 		}
 
 		/// <summary>A list row prefab (a scroller's cell view or a panel's row).</summary>
@@ -166,7 +158,7 @@ namespace Host
 				ToggleGroup group = tabs.gameObject.AddComponent<ToggleGroup>();
 
 				EditLightsTab lights = Build.Add<EditLightsTab>("LightsTab", tabs.transform);
-				lights.AlarmColourWidget = Swatch<DefaultColourWidget>(lights, "AlarmColourWidget");
+				lights.AlarmColourWidget = Swatch<DefaultColourWidget>("AlarmColourWidget", lights.transform);
 				lights.NumLightDropDown.AddOptions(Enumerable.Range(1, RpmColours.Length).Select(n => n.ToString()).ToList());
 				lights.LightTypeDropDown.AddOptions(Enum.GetNames(typeof(RPMLightController.LightType)).ToList());
 				lights.TintInput.onEndEdit.AddListener(lights.OnTintEndEdit);
@@ -223,7 +215,7 @@ namespace Host
 				p.BacklightOnToggle.onValueChanged.AddListener(p.OnBacklightToggleChange);
 				p.RPMShiftAlarmToggle.onValueChanged.AddListener(p.OnShiftToggleChange);
 				foreach (BGScreenColourWidget.ColourTarget target in Enum.GetValues(typeof(BGScreenColourWidget.ColourTarget)))
-					Swatch<BGScreenColourWidget>(p, target.ToString()).Target = target;
+					Swatch<BGScreenColourWidget>(target.ToString(), p.transform).Target = target;
 				BGRPMShiftPoint shift = Build.Add<BGRPMShiftPoint>("ShiftPoint", p.transform);
 				shift.RPMSliderControl.onValueChanged.AddListener(shift.SliderChange);
 				shift.RPMInputControl.onEndEdit.AddListener(shift.OnEndEdit);
@@ -259,7 +251,7 @@ namespace Host
 				});
 			}, Panel<BoxEdit>("BoxDetails", p =>
 			{
-				p.LineColourWidget = Swatch<DefaultColourWidget>(p, "LineColourWidget");
+				p.LineColourWidget = Swatch<DefaultColourWidget>("LineColourWidget", p.transform);
 				p.NumSegments.onEndEdit.AddListener(p.SegmentsEndEdit);
 			}));
 		}
@@ -277,7 +269,7 @@ namespace Host
 				line.LinePositions = new List<Vector2> { new Vector2(-1f, 0f), new Vector2(1f, 0f) };
 			}, Panel<LineEdit>("LineDetails", p =>
 			{
-				p.LineColourWidget = Swatch<DefaultColourWidget>(p, "LineColourWidget");
+				p.LineColourWidget = Swatch<DefaultColourWidget>("LineColourWidget", p.transform);
 				p.LineScroller = Build.Object("LineScroller", p.transform).AddComponent<LineScrollerController>();
 				p.LineScroller.lineCellViewPrefab = Row<LineCellView>("LineCell", cell =>
 				{
