@@ -10,7 +10,7 @@ namespace Host
 {
 	public static partial class DashboardScene
 	{
-		static partial void BuildEditing()
+		static void BuildEditing()
 		{
 			EditMenuController edit = GameObject.Find("EditMenuController").GetComponent<EditMenuController>();
 			BuildEditMenu(edit.EditMenuObject.transform);

@@ -6,7 +6,7 @@ namespace Host
 {
 	public static partial class DashboardScene
 	{
-		static partial void BuildLights()
+		static void BuildLights()
 		{
 			WarningLights colours = Build.Object("WarningLights").AddComponent<WarningLights>();
 			colours.RedWarn = Color.red;

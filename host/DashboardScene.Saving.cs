@@ -8,7 +8,7 @@ namespace Host
 {
 	public static partial class DashboardScene
 	{
-		static partial void BuildSaving()
+		static void BuildSaving()
 		{
 			Build.Object("Defaults").AddComponent<Defaults>();
 

@@ -9,7 +9,7 @@ namespace Host
 {
 	public static partial class DashboardScene
 	{
-		static partial void BuildScene()
+		static void BuildScene()
 		{
 			DashScene dash = Build.Object("DashScene").AddComponent<DashScene>();
 

@@ -1,5 +1,4 @@
-// The DashboardEditor scene's objects. Each part of the scene is built by its own part of this class
-// (the partial methods below); a part that is not written yet builds nothing.
+// The DashboardEditor scene's objects. Each part of the scene is built by its own part of this class.
 namespace Host
 {
 	public static partial class DashboardScene
@@ -11,10 +10,5 @@ namespace Host
 			BuildSaving();
 			BuildLights();
 		}
-
-		static partial void BuildScene();
-		static partial void BuildEditing();
-		static partial void BuildSaving();
-		static partial void BuildLights();
 	}
 }

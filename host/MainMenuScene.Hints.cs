@@ -6,7 +6,7 @@ namespace Host
 {
 	public static partial class MainMenuScene
 	{
-		static partial void BuildHints(Transform root)
+		static void BuildHints(Transform root)
 		{
 			DemoInfo info = Build.Add<DemoInfo>("DemoInfo", root);
 			info.DemoInfoPanel.SetActive(false);

@@ -8,7 +8,7 @@ namespace Host
 {
 	public static partial class MainMenuScene
 	{
-		static partial void BuildMenus(Transform root)
+		static void BuildMenus(Transform root)
 		{
 			var opened = new HashSet<GameObject>(root.GetComponentsInChildren<MenuEnabler>(true).Select(e => e.MenuObject));
 			foreach (Transform panel in root.Cast<Transform>().ToList())

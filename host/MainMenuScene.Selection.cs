@@ -9,7 +9,7 @@ namespace Host
 {
 	public static partial class MainMenuScene
 	{
-		static partial void BuildSelection(Transform root)
+		static void BuildSelection(Transform root)
 		{
 			GameObject cell = Build.Prefab(null, () =>
 			{

@@ -7,7 +7,7 @@ namespace Host
 {
 	public static partial class MainMenuScene
 	{
-		static partial void BuildSettings(Transform root)
+		static void BuildSettings(Transform root)
 		{
 			GameObject panel = Build.Object("Settings", root, false);
 			GlobalSettingsMenu settings = panel.AddComponent<GlobalSettingsMenu>();

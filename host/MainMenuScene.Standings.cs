@@ -7,7 +7,7 @@ namespace Host
 	{
 		/// <summary>"Standings" with its controller and scroller, and the cell prefab with the row's
 		/// background and texts.</summary>
-		static partial void BuildStandings(Transform root)
+		static void BuildStandings(Transform root)
 		{
 			StandingsController standings = Build.Object("Standings", root).AddComponent<StandingsController>();
 			standings.cellViewPrefab = Build.Prefab(null, () => Build.Add<StandingsCellView>("StandingsCell").gameObject).GetComponent<StandingsCellView>();

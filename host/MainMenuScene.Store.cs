@@ -10,7 +10,7 @@ namespace Host
 	{
 		static readonly Color Selected = new Color(0.2f, 0.6f, 1f), Unselected = Color.white;
 
-		static partial void BuildStore(Transform root)
+		static void BuildStore(Transform root)
 		{
 			StoreGui gui = Build.Add<StoreGui>("Store", root, false);
 			gui.gameObject.AddComponent<MenuCloser>();

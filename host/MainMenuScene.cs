@@ -1,5 +1,4 @@
-// The MainMenu scene's objects. Each panel is built by its own part of this class (the partial
-// methods below); a part that is not written yet builds nothing.
+// The MainMenu scene's objects. Each panel is built by its own part of this class.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,13 +18,6 @@ namespace Host
 			BuildMenus(root);
 			BuildStore(root);
 		}
-
-		static partial void BuildSettings(Transform root);
-		static partial void BuildHints(Transform root);
-		static partial void BuildStandings(Transform root);
-		static partial void BuildSelection(Transform root);
-		static partial void BuildMenus(Transform root);
-		static partial void BuildStore(Transform root);
 
 		/// <summary>The connection panel: port, mode, IP, auto-connect, the connect button and the
 		/// connection log. The mode list starts with the options the scene held.</summary>

@@ -157,7 +157,7 @@ namespace Host
 			return gauge;
 		}
 
-		static partial void RegisterGauges()
+		static void RegisterGauges()
 		{
 			s_Tick = Build.Prefab(null, () => Mesh("Tick", null)).transform;
 			s_TickLabel = Build.Prefab(null, () => Tmp("TickLabel", null).gameObject);

@@ -16,7 +16,7 @@ namespace Host
 		/// count goes up to one light a colour.</summary>
 		static readonly Color[] RpmColours = Enumerable.Repeat(Color.green, 4).Concat(Enumerable.Repeat(Color.red, 4)).Concat(Enumerable.Repeat(Color.blue, 4)).ToArray();
 
-		static partial void RegisterLights()
+		static void RegisterLights()
 		{
 			RpmLights();
 

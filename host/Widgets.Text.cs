@@ -150,7 +150,7 @@ namespace Host
 			}, s_Details);
 		}
 
-		static partial void RegisterText()
+		static void RegisterText()
 		{
 			s_Details = Details();
 			Readout<RPMUpdater>("RPM", "RPM");

@@ -1,5 +1,5 @@
 // The prefabs that Resources.Load("Widgets/<name>") and the prefab fields return. Each family of
-// widgets registers its own in its part of this class (the partial methods below).
+// widgets registers its own in its part of this class.
 namespace Host
 {
 	public static partial class Widgets
@@ -10,9 +10,5 @@ namespace Host
 			RegisterGauges();
 			RegisterLights();
 		}
-
-		static partial void RegisterText();
-		static partial void RegisterGauges();
-		static partial void RegisterLights();
 	}
 }

@@ -64,7 +64,7 @@ public class BackgroundUpdater : MonoBehaviour
 
 		// Example: at 7,200 of 7,500 RPM, rpmPercent is 0.96, which meets a 0.954 shift point and
 		// shows ShiftColour.
-		if (bRPMShiftAlarm && (rpmPercent >= DashboardSettings.RPMShiftPoint))
+		if (bRPMShiftAlarm && (rpmPercent >= RPMShiftPoint))
 		{
 			paintMaterial.color = ShiftColour;
 		}

@@ -306,7 +306,7 @@ public class Client
 
 	public void Listen_PCARS_UDP(string ipAddress, int portNum)
 	{
-		Main.SetRunningGame (GameType.PCARS_UDP, false);
+		Main.SetRunningGame (GameType.PCARS, false);
 
         _pCarsFetcher = new PCarsFetcher();
 

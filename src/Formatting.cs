@@ -37,7 +37,7 @@ public static class Formatting
 			return "0.000";
 		}
 		
-		TimeSpan ts = TimeSpan.FromSeconds(Math.Round(seconds, 3)); // whole ms, as Unity's runtime rounds them
+		TimeSpan ts = TimeSpan.FromSeconds(Math.Round(seconds, 3, MidpointRounding.AwayFromZero)); // whole ms, as Unity's runtime rounds them
 		
 		int minutes = ts.Minutes % 10; //10 minutes = 0
 		
@@ -76,7 +76,7 @@ public static class Formatting
 			return emptyTimeString;
 		}
 		
-		TimeSpan ts = TimeSpan.FromSeconds(Math.Round(seconds, 3)); // whole ms, as Unity's runtime rounds them
+		TimeSpan ts = TimeSpan.FromSeconds(Math.Round(seconds, 3, MidpointRounding.AwayFromZero)); // whole ms, as Unity's runtime rounds them
 		
 		// Only one minute digit is shown, so 12:05 displays as 2:05.
 		int minutes = ts.Minutes % 10; //10 minutes = 0

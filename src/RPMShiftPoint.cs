@@ -72,7 +72,7 @@ public class RPMShiftPointBase : MonoBehaviour
     {
         // Parses a percentage such as 95.4, clamps it to 0..maxValue, then stores it as a fraction
         // (0.954).
-        float f = float.Parse(value);
+        float f = float.Parse(value.TrimEnd('%'));
         if (f > _maxValue)
         {
             RPMInputControl.text = _maxValue.ToString();

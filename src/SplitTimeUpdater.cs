@@ -100,7 +100,7 @@ public class SplitTimeUpdater : UpdateTextData
             float newVal = Mathf.Abs(splitTime);
             // The sign is dropped here and added back as a prefix, so the formatting only ever
             // sees a positive span.
-            TimeSpan time = TimeSpan.FromSeconds(Math.Round(newVal, 3));
+            TimeSpan time = TimeSpan.FromSeconds(Math.Round(newVal, 3, MidpointRounding.AwayFromZero));
             
             // rest of code assumes there is a single zero preceding the colon - any more than 1 columns impacts alignment
             // so hack it if we have Rfactor 1 t/laps or f1 2017 etc .001 values

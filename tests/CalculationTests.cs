@@ -1,6 +1,7 @@
 using Shared;
 using Xunit;
 using static NetTest;
+using static TestData;
 
 /// <summary>The session calculations in full-data mode, fed F1 2017 packets made from the struct on a
 /// 100 m track.</summary>
@@ -31,7 +32,8 @@ public class CalculationTests
 	static Host.App FullData()
 	{
 		var app = Start();
-		Main.bFullDataMode = true;
+		Own("cmasters_unlock");
+		Main.SetRunningGame(GameType.F1_2017);
 		return app;
 	}
 

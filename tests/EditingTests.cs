@@ -8,26 +8,12 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Vectrosity;
 using Xunit;
+using static TestData;
 
 public class EditingTests
 {
 	const string Menu = "EditMenuController/EditMenuObject/";
 	const string Panel = "Root/Page_001/TextDetails(Clone)/";
-
-	/// <summary>A fresh run with an empty dashboard open: it opens in edit mode.</summary>
-	static App Open(string folder = null)
-	{
-		var app = new App();
-		app.Start(folder ?? TestData.NewFolder());
-		app.Run("call Main ContextController.LoadScene DashboardEditor");
-		return app;
-	}
-
-	static GameObject Spawn(App app, string widget)
-	{
-		app.Run("call WidgetSpawner WidgetSpawner.SpawnWidget \"" + widget + "\"");
-		return GameObject.Find("Root/Page_001/" + widget);
-	}
 
 	static GameObject Selected => EditMenuController.currSelectedItem;
 	static bool Interactable(string path) => App.Find(Menu + path).GetComponent<Selectable>().interactable;
@@ -37,7 +23,7 @@ public class EditingTests
 	[Fact]
 	public void TheMenuKeyEntersEditModeAndLeavesToTheMainMenuWhenNoPopupIsOpen()
 	{
-		App app = Open();
+		App app = OpenDashboard();
 		BoxCollider collider = Spawn(app, "Speed").GetComponent<BoxCollider>();
 		Assert.True(EditMenuController.bIsEditMode);
 		app.Run("call EditMenuController EditMenuController.CloseEditMenu");
@@ -63,7 +49,7 @@ public class EditingTests
 	[Fact]
 	public void TapsSelectOutlineAndCycleThroughOverlappingWidgets()
 	{
-		App app = Open();
+		App app = OpenDashboard();
 		GameObject speed = Spawn(app, "Speed"), rpm = Spawn(app, "RPM");
 		app.Run("tap Root/Page_001/Speed");
 		Assert.Same(speed, Selected);
@@ -94,7 +80,7 @@ public class EditingTests
 	[Fact]
 	public void TheSelectionListHoldsRootAndTheWidgets()
 	{
-		App app = Open();
+		App app = OpenDashboard();
 		GameObject speed = Spawn(app, "Speed");
 		Spawn(app, "Gear");
 		app.Run("tap Root/Page_001/Gear");
@@ -121,7 +107,7 @@ public class EditingTests
 	[Fact]
 	public void ArrowsAndTypedValuesMoveScaleRotateAndLayer()
 	{
-		App app = Open();
+		App app = OpenDashboard();
 		Transform speed = Spawn(app, "Speed").transform;
 		app.Run("tap Root/Page_001/Speed");
 		app.Run("call " + Menu + "Right WidgetMover.ButtonDown");
@@ -152,7 +138,7 @@ public class EditingTests
 	[Fact]
 	public void BadTypedValuesLeaveTheWidgetAsItWas()
 	{
-		App app = Open();
+		App app = OpenDashboard();
 		Transform speed = Spawn(app, "Speed").transform;
 		app.Run("tap Root/Page_001/Speed");
 		app.Run("type " + Menu + "Rotation/RotationInput 400");
@@ -169,7 +155,7 @@ public class EditingTests
 	[Fact]
 	public void CopyPastesOntoThePageShownAndDeleteRemoves()
 	{
-		App app = Open();
+		App app = OpenDashboard();
 		GameObject speed = Spawn(app, "Speed");
 		app.Run("tap Root/Page_001/Speed");
 		app.Run("call " + Menu + "Duplicate DuplicateWidget.DuplicateSelectedWidget");
@@ -195,7 +181,7 @@ public class EditingTests
 	[Fact]
 	public void TheAddMenuListsTheChosenGamesWidgetsAndAddsOneSelected()
 	{
-		App app = Open();
+		App app = OpenDashboard();
 		app.Run("call EditMenuController EditMenuController.ToggleAddWidgetMenu");
 		const string add = "EditMenuController/AddWidgetMenuObject/";
 		List<string> Cells() => App.Find(add + "myScroller/Container").GetComponentsInChildren<Text>().Select(t => t.text).ToList();
@@ -220,7 +206,7 @@ public class EditingTests
 	[Fact]
 	public void TheDetailsPanelSetsColourThroughTheTrayFontLabelAndTheReadoutsOwnValues()
 	{
-		App app = Open();
+		App app = OpenDashboard();
 		GameObject gear = Spawn(app, "Gear");
 		app.Run("tap Root/Page_001/Gear");
 		app.Run("call " + Menu + "Details WidgetEdit.ShowWidgetDetails");
@@ -256,7 +242,7 @@ public class EditingTests
 	[Fact]
 	public void PanelsThatKeepTheirValuesWriteThemBackWhenClosed()
 	{
-		App app = Open();
+		App app = OpenDashboard();
 		GameObject fuel = Spawn(app, "Fuel");
 		app.Run("tap Root/Page_001/Fuel");
 		app.Run("call " + Menu + "Details WidgetEdit.ShowWidgetDetails");
@@ -275,7 +261,7 @@ public class EditingTests
 	public void PagesAddTurnAndDeleteWithRootWidgetsOnEveryPage()
 	{
 		string folder = TestData.NewFolder();
-		App app = Open(folder);
+		App app = OpenDashboard(false, Start(folder));
 		GameObject hint = App.Find(Menu + "Pages").GetComponent<PageEditor>().HintObj;
 		Assert.True(hint.activeSelf);
 		app.Run("call " + Menu + "Pages PageEditor.DismissHint");
@@ -315,7 +301,7 @@ public class EditingTests
 		Assert.Equal(new[] { "Page_001", "Page_002", "Page_001" }, seen);
 		app.Quit();
 
-		app = Open(folder);
+		app = OpenDashboard(false, Start(folder));
 		Assert.False(App.Find(Menu + "Pages").GetComponent<PageEditor>().HintObj.activeSelf);
 		app.Quit();
 	}

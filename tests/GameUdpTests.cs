@@ -6,6 +6,7 @@ using PacketReaders;
 using Shared;
 using Xunit;
 using static NetTest;
+using static TestData;
 
 /// <summary>The games' UDP telemetry through the Connect panel and Client, with packets made from
 /// the project's structs; AC, F1 2017 and PCARS show more than speed, RPM and gear only when owned.</summary>
@@ -67,7 +68,7 @@ public class GameUdpTests
 	}
 
 	[Theory, InlineData(false), InlineData(true)]
-	public void PCarsListensOn5606AndRunsAsPcarsUdp(bool owned)
+	public void PCarsListensOn5606AndRunsAsPcars(bool owned)
 	{
 		var app = Start();
 		if (owned) Own("pcars_unlock");
@@ -94,7 +95,7 @@ public class GameUdpTests
 		Until(app, () => Client.m_updateData.CarModel != null);
 
 		UpdateData d = Client.m_updateData;
-		Assert.Equal(GameType.PCARS_UDP, Global.RunningGame);
+		Assert.Equal(GameType.PCARS, Global.RunningGame);
 		Assert.Equal(owned, Main.bFullDataMode);
 		Assert.Equal("Formula Rookie", d.CarModel);
 		Assert.Equal(3, d.Gear);
@@ -103,6 +104,11 @@ public class GameUdpTests
 		Assert.Equal(owned ? 40f : 0f, d.Fuel);
 		Assert.Equal(owned ? 2 : 0, d.Position);
 		Assert.Equal(owned ? 7 : 0, d.CompletedLaps);
+		// The pCars branches key on the game: its tyre wear bars start at half worn.
+		TyreWearUpdater wear = Spawn(OpenDashboard(true, app), "Tyre Wear Bars").GetComponentInChildren<TyreWearUpdater>();
+		Client.m_updateData.TyreWear_FL = 0.75f;
+		app.Frames(1, false);
+		Assert.Equal(0.5f, wear.FLWearBar.transform.localScale.y, 4);
 		app.Quit();
 	}
 

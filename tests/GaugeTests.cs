@@ -6,6 +6,7 @@ using Host;
 using TMPro;
 using UnityEngine;
 using Xunit;
+using static TestData;
 
 public class GaugeTests
 {
@@ -15,19 +16,10 @@ public class GaugeTests
 	/// errors and exceptions logged from here on are collected.</summary>
 	static App OpenDashboard(out List<string> errors)
 	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
+		App app = Start();
 		var logged = errors = new List<string>();
 		Application.logMessageReceived += (message, stack, type) => { if (type == LogType.Exception || type == LogType.Error) logged.Add(message); };
-		app.Run("call Main ContextController.LoadScene DashboardEditor");
-		app.Run("call EditMenuController EditMenuController.CloseEditMenu");
-		return app;
-	}
-
-	static GameObject Spawn(App app, string widget)
-	{
-		app.Run("call WidgetSpawner WidgetSpawner.SpawnWidget \"" + widget + "\"");
-		return GameObject.Find(Page + widget);
+		return TestData.OpenDashboard(true, app);
 	}
 
 	/// <summary>The widget's edit panel, opened as the edit menu's button does for the selected widget.</summary>

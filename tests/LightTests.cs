@@ -6,6 +6,7 @@ using Shared;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestData;
 
 public class LightTests
 {
@@ -15,21 +16,6 @@ public class LightTests
 	internal static void PutTrackMap()
 	{
 		File.WriteAllText(@"D:\Dev\Projects\RacingDash\_VisualStudio\DashServer\DashServer\bin\Debug\map.txt", "0;0;0\n10;0;5\n20;0;15\n");
-	}
-
-	/// <summary>A fresh run with an empty dashboard open, in edit mode as a new dashboard opens.</summary>
-	static App OpenDashboard(string data = null)
-	{
-		var app = new App();
-		app.Start(data ?? TestData.NewFolder());
-		app.Run("call Main ContextController.LoadScene DashboardEditor");
-		return app;
-	}
-
-	static GameObject Spawn(App app, string widget)
-	{
-		app.Run("call WidgetSpawner WidgetSpawner.SpawnWidget \"" + widget + "\"");
-		return GameObject.Find("Root/Page_001/" + widget);
 	}
 
 	/// <summary>Selects the widget and opens its edit panel, as the edit menu's button does.</summary>
@@ -159,6 +145,10 @@ public class LightTests
 		bg.bBacklightOn = true;
 		app.Frames(1, false);
 		Assert.Equal(bg.BacklightColour, Colour(bg.gameObject));
+		bg.RPMShiftPoint = 0.5f; // its own, as its panel sets it
+		Client.m_updateData.Rpm = 5040;
+		app.Frames(1, false);
+		Assert.Equal(Color.red, Colour(bg.gameObject));
 
 		// Corners: bottom middle, bottom right, top right, top middle; the top gap opens the top.
 		Vector3[] Right() => Enumerable.Range(0, 4).Select(i => box.LineRendererR.GetPosition(i)).ToArray();
@@ -176,7 +166,7 @@ public class LightTests
 	{
 		string data = TestData.NewFolder();
 		File.WriteAllBytes(Path.Combine(data, "logo.png"), new Texture2D(400, 200).EncodeToPNG());
-		App app = OpenDashboard(data);
+		App app = OpenDashboard(false, Start(data));
 		ImageWidget image = Spawn(app, "Image").GetComponentInChildren<ImageWidget>();
 		Assert.Equal("Carbon", image.SelectedTextureName);
 
@@ -239,7 +229,7 @@ public class LightTests
 	{
 		string data = TestData.NewFolder();
 		File.WriteAllBytes(Path.Combine(data, "logo.png"), new Texture2D(300, 100).EncodeToPNG());
-		App app = OpenDashboard(data);
+		App app = OpenDashboard(false, Start(data));
 		RPMLightController lights = Spawn(app, "RPM Lights").GetComponentInChildren<RPMLightController>();
 		lights.RPMRangeType = RPMLightController.RPMRangeTypes.Custom;
 		lights.RPMCustomStepValues.AddRange(Enumerable.Range(0, 12).Select(i => 0.5f + i * 0.04f));

@@ -6,8 +6,9 @@ using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static TestData;
 
-/// <summary>Issue 11: the main menu's panels and navigation, the store and demo mode.</summary>
+/// <summary>The main menu's panels and navigation, the store and demo mode.</summary>
 public class MenuTests
 {
 	const string Cells = "MainMenu/Store/Items/myScroller/Container";
@@ -21,8 +22,7 @@ public class MenuTests
 	[Fact]
 	public void PanelsOpenAndTheBackKeyClosesTheTopOneThenQuits()
 	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
+		var app = Start();
 		app.Run("call MainMenu/DemoInfo DemoInfo.OnOkButton");
 		app.Run("call MainMenu/StoreButton MenuEnabler.Toggle");
 		app.Run("call MainMenu/SettingsButton MenuEnabler.Toggle");
@@ -45,10 +45,9 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void MainMenuButtonAndNavigatorGoBackToTheMainMenu()
+	public void MainMenuButtonAndTheBackKeyGoBackToTheMainMenu()
 	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
+		var app = Start();
 		GameObject menu = GameObject.Find("MainMenu");
 		app.Run("call MainMenu MainMenu.OpenSimracingSelection");
 		app.Frames(2);
@@ -57,7 +56,6 @@ public class MenuTests
 
 		app.Run("call Main ContextController.LoadScene DashboardEditor");
 		Assert.Equal(new[] { "Base", "DashboardEditor" }, Scenes());
-		Build.Object("Navigator").AddComponent<DefaultSceneNavigator>();
 		app.Run("key Escape");
 		app.Frames(2);
 		Assert.Equal(new[] { "Base", "MainMenu" }, Scenes());
@@ -67,8 +65,7 @@ public class MenuTests
 	[Fact]
 	public void StoreListsTheProductsAndAFailedPurchaseUnlocksNothing()
 	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
+		var app = Start();
 		Main.SetRunningGame(GameType.AssettoCorsa);
 		app.Frames(1);
 		Assert.True(DemoShown());
@@ -89,8 +86,7 @@ public class MenuTests
 	[Fact]
 	public void APurchaseThatSucceedsRefreshesTheListAndTurnsOnFullData()
 	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
+		var app = Start();
 		Main.SetRunningGame(GameType.AssettoCorsa);
 		app.Run("call MainMenu/StoreButton MenuEnabler.Toggle");
 		app.Run("call " + Cells + "/ItemCellView0 ItemCellView.OnSelected");
@@ -106,8 +102,7 @@ public class MenuTests
 	[Fact]
 	public void EachGameNeedsItsProductAndNothingCountsWhileTheStoreIsNotInitialised()
 	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
+		var app = Start();
 		GameType[] free = { GameType.None, GameType.iRacing, GameType.LFS, GameType.BeamNG };
 		foreach (GameType game in System.Enum.GetValues(typeof(GameType)))
 			Assert.Equal(free.Contains(game), Main.Store.ShouldRunInFullDataMode(game));
@@ -133,8 +128,7 @@ public class MenuTests
 	public void CompatibilityScreenListsTheGamesAndTheWidgetsOfTheChosenOne()
 	{
 		const string Games = "MainMenu/Store/WidgetInfoScreen/Games/myScroller/Container";
-		var app = new App();
-		app.Start(TestData.NewFolder());
+		var app = Start();
 		app.Run("call MainMenu/StoreButton MenuEnabler.Toggle");
 		app.Run("call MainMenu/Store StoreGui.ShowInfoList");
 		GameItemCellView[] games = App.Find(Games).GetComponentsInChildren<GameItemCellView>();

@@ -9,13 +9,6 @@ using UnityEngine.Purchasing;
 /// from the project's structs, and the store's own purchase.</summary>
 static class NetTest
 {
-	public static App Start()
-	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
-		return app;
-	}
-
 	/// <summary>Chooses the mode in Connect, types the port and presses connect.</summary>
 	public static void Connect(App app, string mode, int port)
 	{

@@ -3,18 +3,12 @@ using Host;
 using TMPro;
 using UnityEngine;
 using Xunit;
+using static TestData;
 
 public class SavingTests
 {
 	const string Cells = "MainMenu/Selection/Scroller/Container/SelectionCell";
 	const string Settings = "EditMenuController/DashboardSettings_MenuObject/";
-
-	static App Start(string folder)
-	{
-		var app = new App();
-		app.Start(folder);
-		return app;
-	}
 
 	/// <summary>Opens the selection screen and taps the cell; the chosen dashboard's scene loads.</summary>
 	static void Open(App app, int cell)
@@ -31,14 +25,6 @@ public class SavingTests
 		app.Run("call SaveLoadLayout SaveLoadLayout.SaveDialogButton");
 	}
 
-	static GameObject Spawn(App app, string widget, Vector3 pos)
-	{
-		app.Run("call WidgetSpawner WidgetSpawner.SpawnWidget \"" + widget + "\"");
-		GameObject w = DashScene.FindByName(widget);
-		w.transform.localPosition = pos;
-		return w;
-	}
-
 	static TextMeshPro Tmp(GameObject widget, string child = "TextData") => widget.transform.Find(child).GetComponent<TextMeshPro>();
 
 	[Fact]
@@ -47,7 +33,7 @@ public class SavingTests
 		string folder = TestData.NewFolder();
 		App app = Start(folder);
 		Open(app, 0);
-		Spawn(app, "Speed", Vector3.zero);
+		Spawn(app, "Speed");
 		app.Run("call EditMenuController EditMenuController.SaveButton");
 		app.Run("type SaveLoadLayout/SaveDialog/Name My Dash");
 		app.Run("call SaveLoadLayout SaveLoadLayout.SaveDialogButton");
@@ -81,9 +67,10 @@ public class SavingTests
 		string folder = TestData.NewFolder();
 		App app = Start(folder);
 		Open(app, 0);
-		Spawn(app, "Speed", new Vector3(1.5f, -2f, 0));
+		Spawn(app, "Speed").transform.localPosition = new Vector3(1.5f, -2f, 0);
 		app.Run("call Root PageController.AddPage true");
-		GameObject rpm = Spawn(app, "RPM", new Vector3(-3f, 1f, 0));
+		GameObject rpm = Spawn(app, "RPM");
+		rpm.transform.localPosition = new Vector3(-3f, 1f, 0);
 		rpm.transform.localScale = new Vector3(2f, 2f, 1f);
 		rpm.transform.localRotation = Quaternion.Euler(0, 0, 30);
 		rpm.GetComponentInChildren<UpdateTextData>().IgnoreGlobalValues = true;
@@ -95,7 +82,7 @@ public class SavingTests
 		GameObject.Find(Settings + "TextPanel/TextColour").GetComponent<ColourWidget>().SetColour(Color.blue);
 		app.Run("toggle " + Settings + "Tabs/Car on");
 		app.Run("type " + Settings + "CarPanel/LowFuel/PercentInputControl 12.5");
-		app.Run("type " + Settings + "CarPanel/ShiftPoint/RPMInputControl 90");
+		app.Run("type " + Settings + "CarPanel/ShiftPoint/RPMInputControl 90.00%");
 		app.Run("call EditMenuController EditMenuController.CloseDashboardSettings");
 		SaveAs(app, "Two pages");
 		app.Quit();
@@ -128,7 +115,7 @@ public class SavingTests
 	[Fact]
 	public void BuiltInDashboardLoadsFromTheResourcesAndSavesOnlyUnderANewName()
 	{
-		App app = Start(TestData.NewFolder());
+		App app = Start();
 		Open(app, 1);
 		Assert.Equal(("Demo", true, 6), (SaveLoadLayout.DashboardFilename, SaveLoadLayout.bBuiltInDashboard, SaveLoadLayout.GlobalFileVersion));
 		Assert.Equal(1, PageController.Pages.Count);
@@ -145,9 +132,9 @@ public class SavingTests
 		string folder = TestData.NewFolder();
 		App app = Start(folder);
 		Open(app, 0);
-		Spawn(app, "Gear", Vector3.zero);
+		Spawn(app, "Gear");
 		SaveAs(app, "Fav");
-		Global.RunningGame = Shared.GameType.AssettoCorsa;
+		Main.SetRunningGame(Shared.GameType.AssettoCorsa);
 		Client.m_updateData.CarModel = "ks_mazda";
 		app.Run("call EditMenuController EditMenuController.ShowDashboardSettings");
 		app.Run("toggle " + Settings + "Tabs/Car on");
@@ -157,7 +144,7 @@ public class SavingTests
 		app.Quit();
 
 		app = Start(folder);
-		Global.RunningGame = Shared.GameType.AssettoCorsa;
+		Main.SetRunningGame(Shared.GameType.AssettoCorsa);
 		Client.m_updateData.CarModel = "ks_other";
 		app.Frames(3, false);
 		Assert.NotNull(GameObject.Find("MainMenu"));

@@ -6,6 +6,7 @@ using Shared;
 using UnityEngine;
 using Xunit;
 using static NetTest;
+using static TestData;
 
 /// <summary>Discover and Direct against a desktop server played by the test over the Lidgren
 /// replacement with the project's Shared messages.</summary>
@@ -93,9 +94,9 @@ public class ServerTests
 			Assert.Contains("Attempting direct connect to 127.0.0.1", Main.ClientLog);
 			Assert.Equal("Connected", ConnectSprite());
 
-			app.Run("call Main ContextController.LoadScene DashboardEditor");
+			OpenDashboard(false, app);
 			foreach (string widget in new[] { "RPM", "Gear", "Speed" })
-				app.Run("call WidgetSpawner WidgetSpawner.SpawnWidget " + widget);
+				Spawn(app, widget);
 			app.Run("call EditMenuController EditMenuController.CloseEditMenu");
 			server.Pump(app, () => server.Map.Rpm && server.Map.Gear && server.Map.MetersPerSecond);
 			Assert.False(server.Map.Fuel);
@@ -137,26 +138,17 @@ public class ServerTests
 	public void NextPageMessageTurnsThePage()
 	{
 		var app = Start();
-		UnityEngine.Player.Build(() =>
-		{
-			DashScene dash = new GameObject("DashScene").AddComponent<DashScene>();
-			dash.RootObject = new GameObject("Root");
-			for (int i = 1; i <= 2; i++)
-			{
-				var page = new GameObject("Page_00" + i);
-				page.transform.SetParent(dash.RootObject.transform, false);
-				page.tag = "Page";
-			}
-			dash.RootObject.AddComponent<PageController>();
-		});
 		using (Server server = Connected(app, "Direct", 47323))
 		{
-			Assert.Equal(1, PageController.SelectedPage);
-			server.Send(m => m.Write(3));
-			Until(app, () => PageController.SelectedPage == 2);
+			OpenDashboard(false, app);
+			app.Run("call Root PageController.AddPage true");
+			app.Run("call EditMenuController EditMenuController.CloseEditMenu");
 			Assert.Equal(2, PageController.SelectedPage);
-			Assert.True(PageController.Pages[1].activeSelf);
-			Assert.False(PageController.Pages[0].activeSelf);
+			server.Send(m => m.Write(3));
+			Until(app, () => PageController.SelectedPage == 1);
+			Assert.Equal(1, PageController.SelectedPage);
+			Assert.True(PageController.Pages[0].activeSelf);
+			Assert.False(PageController.Pages[1].activeSelf);
 		}
 		app.Quit();
 	}

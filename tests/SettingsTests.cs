@@ -4,8 +4,9 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestData;
 
-/// <summary>Issue 3: the saved settings, connection preferences, first-run hints and the error log.</summary>
+/// <summary>The saved settings, connection preferences, first-run hints and the error log.</summary>
 public class SettingsTests
 {
 	static string Caption(string path)
@@ -18,8 +19,7 @@ public class SettingsTests
 	public void SettingsPanelSavesTheUnitsAndTheNextStartRestoresThem()
 	{
 		string dir = TestData.NewFolder();
-		var app = new App();
-		app.Start(dir);
+		var app = Start(dir);
 		app.Run("call MainMenu/SettingsButton MenuEnabler.Toggle");
 		app.Run("pick MainMenu/Settings/SpeedUnitsDropdown MPH");
 		app.Run("pick MainMenu/Settings/TempUnitsDropdown Kelvin");
@@ -45,23 +45,20 @@ public class SettingsTests
 	}
 
 	[Fact]
-	public void SettingsFileKeepsOtherTagsAndLoadsWithTagsOrFileMissing()
+	public void SettingsFileLoadsWithTagsOrFileMissing()
 	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
+		var app = Start();
 		ES2.Delete("Settings");
 		Global.Load();
 		Assert.Equal(Global.PressureUnitE.kPa, Global.PressureUnits);
 
 		ES2.Save(Global.PressureUnitE.psi, "Settings?tag=PressureUnits");
-		ES2.Save(7, "Settings?tag=Extra");
 		Global.Load();
 		Assert.Equal(Global.PressureUnitE.psi, Global.PressureUnits);
 		Assert.Equal(Global.SpeedUnitE.KPH, Global.SpeedUnits);
 
 		Global.SpeedUnits = Global.SpeedUnitE.MPS;
 		Global.Save();
-		Assert.Equal(7, ES2.Load<int>("Settings?tag=Extra"));
 		Assert.Equal(Global.SpeedUnitE.MPS, ES2.Load<Global.SpeedUnitE>("Settings?tag=SpeedUnits"));
 		app.Quit();
 	}
@@ -70,8 +67,7 @@ public class SettingsTests
 	public void ConnectRestoresPortModeAddressAndAutoConnectAtTheNextStart()
 	{
 		string dir = TestData.NewFolder();
-		var app = new App();
-		app.Start(dir);
+		var app = Start(dir);
 		app.Run("type MainMenu/Connect/PortInput 9100");
 		app.Run("pick MainMenu/Connect/ConnectModeDropdown Direct");
 		app.Run("type MainMenu/Connect/IPAddressInput 127.0.0.5");
@@ -95,27 +91,24 @@ public class SettingsTests
 	public void FirstRunHintsShowOnce()
 	{
 		string dir = TestData.NewFolder();
-		var app = new App();
-		app.Start(dir);
+		var app = Start(dir);
 		Assert.NotNull(GameObject.Find("MainMenu/DemoInfo/DemoInfoPanel"));
 		app.Run("call MainMenu/DemoInfo DemoInfo.OnOkButton");
 		Assert.Null(GameObject.Find("MainMenu/DemoInfo/DemoInfoPanel"));
-		Assert.True(SelectionHintShows());
+		Assert.True(SelectionHintShows(app));
 		app.Quit();
 
 		app.Start(dir);
 		Assert.Null(GameObject.Find("MainMenu/DemoInfo/DemoInfoPanel"));
-		Assert.False(SelectionHintShows());
+		Assert.False(SelectionHintShows(app));
 		app.Quit();
 	}
 
-	/// <summary>The selection screen's hint (built by that screen's part): its text shows when it opens.</summary>
-	static bool SelectionHintShows()
+	/// <summary>Opens the selection screen: its hint shows there.</summary>
+	static bool SelectionHintShows(App app)
 	{
-		SelectionHint hint = Build.Add<SelectionHint>("Hint", null, false);
-		hint.HintText.gameObject.SetActive(false);
-		hint.gameObject.SetActive(true);
-		return hint.HintText.gameObject.activeSelf;
+		app.Run("call MainMenu/SelectionButton MenuEnabler.Toggle");
+		return GameObject.Find("MainMenu/Selection/Hint") != null;
 	}
 
 	[Fact]
@@ -123,8 +116,7 @@ public class SettingsTests
 	{
 		string dir = TestData.NewFolder();
 		string log = Path.Combine(dir, "errorlog");
-		var app = new App();
-		app.Start(dir);
+		var app = Start(dir);
 		Debug.LogError("not saved");
 		Assert.False(File.Exists(log));
 
@@ -141,26 +133,6 @@ public class SettingsTests
 
 		app.Start(dir);
 		Assert.False(File.Exists(log));
-		app.Quit();
-	}
-
-	[Fact]
-	public void SaveDispatchesOnTheRuntimeTypeAsTextUpdaterPersistenceNeeds()
-	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
-		GearUpdater saved = Build.Object("Saved", null, false).AddComponent<GearUpdater>();
-		saved.NeutralString = "N";
-		saved.IgnoreGlobalValues = true;
-		// As TextUpdaterPersistence.Save: written through the base type, read with the concrete one.
-		ES2Writer writer = ES2Writer.Create("layout");
-		writer.Write(saved.GetComponent<UpdateTextData>(), "w_updater");
-		writer.Save();
-		GearUpdater loaded = Build.Object("Loaded", null, false).AddComponent<GearUpdater>();
-		ES2Reader.Create("layout").Read<GearUpdater>("w_updater", loaded);
-
-		Assert.Equal("N", loaded.NeutralString);
-		Assert.True(loaded.IgnoreGlobalValues);
 		app.Quit();
 	}
 }

@@ -2,6 +2,7 @@ using System.IO;
 using Host;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static TestData;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -10,8 +11,7 @@ public class StartTests
 	[Fact]
 	public void MainStartsInTheBaseSceneAndOpensTheMainMenu()
 	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
+		var app = Start();
 
 		Assert.Contains("Welcome to DashPanel.", Main.ClientLog);
 		Assert.Equal("MainMenu", SceneManager.GetSceneAt(1).name);

@@ -5,32 +5,17 @@ using Host;
 using TMPro;
 using UnityEngine;
 using Xunit;
+using static TestData;
 
 public class TextWidgetTests
 {
-	/// <summary>A fresh run with an empty dashboard open and edit mode closed, so the widgets show data.</summary>
-	static App OpenDashboard()
-	{
-		var app = new App();
-		app.Start(TestData.NewFolder());
-		app.Run("call Main ContextController.LoadScene DashboardEditor");
-		app.Run("call EditMenuController EditMenuController.CloseEditMenu");
-		return app;
-	}
-
-	static GameObject Spawn(App app, string widget)
-	{
-		app.Run("call WidgetSpawner WidgetSpawner.SpawnWidget \"" + widget + "\"");
-		return GameObject.Find("Root/Page_001/" + widget);
-	}
-
 	static string Text(GameObject widget, string child = "TextData") => widget.transform.Find(child).GetComponent<TextMeshPro>().text;
 	static Color Colour(GameObject widget) => widget.transform.Find("TextData").GetComponent<TextMeshPro>().color;
 
 	[Fact]
 	public void RpmReadoutShowsTheNumberAndAPlaceholderInEditMode()
 	{
-		App app = OpenDashboard();
+		App app = OpenDashboard(true);
 		Client.m_updateData.Rpm = 7215;
 		Spawn(app, "RPM");
 		Assert.Contains("TextData TextMeshPro.text=\"7215\"", app.Run("show Root/Page_001/RPM"));
@@ -43,7 +28,7 @@ public class TextWidgetTests
 	[Fact]
 	public void ReadoutsFollowTheChosenUnits()
 	{
-		App app = OpenDashboard();
+		App app = OpenDashboard(true);
 		GameObject speed = Spawn(app, "Speed"), water = Spawn(app, "Water Temp"), tyres = Spawn(app, "Tyre Pressures"), fuel = Spawn(app, "Fuel");
 		Client.m_updateData.MetersPerSecond = 27.78f;
 		Client.m_updateData.WaterTemp = 90f;
@@ -70,7 +55,7 @@ public class TextWidgetTests
 	[Fact]
 	public void GearShowsReverseNeutralAndTheShiftAlarm()
 	{
-		App app = OpenDashboard();
+		App app = OpenDashboard(true);
 		GameObject gear = Spawn(app, "Gear");
 		gear.GetComponentInChildren<GearUpdater>().bShiftAlarm = true;
 		Client.m_updateData.MaxRPM = 8000;
@@ -95,11 +80,11 @@ public class TextWidgetTests
 	[Fact]
 	public void LapTimesAreFormattedAndTheLastLapIsHeldAfterTheLine()
 	{
-		App app = OpenDashboard();
+		App app = OpenDashboard(true);
 		GameObject lap = Spawn(app, "Lap Time"), best = Spawn(app, "Best Lap");
-		Client.m_updateData.LapTimeCurrentF = 83.456f;
+		Client.m_updateData.LapTimeCurrentF = 83.5625f; // a half millisecond rounds up
 		app.Frames(1, false);
-		Assert.Equal("1:23.456", Text(lap));
+		Assert.Equal("1:23.563", Text(lap));
 		Assert.Equal("-:--.---", Text(best));
 
 		// A new lap: for its first 15 seconds the previous lap is shown. 92.1f is a hair under
@@ -118,7 +103,7 @@ public class TextWidgetTests
 	[Fact]
 	public void DeltaIsSignedAndColouredForLossAndGain()
 	{
-		App app = OpenDashboard();
+		App app = OpenDashboard(true);
 		GameObject delta = Spawn(app, "Delta");
 		Client.m_updateData.Delta = 0.5f;
 		app.Frames(60, false);
@@ -141,7 +126,7 @@ public class TextWidgetTests
 	[Fact]
 	public void IntervalsShowTheCarsAroundThePlayerAndShiftTheWindowAtTheEnds()
 	{
-		App app = OpenDashboard();
+		App app = OpenDashboard(true);
 		GameObject intervals = Spawn(app, "Intervals");
 		ref Shared.UpdateData d = ref Client.m_updateData;
 		d.SessionType = 2;
@@ -167,7 +152,7 @@ public class TextWidgetTests
 	[Fact]
 	public void WidgetListNamesEveryWidgetPrefabAndEachSpawnsCleanly()
 	{
-		App app = OpenDashboard();
+		App app = OpenDashboard(true);
 		var errors = new List<string>();
 		Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception || type == LogType.Error) errors.Add(message); };
 		Application.logMessageReceived += onLog;
@@ -188,7 +173,7 @@ public class TextWidgetTests
 	[Fact]
 	public void TextWidgetSettingsSurviveSavingAndLoading()
 	{
-		App app = OpenDashboard();
+		App app = OpenDashboard(true);
 		GearUpdater gear = Spawn(app, "Gear").GetComponentInChildren<GearUpdater>();
 		gear.NeutralString = "N";
 		gear.bShiftAlarm = true;
