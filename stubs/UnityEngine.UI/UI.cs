@@ -75,7 +75,6 @@ namespace UnityEngine.EventSystems
 		public GameObject currentSelectedGameObject { get; private set; }
 		public void SetSelectedGameObject(GameObject go) => currentSelectedGameObject = go;
 		public void UpdateModules() { }
-		public bool IsPointerOverGameObject() => false;
 	}
 
 	public static class ExecuteEvents
@@ -104,7 +103,6 @@ namespace UnityEngine.UI
 		public bool raycastTarget = true;
 		public RectTransform rectTransform => transform as RectTransform;
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color.a = alpha;
-		public void CrossFadeColor(Color target, float duration, bool ignoreTimeScale, bool useAlpha) => color = target;
 		public void SetAllDirty() { }
 	}
 
@@ -152,8 +150,6 @@ namespace UnityEngine.UI
 	public class ToggleGroup : UIBehaviour
 	{
 		public bool allowSwitchOff;
-		public IEnumerable<Toggle> ActiveToggles() => FindObjectsOfType<Toggle>().Where(t => t.group == this && t.isOn);
-		public void SetAllTogglesOff() { foreach (Toggle t in ActiveToggles().ToArray()) t.isOn = false; }
 	}
 
 	public class Toggle : Selectable, IPointerClickHandler
@@ -207,10 +203,8 @@ namespace UnityEngine.UI
 		public RectTransform content, viewport;
 		public bool horizontal, vertical = true;
 		public float verticalNormalizedPosition = 1f, horizontalNormalizedPosition;
-		public Vector2 velocity;
 		public Vector2 normalizedPosition { get => new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; } }
 		public Scrollbar verticalScrollbar, horizontalScrollbar;
-		public void StopMovement() => velocity = Vector2.zero;
 	}
 
 	public class InputField : Selectable

@@ -391,23 +391,11 @@ namespace UnityEngine
 			m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
 			return m_Keys.IndexOf(key);
 		}
-		public int MoveKey(int index, Keyframe key)
-		{
-			m_Keys.RemoveAt(index);
-			m_Keys.Add(key);
-			m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
-			return m_Keys.IndexOf(key);
-		}
-		public void RemoveKey(int index) => m_Keys.RemoveAt(index);
 
 		public static AnimationCurve Linear(float t0, float v0, float t1, float v1)
 		{
 			float tangent = (v1 - v0) / (t1 - t0);
 			return new AnimationCurve(new Keyframe(t0, v0, 0, tangent), new Keyframe(t1, v1, tangent, 0));
-		}
-		public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1)
-		{
-			return new AnimationCurve(new Keyframe(t0, v0, 0, 0), new Keyframe(t1, v1, 0, 0));
 		}
 
 		// Cubic Hermite between neighbouring keys using their tangents; clamped outside the keys.

@@ -317,7 +317,6 @@ namespace UnityEngine
 		public void SetAsFirstSibling() => SetSiblingIndex(0);
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in m_Children.ToArray()) c.SetParent(null); }
 		public IEnumerator GetEnumerator() => m_Children.ToList().GetEnumerator();
 
 		public Transform Find(string path)

@@ -500,8 +500,6 @@ namespace UnityEngine.SceneManagement
 		public static int sceneCount => s_Loaded.Count;
 		public static Scene GetSceneAt(int index) => new Scene(s_Loaded[index]);
 		public static Scene GetSceneByName(string name) => new Scene(s_Loaded.FirstOrDefault(s => s.name == name));
-		public static Scene GetActiveScene() => new Scene(s_Active);
-		public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; s_Active = scene.m_Data; return true; }
 
 		public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(name, mode);
 		public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode = LoadSceneMode.Single)

@@ -20,13 +20,10 @@ namespace UnityEngine
 		public Texture mainTexture;
 		public Vector2 mainTextureScale = Vector2.one, mainTextureOffset = Vector2.zero;
 		public int renderQueue;
-		readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
 		public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
 		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
 		Material() { }
-		public void SetColor(string property, Color c) { m_Colors[property] = c; if (property == "_Color") color = c; }
-		public Color GetColor(string property) => property == "_Color" ? color : m_Colors.TryGetValue(property, out Color c) ? c : Color.black;
-		public void SetFloat(string property, float value) { }
+		public void SetColor(string property, Color c) { if (property == "_Color") color = c; }
 		public bool SetPass(int pass) => true;
 		public void SetTexture(string property, Texture t) { if (property == "_MainTex") mainTexture = t; }
 	}
@@ -79,13 +76,10 @@ namespace UnityEngine
 		public int numCapVertices, numCornerVertices;
 		public int positionCount { get => m_Positions.Length; set => Array.Resize(ref m_Positions, value); }
 		public int numPositions { get => positionCount; set => positionCount = value; }
-		public void SetVertexCount(int count) => positionCount = count;
 		public void SetPosition(int index, Vector3 position) => m_Positions[index] = position;
 		public Vector3 GetPosition(int index) => m_Positions[index];
 		public void SetPositions(Vector3[] positions) { m_Positions = (Vector3[])positions.Clone(); }
 		public int GetPositions(Vector3[] positions) { Array.Copy(m_Positions, positions, Math.Min(positions.Length, m_Positions.Length)); return m_Positions.Length; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 	}
 
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12 }
@@ -216,14 +210,12 @@ namespace UnityEngine
 			}
 			WriteBE(s, (int)~crc);
 		}
-		public byte[] EncodeToJPG() => EncodeToPNG();
 	}
 
 	public class RenderTexture : Texture
 	{
 		public static RenderTexture active;
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-		public static RenderTexture GetTemporary(int width, int height, int depth = 0) => new RenderTexture(width, height, depth);
 		public static void ReleaseTemporary(RenderTexture t) { }
 		public void Release() { }
 		public bool Create() => true;
@@ -310,7 +302,6 @@ namespace UnityEngine
 		public static void End() { }
 		public static void Color(Color c) { }
 		public static void Vertex(Vector3 v) { }
-		public static void Vertex3(float x, float y, float z) { }
 	}
 
 	public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }

@@ -28,7 +28,6 @@ namespace UnityEngine
 		public static event LogCallback logMessageReceived;
 		internal static void Raise(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
 		public static void Quit() => isQuitting = true;
-		public static void OpenURL(string url) { }
 	}
 
 	public static class Debug
