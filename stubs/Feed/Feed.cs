@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Lidgren.Network;
@@ -16,6 +17,7 @@ using Shared;
 static class Feed
 {
 	static readonly Dictionary<string, string> Options = new Dictionary<string, string>();
+	static readonly List<string> Sets = new List<string>(); // each --set NAME=VALUE, in order
 	static readonly IPAddress Local = IPAddress.Loopback;
 	static readonly List<PosixSignalRegistration> Stops = new List<PosixSignalRegistration>();
 
@@ -42,11 +44,14 @@ static class Feed
 	{
 		if (args.Length == 0 || args.Length % 2 == 0)
 		{
-			Console.WriteLine("usage: Feed ac|f1|lfs|pcars|server [--port N] [--rpm N] [--maxrpm N] [--gear N] [--speed KMH] [--fuel L] [--capacity L] [--lap N] [--laptime S] [--lastlap S] [--bestlap S] [--car NAME] [--position N] [--cars N] [--rate HZ] [--game NAME] [--standings TEXT] [--nextpage S]");
+			Console.WriteLine("usage: Feed ac|f1|lfs|pcars|server [--port N] [--rpm N] [--maxrpm N] [--gear N] [--speed KMH] [--fuel L] [--capacity L] [--lap N] [--laptime S] [--lastlap S] [--bestlap S] [--car NAME] [--position N] [--cars N] [--rate HZ] [--game NAME] [--standings TEXT] [--nextpage S] [--set NAME=VALUE]...");
 			return 1;
 		}
 		for (int i = 1; i + 1 < args.Length; i += 2)
-			Options[args[i].TrimStart('-')] = args[i + 1];
+			if (args[i] == "--set")
+				Sets.Add(args[i + 1]);
+			else
+				Options[args[i].TrimStart('-')] = args[i + 1];
 		switch (args[0])
 		{
 			case "ac": Ac(); break;
@@ -63,6 +68,40 @@ static class Feed
 	static T Blank<T>() where T : struct { return DataFormatHelper.ByteArrayToStructure<T>(new byte[Marshal.SizeOf(typeof(T))]); }
 
 	static byte[] Bytes(object packet) { return DataFormatHelper.StructureToByteArray(packet); }
+
+	/// <summary>
+	/// Sets each --set NAME=VALUE on the boxed packet that has a public field NAME: values invariant, enums
+	/// by name or number, arrays comma-separated (into the packet's own fixed array where it has one) with
+	/// NAME_Size following in bytes. A name that neither it nor <paramref name="other"/> has stops the Feed.
+	/// </summary>
+	static object Set(object packet, Type other = null)
+	{
+		foreach (string set in Sets)
+		{
+			string name = set.Split('=')[0], value = set.Substring(name.Length + 1);
+			FieldInfo field = packet.GetType().GetField(name);
+			if (field == null && other?.GetField(name) == null)
+			{
+				Console.WriteLine("unknown --set name " + name);
+				Environment.Exit(1);
+			}
+			if (field == null || !field.FieldType.IsArray)
+			{
+				field?.SetValue(packet, Value(field.FieldType, value));
+				continue;
+			}
+			string[] items = value.Split(',');
+			Type type = field.FieldType.GetElementType();
+			Array array = (Array)field.GetValue(packet) ?? Array.CreateInstance(type, items.Length);
+			for (int i = 0; i < items.Length && i < array.Length; i++)
+				array.SetValue(Value(type, items[i]), i);
+			field.SetValue(packet, array);
+			packet.GetType().GetField(name + "_Size")?.SetValue(packet, Buffer.ByteLength(array));
+		}
+		return packet;
+	}
+
+	static object Value(Type type, string text) { return type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, CultureInfo.InvariantCulture); }
 
 	static char[] Chars(string s, int size) { return s.PadRight(size, '\0').Substring(0, size).ToCharArray(); }
 
@@ -102,7 +141,7 @@ static class Feed
 		p.m_last_lap_time = LastLap;
 		p.m_sessionType = 3;
 		p.m_total_laps = Lap + 10;
-		return Bytes(p);
+		return Bytes(Set(p));
 	}
 
 	static byte[] Lfs(int tick)
@@ -115,7 +154,7 @@ static class Feed
 		p.Speed = SpeedMs;
 		p.RPM = Rpm;
 		p.Fuel = Fuel / Capacity;
-		return Bytes(p);
+		return Bytes(Set(p));
 	}
 
 	// Telemetry and participant-name packets in turn.
@@ -126,7 +165,7 @@ static class Feed
 			sParticipantInfoStrings names = Blank<sParticipantInfoStrings>();
 			names.sPacketType = (byte)eBasePacketType.PACKET_TYPE_PARTICIPANT;
 			names.sCarName = S("car", "Feed Car");
-			return Bytes(names);
+			return Bytes(Set(names, typeof(sTelemetryData)));
 		}
 		sTelemetryData t = Blank<sTelemetryData>();
 		t.sPacketType = (byte)eBasePacketType.PACKET_TYPE_TELEMETRY;
@@ -154,7 +193,7 @@ static class Feed
 			t.sParticipantInfo[i].sCurrentLap = (byte)(Lap + 1);
 			t.sParticipantInfo[i].sCurrentLapDistance = (ushort)(2000 - place * 10);
 		}
-		byte[] bytes = Bytes(t);
+		byte[] bytes = Bytes(Set(t, typeof(sParticipantInfoStrings)));
 		// The one-byte fields the struct only reads: race state "racing", sector 2 (1-based) of each car.
 		bytes[10] = 2;
 		for (int i = 0; i < Cars; i++)
@@ -166,6 +205,7 @@ static class Feed
 
 	static void Ac()
 	{
+		byte[] car = AcCar(); // the same each time; built first so a wrong --set stops the Feed at once
 		using (UdpClient socket = new UdpClient(new IPEndPoint(Local, I("port", 9996))))
 		{
 			Console.WriteLine("ac: listening on " + socket.Client.LocalEndPoint);
@@ -200,7 +240,7 @@ static class Feed
 					}
 				}
 				if (subscriber != null)
-					socket.Send(AcCar(), subscriber);
+					socket.Send(car, subscriber);
 				Thread.Sleep(Period);
 			}
 		}
@@ -220,7 +260,7 @@ static class Feed
 		c.lastLap = (int)(LastLap * 1000);
 		c.bestLap = (int)(BestLap * 1000);
 		c.lapCount = Lap;
-		return Bytes(c);
+		return Bytes(Set(c));
 	}
 
 	// ---- the desktop server over the Lidgren replacement ----
@@ -292,6 +332,7 @@ static class Feed
 			}
 
 			data.LapTimeCurrentS = TimeSpan.FromSeconds(LapTime).ToString(@"m\:ss\.fff");
+			data = (UpdateData)Set(data);
 			NetOutgoingMessage update = server.CreateMessage();
 			MessageUpdate.Write(ref update, ref data, ref map);
 			server.SendToAll(update, NetDeliveryMethod.ReliableOrdered);
