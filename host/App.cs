@@ -176,10 +176,10 @@ namespace Host
 			foreach (Transform child in go.transform) Describe(child.gameObject, depth + 1, output);
 		}
 
-		static readonly string[] Shown = { "text", "isOn", "value", "color" };
+		static readonly string[] Shown = { "text", "isOn", "value", "color", "sprite" };
 
-		/// <summary>Each component's text, switch, value and colour; a renderer's material colour; a
-		/// widget's position, scale and rotation.</summary>
+		/// <summary>Each component's text, switch, value, colour and sprite; a renderer's material colour;
+		/// a drawn line's points (the first eight); a widget's position, scale and rotation.</summary>
 		static string Details(Component c)
 		{
 			var sb = new StringBuilder();
@@ -199,10 +199,14 @@ namespace Host
 				object v = t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public)?.GetValue(c)
 					?? t.GetField(name, BindingFlags.Instance | BindingFlags.Public)?.GetValue(c);
 				if (v == null || (name == "color" && c is Graphic && ((Color)v) == Color.white)) continue;
-				string shown = v is Color col ? "#" + Hex(col) : v is string s ? Quote(s) : System.Convert.ToString(v, CultureInfo.InvariantCulture);
+				string shown = v is Color col ? "#" + Hex(col) : v is string s ? Quote(s) : v is Sprite sp ? Quote(sp.name) : System.Convert.ToString(v, CultureInfo.InvariantCulture);
 				if (name == "value" && c is Dropdown d) shown += " " + Quote(d.value < d.options.Count ? d.options[d.value].text : "");
 				sb.Append(' ').Append(t.Name).Append('.').Append(name).Append('=').Append(shown);
 			}
+			Vector3[] points = c is LineRenderer lr ? Enumerable.Range(0, lr.positionCount).Select(lr.GetPosition).ToArray()
+				: c is DigitalRuby.FastLineRenderer.FastLineRenderer fl ? fl.Applied.Select(p => p.Start).ToArray()
+				: t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Select(f => f.GetValue(c)).OfType<Vectrosity.VectorLine>().FirstOrDefault()?.drawnPoints;
+			if (points?.Length > 0) sb.Append(' ').Append(t.Name).Append(".points=").Append(string.Join(" ", points.Take(8).Select(Fmt))).Append(points.Length > 8 ? " ... (" + points.Length + ")" : "");
 			if (c is Renderer r && r.sharedMaterial != null) sb.Append(' ').Append(t.Name).Append(".color=#").Append(Hex(r.sharedMaterial.color));
 			if (c is Renderer r2 && !r2.enabled) sb.Append(" [" + t.Name + " off]");
 			if (c is Selectable sel && !sel.interactable) sb.Append(" [" + t.Name + " disabled]");
