@@ -5,12 +5,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace EnhancedUI
-{
-	/// <summary>The asset's small list type (the namespace the project imports).</summary>
-	public class SmallList<T> : List<T> { }
-}
-
 namespace EnhancedUI.EnhancedScroller
 {
 	public interface IEnhancedScrollerDelegate
@@ -25,7 +19,6 @@ namespace EnhancedUI.EnhancedScroller
 
 	public class EnhancedScrollerCellView : MonoBehaviour
 	{
-		public string cellIdentifier;
 		[System.NonSerialized] public int cellIndex, dataIndex;
 		[System.NonSerialized] public bool active;
 		public virtual void RefreshCellView() { }
@@ -42,7 +35,6 @@ namespace EnhancedUI.EnhancedScroller
 		[System.NonSerialized] int m_Requested;
 
 		public int NumberOfCells => Delegate?.GetNumberOfCells(this) ?? 0;
-		public float ScrollSize => m_ScrollSize;
 
 		/// <summary>Clamped to the cells' total size; a change is reported through scrollerScrolled.</summary>
 		public float ScrollPosition

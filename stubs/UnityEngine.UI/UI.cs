@@ -21,17 +21,14 @@ namespace UnityEngine.Events
 			if (Player.Building) (m_Persistent ?? (m_Persistent = new List<Delegate>())).Add(call);
 			else (m_Runtime ?? (m_Runtime = new List<Delegate>())).Add(call);
 		}
-		protected void Remove(Delegate call) { m_Persistent?.Remove(call); m_Runtime?.Remove(call); }
 		protected Delegate[] Calls => (m_Persistent ?? new List<Delegate>()).Concat(m_Runtime ?? new List<Delegate>()).ToArray();
 		public void RemoveAllListeners() => m_Runtime?.Clear();
-		public int GetPersistentEventCount() => m_Persistent?.Count ?? 0;
 	}
 
 	[Serializable]
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) => Add(call);
-		public void RemoveListener(UnityAction call) => Remove(call);
 		public void Invoke() { foreach (UnityAction a in Calls) a(); }
 	}
 
@@ -41,7 +38,6 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction<T0> call) => Add(call);
 		/// <summary>stand-in: a method without the argument, as the editor lets a scene wire one.</summary>
 		public void AddListener(UnityAction call) => Add(call);
-		public void RemoveListener(UnityAction<T0> call) => Remove(call);
 		public void Invoke(T0 arg)
 		{
 			foreach (Delegate d in Calls)
@@ -59,8 +55,6 @@ namespace UnityEngine.EventSystems
 	public class PointerEventData : BaseEventData
 	{
 		public Vector2 position;
-		public GameObject pointerPress;
-		public int clickCount = 1;
 	}
 	public interface IEventSystemHandler { }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
@@ -82,7 +76,6 @@ namespace UnityEngine.EventSystems
 		public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 		public static EventFunction<ISubmitHandler> submitHandler => (h, e) => h.OnSubmit(e);
 		public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler => (h, e) => h.OnUpdateSelected(e);
-		public static EventFunction<IPointerClickHandler> pointerClickHandler => (h, e) => h.OnPointerClick((PointerEventData)e);
 		public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
 		{
 			T[] handlers = target.GetComponents<T>();
@@ -100,10 +93,7 @@ namespace UnityEngine.UI
 	{
 		public Color color = Color.white;
 		public Material material;
-		public bool raycastTarget = true;
-		public RectTransform rectTransform => transform as RectTransform;
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color.a = alpha;
-		public void SetAllDirty() { }
 	}
 
 	public class MaskableGraphic : Graphic { }
@@ -112,23 +102,18 @@ namespace UnityEngine.UI
 	{
 		public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
 		public Sprite sprite;
-		public Sprite overrideSprite;
 		public Type type;
-		public float fillAmount = 1f;
 		public bool preserveAspect;
 		public Texture mainTexture => sprite?.texture;
 	}
-
-	public class RawImage : MaskableGraphic { public Texture texture; }
 
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
 		public Font font;
 		public int fontSize = 14;
-		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public bool resizeTextForBestFit, supportRichText = true;
+		public bool resizeTextForBestFit;
 	}
 
 	public class Selectable : UIBehaviour
@@ -147,16 +132,12 @@ namespace UnityEngine.UI
 		public void OnPointerClick(PointerEventData eventData) { if (IsInteractable()) onClick.Invoke(); }
 	}
 
-	public class ToggleGroup : UIBehaviour
-	{
-		public bool allowSwitchOff;
-	}
+	public class ToggleGroup : UIBehaviour { }
 
 	public class Toggle : Selectable, IPointerClickHandler
 	{
 		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
-		public Graphic graphic;
 		public ToggleGroup group;
 		[SerializeField] bool m_IsOn;
 		public bool isOn
@@ -193,24 +174,20 @@ namespace UnityEngine.UI
 				onValueChanged.Invoke(v);
 			}
 		}
-		public float normalizedValue { get => Mathf.InverseLerp(minValue, maxValue, value); set => this.value = Mathf.Lerp(minValue, maxValue, value); }
 	}
 
 	public class Scrollbar : Selectable { public float value, size; }
 
 	public class ScrollRect : UIBehaviour
 	{
-		public RectTransform content, viewport;
+		public RectTransform content;
 		public bool horizontal, vertical = true;
 		public float verticalNormalizedPosition = 1f, horizontalNormalizedPosition;
-		public Vector2 normalizedPosition { get => new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; } }
-		public Scrollbar verticalScrollbar, horizontalScrollbar;
+		public Scrollbar verticalScrollbar;
 	}
 
 	public class InputField : Selectable
 	{
-		public enum ContentType { Standard = 0, Autocorrected = 1, IntegerNumber = 2, DecimalNumber = 3, Alphanumeric = 4, Name = 5, EmailAddress = 6, Password = 7, Pin = 8, Custom = 9 }
-		public enum CharacterValidation { None = 0, Integer = 1, Decimal = 2 }
 		[Serializable] public class SubmitEvent : UnityEvent<string> { }
 		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
 		public SubmitEvent onEndEdit = new SubmitEvent();
@@ -218,10 +195,7 @@ namespace UnityEngine.UI
 		public OnChangeEvent onValueChange { get => onValueChanged; set => onValueChanged = value; }
 		public Text textComponent;
 		public Graphic placeholder;
-		public ContentType contentType;
-		public CharacterValidation characterValidation;
 		public int characterLimit;
-		public bool readOnly;
 		public bool isFocused { get; private set; }
 		[SerializeField] string m_Text = "";
 		public string text
@@ -261,13 +235,12 @@ namespace UnityEngine.UI
 		{
 			public Text text;
 			public Image image;
-			public RectTransform rectTransform => transform as RectTransform;
 			public Toggle toggle;
 		}
 
 		public RectTransform template;
-		public Text captionText, itemText;
-		public Image captionImage, itemImage;
+		public Text captionText;
+		public Image captionImage;
 		public List<OptionData> options = new List<OptionData>();
 		public DropdownEvent onValueChanged = new DropdownEvent();
 		[SerializeField] int m_Value;
@@ -325,10 +298,4 @@ namespace UnityEngine.UI
 		protected virtual DropdownItem CreateItem(DropdownItem itemTemplate) => Instantiate(itemTemplate);
 		protected virtual void DestroyItem(DropdownItem item) { }
 	}
-
-	public class LayoutElement : UIBehaviour { public float minHeight, minWidth, preferredHeight, preferredWidth, flexibleHeight, flexibleWidth; }
-	public class ContentSizeFitter : UIBehaviour { }
-	public class Mask : UIBehaviour { }
-	public class CanvasScaler : UIBehaviour { }
-	public class GraphicRaycaster : UIBehaviour { }
 }

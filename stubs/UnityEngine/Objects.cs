@@ -16,7 +16,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool m_Destroyed;
 		[NonSerialized] readonly int m_Id = s_NextId++;
 		[NonSerialized] string m_Name = "";
-		public HideFlags hideFlags;
 
 		public virtual string name { get => m_Name; set => m_Name = value; }
 		public int GetInstanceID() => m_Id;
@@ -66,9 +65,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 	}
-
-	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
@@ -124,7 +120,6 @@ namespace UnityEngine
 		public Scene scene => new Scene(m_Scene);
 		public bool activeSelf => m_Active;
 		public bool activeInHierarchy => !m_Destroyed && m_Active && (m_Transform.parent == null || m_Transform.parent.gameObject.activeInHierarchy);
-		public bool isStatic;
 
 		public void SetActive(bool value)
 		{
@@ -187,7 +182,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) => Player.Find(name);
 		public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Player.AllSceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 	}
 
@@ -235,7 +229,6 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Player.Invocation> m_Invokes = new List<Player.Invocation>();
 
 		internal override void OnEnabledChanged() => Player.Sync(this);
-		public bool useGUILayout;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -254,8 +247,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => m_Invokes.Add(new Player.Invocation(methodName, Time.time + time, repeatRate));
 		public void CancelInvoke() => m_Invokes.Clear();
 		public void CancelInvoke(string methodName) => m_Invokes.RemoveAll(i => i.method == methodName);
-		public bool IsInvoking(string methodName) => m_Invokes.Any(i => i.method == methodName);
-		public bool IsInvoking() => m_Invokes.Count > 0;
 
 		public static void print(object message) => Debug.Log(message);
 	}
@@ -307,16 +298,12 @@ namespace UnityEngine
 		public Transform root => m_Parent == null ? this : m_Parent.root;
 		public int childCount => m_Children.Count;
 		public Transform GetChild(int index) => m_Children[index];
-		public int GetSiblingIndex() => m_Parent == null ? (gameObject.m_Scene?.roots.IndexOf(gameObject) ?? 0) : m_Parent.m_Children.IndexOf(this);
 		public void SetSiblingIndex(int index)
 		{
 			if (m_Parent == null) return;
 			m_Parent.m_Children.Remove(this);
 			m_Parent.m_Children.Insert(Math.Max(0, Math.Min(index, m_Parent.m_Children.Count)), this);
 		}
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
 		public IEnumerator GetEnumerator() => m_Children.ToList().GetEnumerator();
 
 		public Transform Find(string path)
@@ -330,7 +317,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) => Find(path);
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -344,7 +330,6 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
 		public Vector3 position
 		{
@@ -388,10 +373,6 @@ namespace UnityEngine
 		public Vector2 sizeDelta = new Vector2(100, 100);
 		public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
-		public Vector2 offsetMin { get => anchoredPosition - Vector2.Scale(sizeDelta, pivot); set { } }
-		public Vector2 offsetMax { get => anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); set { } }
-		public void SetSizeWithCurrentAnchors(Axis axis, float size) { if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size; }
-		public enum Axis { Horizontal = 0, Vertical = 1 }
 		internal override void CopyFrom(Transform t)
 		{
 			base.CopyFrom(t);

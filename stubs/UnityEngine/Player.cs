@@ -431,8 +431,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -445,7 +443,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress => isDone ? 1f : 0f;
-		public bool allowSceneActivation = true;
 		public event Action<AsyncOperation> completed;
 		internal void Complete() { isDone = true; completed?.Invoke(this); }
 	}
@@ -470,7 +467,6 @@ namespace UnityEngine.SceneManagement
 		public string name => m_Data?.name;
 		public int handle => m_Data?.handle ?? 0;
 		public bool isLoaded => m_Data != null && m_Data.loaded;
-		public int rootCount => m_Data?.roots.Count ?? 0;
 		public bool IsValid() => m_Data != null;
 		public GameObject[] GetRootGameObjects() => m_Data?.roots.ToArray() ?? new GameObject[0];
 		public static bool operator ==(Scene a, Scene b) => a.m_Data == b.m_Data;

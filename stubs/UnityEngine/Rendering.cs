@@ -19,7 +19,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Vector2 mainTextureScale = Vector2.one, mainTextureOffset = Vector2.zero;
-		public int renderQueue;
 		public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
 		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
 		Material() { }
@@ -31,8 +30,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
 		public Material sharedMaterial;
 		public Material material
 		{
@@ -58,41 +55,32 @@ namespace UnityEngine
 		public Material[] sharedMaterials { get => Prepend(sharedMaterial, m_More); set { if (value.Length > 0) sharedMaterial = value[0]; m_More = value.Length > 1 ? value[1..] : new Material[0]; } }
 		static Material[] Prepend(Material first, Material[] more) { var all = new Material[more.Length + 1]; all[0] = first; more.CopyTo(all, 1); return all; }
 		public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
-		public bool isVisible => enabled && gameObject.activeInHierarchy;
 	}
 
 	public class MeshRenderer : Renderer { }
-	public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
 	public class MeshFilter : Component { public Mesh mesh = new Mesh(); public Mesh sharedMesh { get => mesh; set => mesh = value; } }
 
 	public class LineRenderer : Renderer
 	{
 		Vector3[] m_Positions = new Vector3[2];
-		public bool useWorldSpace = true, loop;
+		public bool loop;
 		public float startWidth = 1f, endWidth = 1f, widthMultiplier = 1f;
 		public Color startColor = Color.white, endColor = Color.white;
-		public Gradient colorGradient = new Gradient();
-		public AnimationCurve widthCurve = new AnimationCurve();
 		public int numCapVertices, numCornerVertices;
 		public int positionCount { get => m_Positions.Length; set => Array.Resize(ref m_Positions, value); }
-		public int numPositions { get => positionCount; set => positionCount = value; }
 		public void SetPosition(int index, Vector3 position) => m_Positions[index] = position;
 		public Vector3 GetPosition(int index) => m_Positions[index];
-		public void SetPositions(Vector3[] positions) { m_Positions = (Vector3[])positions.Clone(); }
 		public int GetPositions(Vector3[] positions) { Array.Copy(m_Positions, positions, Math.Min(positions.Length, m_Positions.Length)); return m_Positions.Length; }
 	}
 
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12 }
 	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
 		public FilterMode filterMode = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode;
-		public int anisoLevel = 1;
 	}
 
 	public class Texture2D : Texture
@@ -216,8 +204,6 @@ namespace UnityEngine
 	{
 		public static RenderTexture active;
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-		public static void ReleaseTemporary(RenderTexture t) { }
-		public void Release() { }
 		public bool Create() => true;
 	}
 
@@ -252,24 +238,17 @@ namespace UnityEngine
 		}
 	}
 
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	public class Camera : Behaviour
 	{
 		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
-		public Color backgroundColor = Color.black;
-		public CameraClearFlags clearFlags = CameraClearFlags.SolidColor;
+		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
 		public RenderTexture targetTexture;
-		public int cullingMask = -1;
 		public float depth;
 		public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>() ?? System.Linq.Enumerable.FirstOrDefault(allCameras);
 		public static Camera[] allCameras => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(FindObjectsOfType<Camera>(), c => c.enabled));
 		public static Camera current => main;
 		public float aspect => (float)Screen.width / Screen.height;
-		public int pixelWidth => Screen.width;
-		public int pixelHeight => Screen.height;
 		public void Render() { }
 
 		/// <summary>Orthographic camera looking down +z: screen pixels map onto the view rectangle.</summary>
@@ -309,19 +288,18 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f, range = 10f, spotAngle = 30f;
+		public float range = 10f, spotAngle = 30f;
 		public LightType type = LightType.Point;
 	}
 
 	public class LensFlare : Behaviour
 	{
 		public Color color = Color.white;
-		public float brightness = 1f, fadeSpeed = 3f;
+		public float fadeSpeed = 3f;
 	}
 
 	public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
 	public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
-	public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
 
 	public class Font : Object { }
 
@@ -330,29 +308,15 @@ namespace UnityEngine
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
-		public float characterSize = 1f, lineSpacing = 1f, offsetZ;
+		public float lineSpacing = 1f, offsetZ;
 		public TextAnchor anchor;
 		public TextAlignment alignment;
-		public FontStyle fontStyle;
 		public Font font;
-		public float tabSize = 4f;
-		public bool richText = true;
 	}
-
-	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
 
 	public class Canvas : Behaviour
 	{
-		public RenderMode renderMode;
-		public Camera worldCamera;
-		public int sortingOrder;
 		public float scaleFactor = 1f;
-	}
-
-	public class CanvasGroup : Behaviour
-	{
-		public float alpha = 1f;
-		public bool interactable = true, blocksRaycasts = true;
 	}
 
 	public class AudioClip : Object

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
 		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 		public static bool isEditor => false;
-		public static bool isMobilePlatform => false;
 		public static string identifier => "com.dashpanel.app";
 		public static string version => "1.0";
 		public static int targetFrameRate = -1;
@@ -43,26 +42,16 @@ namespace UnityEngine
 		}
 		public static void Log(object message) => Write(message?.ToString() ?? "Null", Environment.StackTrace, LogType.Log);
 		public static void Log(object message, Object context) => Log(message);
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-		public static void LogWarning(object message) => Write(message?.ToString() ?? "Null", Environment.StackTrace, LogType.Warning);
 		public static void LogError(object message) => Write(message?.ToString() ?? "Null", Environment.StackTrace, LogType.Error);
 		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception e) => Write(e.GetType().Name + ": " + e.Message, e.StackTrace ?? "", LogType.Exception);
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
 	}
 
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime => deltaTime;
 		public static float time { get; private set; }
-		public static float unscaledTime => time;
-		public static float timeSinceLevelLoad => time;
 		public static int frameCount { get; private set; }
-		public static float timeScale = 1f;
-		public static float fixedDeltaTime = 0.02f;
-		public static float realtimeSinceStartup => (float)(DateTime.UtcNow - s_Start).TotalSeconds;
-		static DateTime s_Start = DateTime.UtcNow;
 		internal static void Advance(float dt) { deltaTime = dt; time += dt; frameCount++; }
 		internal static void Reset() { deltaTime = 0; time = 0; frameCount = 0; }
 	}
@@ -73,16 +62,11 @@ namespace UnityEngine
 		public static int width = 1920, height = 1080;
 		public static float dpi = 400f;
 		public static int sleepTimeout;
-		public static bool fullScreen = true;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 	}
-
-	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
 
 	public static class SystemInfo
 	{
 		public static string deviceModel => "DashPanel host";
-		public static string deviceUniqueIdentifier => "host";
 	}
 
 	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325 }
@@ -90,10 +74,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public static class Input
@@ -102,7 +84,6 @@ namespace UnityEngine
 		static readonly HashSet<int> s_MouseUp = new HashSet<int>();
 		static Touch[] s_Touches = new Touch[0];
 		public static Vector3 mousePosition { get; private set; }
-		public static bool touchSupported => false;
 
 		/// <summary>stand-in: the key goes down for the coming frame.</summary>
 		public static void PressKey(KeyCode key) => s_Down.Add(key);
@@ -112,14 +93,9 @@ namespace UnityEngine
 		internal static void Reset() => EndFrame();
 
 		public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
-		public static bool GetKey(KeyCode key) => s_Down.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => false;
-		public static bool GetMouseButtonDown(int button) => false;
 		public static bool GetMouseButtonUp(int button) => s_MouseUp.Contains(button);
-		public static bool GetMouseButton(int button) => false;
 		public static int touchCount => s_Touches.Length;
 		public static Touch[] touches => s_Touches;
-		public static Touch GetTouch(int i) => s_Touches[i];
 	}
 
 	public class TextAsset : Object
@@ -162,7 +138,6 @@ namespace UnityEngine
 			return s_Art[type.FullName + ":" + path] = art;
 		}
 		public static T[] LoadAll<T>(string path) where T : Object => s_Registered.Where(p => p.Key.StartsWith(path)).Select(p => p.Value).OfType<T>().ToArray();
-		public static void UnloadUnusedAssets() { }
 	}
 
 	public struct RaycastHit
@@ -200,7 +175,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 	}
 
@@ -233,9 +207,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 }
