@@ -182,7 +182,7 @@ namespace UnityEngine.UI
 	{
 		public RectTransform content;
 		public bool horizontal, vertical = true;
-		public float verticalNormalizedPosition = 1f, horizontalNormalizedPosition;
+		public float verticalNormalizedPosition = 1f;
 		public Scrollbar verticalScrollbar;
 	}
 
