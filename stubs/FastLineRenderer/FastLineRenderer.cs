@@ -6,10 +6,10 @@ using UnityEngine;
 
 namespace DigitalRuby.FastLineRenderer
 {
-	public enum FastLineRendererLineJoin { None = 0, AdjustPosition = 1, Round = 2 }
+	public enum FastLineRendererLineJoin { AdjustPosition = 1, Round = 2 }
 
 	[System.Flags]
-	public enum FastLineRendererSplineFlags { None = 0, StartCap = 1, EndCap = 2 }
+	public enum FastLineRendererSplineFlags { StartCap = 1, EndCap = 2 }
 
 	public class FastLineRendererProperties
 	{

@@ -13,7 +13,7 @@ namespace Lidgren.Network
 
 	public enum NetConnectionStatus { InitiatedConnect, Connected, Disconnected }
 
-	public enum NetDeliveryMethod { Unreliable, ReliableOrdered }
+	public enum NetDeliveryMethod { ReliableOrdered = 1 }
 
 	public class NetPeerConfiguration
 	{

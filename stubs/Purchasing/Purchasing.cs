@@ -10,11 +10,11 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable = 0, NonConsumable = 1, Subscription = 2 }
-	public enum FakeStoreUIMode { Default = 0, StandardUser = 1, DeveloperUser = 2 }
-	public enum PurchaseProcessingResult { Complete = 0, Pending = 1 }
+	public enum ProductType { NonConsumable = 1 }
+	public enum FakeStoreUIMode { StandardUser = 1 }
+	public enum PurchaseProcessingResult { Complete = 0 }
 	public enum InitializationFailureReason { PurchasingUnavailable = 0, NoProductsAvailable = 1, AppNotKnown = 2 }
-	public enum PurchaseFailureReason { PurchasingUnavailable = 0, ProductUnavailable = 1, UserCancelled = 2, Unknown = 3 }
+	public enum PurchaseFailureReason { PurchasingUnavailable = 0 }
 
 	public interface IStoreListener
 	{

@@ -13,7 +13,7 @@ namespace UnityEngine.Events
 	{
 		// Listeners wired while a scene or prefab is built are the event's own, as the editor's are: a
 		// copy of the object gets them, pointed at the copy's scripts. Those added at run time are not
-		// copied, and RemoveAllListeners removes only those.
+		// copied.
 		List<Delegate> m_Persistent;
 		[NonSerialized] List<Delegate> m_Runtime;
 		protected void Add(Delegate call)
@@ -22,7 +22,6 @@ namespace UnityEngine.Events
 			else (m_Runtime ?? (m_Runtime = new List<Delegate>())).Add(call);
 		}
 		protected Delegate[] Calls => (m_Persistent ?? new List<Delegate>()).Concat(m_Runtime ?? new List<Delegate>()).ToArray();
-		public void RemoveAllListeners() => m_Runtime?.Clear();
 	}
 
 	[Serializable]
@@ -52,10 +51,7 @@ namespace UnityEngine.Events
 namespace UnityEngine.EventSystems
 {
 	public class BaseEventData { }
-	public class PointerEventData : BaseEventData
-	{
-		public Vector2 position;
-	}
+	public class PointerEventData : BaseEventData { }
 	public interface IEventSystemHandler { }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 	public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
@@ -92,7 +88,6 @@ namespace UnityEngine.UI
 	public abstract class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public Material material;
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color.a = alpha;
 	}
 
@@ -100,27 +95,18 @@ namespace UnityEngine.UI
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
 		public Sprite sprite;
-		public Type type;
 		public bool preserveAspect;
-		public Texture mainTexture => sprite?.texture;
 	}
 
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public Font font;
-		public int fontSize = 14;
-		public TextAnchor alignment;
-		public bool resizeTextForBestFit;
 	}
 
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable = true;
-		public Graphic targetGraphic;
-		public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
 		public virtual void Select() => EventSystem.current?.SetSelectedGameObject(gameObject);
 		public bool IsInteractable() => interactable && enabled;
 	}
@@ -176,14 +162,9 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Scrollbar : Selectable { public float value, size; }
-
 	public class ScrollRect : UIBehaviour
 	{
-		public RectTransform content;
-		public bool horizontal, vertical = true;
 		public float verticalNormalizedPosition = 1f;
-		public Scrollbar verticalScrollbar;
 	}
 
 	public class InputField : Selectable
@@ -192,9 +173,7 @@ namespace UnityEngine.UI
 		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
 		public SubmitEvent onEndEdit = new SubmitEvent();
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
-		public OnChangeEvent onValueChange { get => onValueChanged; set => onValueChanged = value; }
 		public Text textComponent;
-		public Graphic placeholder;
 		public int characterLimit;
 		public bool isFocused { get; private set; }
 		[SerializeField] string m_Text = "";
@@ -226,8 +205,6 @@ namespace UnityEngine.UI
 			public Sprite image;
 			public OptionData() { }
 			public OptionData(string text) { this.text = text; }
-			public OptionData(Sprite image) { this.image = image; }
-			public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
 		}
 		[Serializable] public class DropdownEvent : UnityEvent<int> { }
 
@@ -235,7 +212,6 @@ namespace UnityEngine.UI
 		{
 			public Text text;
 			public Image image;
-			public Toggle toggle;
 		}
 
 		public RectTransform template;
@@ -268,7 +244,6 @@ namespace UnityEngine.UI
 
 		public void AddOptions(List<string> names) { options.AddRange(names.Select(n => new OptionData(n))); RefreshShownValue(); }
 		public void AddOptions(List<OptionData> list) { options.AddRange(list); RefreshShownValue(); }
-		public void AddOptions(List<Sprite> sprites) { options.AddRange(sprites.Select(s => new OptionData(s))); RefreshShownValue(); }
 		public void ClearOptions() { options.Clear(); m_Value = 0; RefreshShownValue(); }
 
 		/// <summary>Opens the list: one item cloned from the template's DropdownItem per option.</summary>
@@ -289,13 +264,10 @@ namespace UnityEngine.UI
 			}
 			itemTemplate.gameObject.SetActive(false);
 		}
-		public void Hide() { if (m_List != null) { DestroyList(m_List); m_List = null; } }
 		public void OnPointerClick(PointerEventData eventData) => Show();
 
 		protected virtual GameObject CreateDropdownList(GameObject template) => Instantiate(template, transform, false);
 		protected virtual void DestroyDropdownList(GameObject dropdownList) => Destroy(dropdownList);
-		void DestroyList(GameObject list) => DestroyDropdownList(list);
 		protected virtual DropdownItem CreateItem(DropdownItem itemTemplate) => Instantiate(itemTemplate);
-		protected virtual void DestroyItem(DropdownItem item) { }
 	}
 }

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Analytics
 {
-	public enum AnalyticsResult { Ok = 0, NotInitialized = 1 }
+	public enum AnalyticsResult { Ok = 0 }
 
 	public static class Analytics
 	{
 		public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData) => AnalyticsResult.Ok;
-		public static AnalyticsResult CustomEvent(string customEventName) => AnalyticsResult.Ok;
 	}
 }

@@ -34,11 +34,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj, float t = 0f) => Player.ScheduleDestroy(obj, t);
 		public static void DestroyImmediate(Object obj) => Player.DestroyNow(obj);
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target is Component c ? c.gameObject : target as GameObject;
-			if (go != null) go.transform.root.gameObject.MoveToScene(Player.DontDestroyScene);
-		}
 
 		public static T Instantiate<T>(T original) where T : Object => (T)Player.Clone(original, null, false, null, null);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Player.Clone(original, parent, false, null, null);
@@ -47,11 +42,8 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Player.Clone(original, parent, false, position, rotation);
 		public static Object Instantiate(Object original) => Player.Clone(original, null, false, null, null);
 		public static Object Instantiate(Object original, Transform parent) => Player.Clone(original, parent, false, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Player.Clone(original, null, false, position, rotation);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Player.Clone(original, parent, false, position, rotation);
 
 		public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
 		public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -66,7 +58,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+	public enum SendMessageOptions { RequireReceiver = 0 }
 
 	public sealed class GameObject : Object
 	{
@@ -149,7 +141,6 @@ namespace UnityEngine
 		public Component[] GetComponents(Type type) => m_Components.Where(c => type.IsInstanceOfType(c) && !c.m_Destroyed).ToArray();
 
 		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) => GetComponentsInChildren(type, includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
@@ -178,7 +169,6 @@ namespace UnityEngine
 			foreach (Component c in m_Components.ToArray())
 				if (c is MonoBehaviour mb) Player.Call(mb, methodName, value);
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
 		public static GameObject Find(string name) => Player.Find(name);
 		public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
@@ -192,13 +182,10 @@ namespace UnityEngine
 		public Transform transform => m_GameObject?.m_Transform;
 		public override string name { get => m_GameObject.name; set => m_GameObject.name = value; }
 		public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
-		public bool CompareTag(string t) => m_GameObject.CompareTag(t);
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
 		public Component GetComponent(string type) => m_GameObject.GetComponent(type);
 		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) => m_GameObject.GetComponentInChildren(type, includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => m_GameObject.GetComponentsInChildren(type, includeInactive);
 		public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
@@ -239,16 +226,11 @@ namespace UnityEngine
 		}
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Player.Call(this, methodName, null));
 		public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.done = true; m_Coroutines.Remove(routine); } }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in m_Coroutines.Where(c => c.Routine == routine).ToArray()) StopCoroutine(c); }
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in m_Coroutines.Where(c => c.MethodName == methodName).ToArray()) StopCoroutine(c); }
 		public void StopAllCoroutines() { foreach (Coroutine c in m_Coroutines.ToArray()) StopCoroutine(c); }
 
 		public void Invoke(string methodName, float time) => m_Invokes.Add(new Player.Invocation(methodName, Time.time + time, -1f));
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => m_Invokes.Add(new Player.Invocation(methodName, Time.time + time, repeatRate));
 		public void CancelInvoke() => m_Invokes.Clear();
-		public void CancelInvoke(string methodName) => m_Invokes.RemoveAll(i => i.method == methodName);
-
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class Transform : Component, IEnumerable
@@ -295,7 +277,6 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
-		public Transform root => m_Parent == null ? this : m_Parent.root;
 		public int childCount => m_Children.Count;
 		public Transform GetChild(int index) => m_Children[index];
 		public void SetSiblingIndex(int index)
@@ -342,7 +323,6 @@ namespace UnityEngine
 			set => localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value;
 		}
 		public Vector3 lossyScale => m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale);
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 up => rotation * Vector3.up;
 		public Vector3 right => rotation * Vector3.right;
@@ -362,17 +342,14 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Translate(Vector3 t, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? TransformDirection(t) : t;
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
 	}
 
-	public enum Space { World = 0, Self = 1 }
+	public enum Space { Self = 1 }
 
 	public class RectTransform : Transform
 	{
 		public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2(100, 100);
-		public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
 		internal override void CopyFrom(Transform t)
 		{
 			base.CopyFrom(t);
@@ -385,6 +362,5 @@ namespace UnityEngine
 	{
 		public Type[] types;
 		public RequireComponent(Type t) { types = new[] { t }; }
-		public RequireComponent(Type t, Type t2) { types = new[] { t, t2 }; }
 	}
 }

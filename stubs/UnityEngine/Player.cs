@@ -372,7 +372,6 @@ namespace UnityEngine
 		int m_LastFrame = -1;
 		internal bool done;
 		internal IEnumerator Routine { get; }
-		internal string MethodName => Routine?.GetType().Name;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -442,7 +441,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress => isDone ? 1f : 0f;
 		public event Action<AsyncOperation> completed;
 		internal void Complete() { isDone = true; completed?.Invoke(this); }
 	}

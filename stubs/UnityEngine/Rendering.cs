@@ -24,7 +24,6 @@ namespace UnityEngine
 		Material() { }
 		public void SetColor(string property, Color c) { if (property == "_Color") color = c; }
 		public bool SetPass(int pass) => true;
-		public void SetTexture(string property, Texture t) { if (property == "_MainTex") mainTexture = t; }
 	}
 
 	public class Renderer : Component
@@ -58,23 +57,21 @@ namespace UnityEngine
 	}
 
 	public class MeshRenderer : Renderer { }
-	public class MeshFilter : Component { public Mesh mesh = new Mesh(); public Mesh sharedMesh { get => mesh; set => mesh = value; } }
+	public class MeshFilter : Component { public Mesh mesh = new Mesh(); }
 
 	public class LineRenderer : Renderer
 	{
 		Vector3[] m_Positions = new Vector3[2];
-		public bool loop;
-		public float startWidth = 1f, endWidth = 1f, widthMultiplier = 1f;
+		public float startWidth = 1f, endWidth = 1f;
 		public Color startColor = Color.white, endColor = Color.white;
 		public int numCapVertices, numCornerVertices;
 		public int positionCount { get => m_Positions.Length; set => Array.Resize(ref m_Positions, value); }
 		public void SetPosition(int index, Vector3 position) => m_Positions[index] = position;
 		public Vector3 GetPosition(int index) => m_Positions[index];
-		public int GetPositions(Vector3[] positions) { Array.Copy(m_Positions, positions, Math.Min(positions.Length, m_Positions.Length)); return m_Positions.Length; }
 	}
 
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12 }
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5, DXT5 = 12 }
+	public enum FilterMode { Bilinear = 1, Trilinear = 2 }
 
 	public class Texture : Object
 	{
@@ -105,7 +102,6 @@ namespace UnityEngine
 			for (int i = 0; i < m_Pixels.Length; i++) m_Pixels[i] = Color.white;
 			return true;
 		}
-		public bool Resize(int w, int h, TextureFormat f, bool mipmap) { format = f; return Resize(w, h); }
 		public Color[] GetPixels() => (Color[])m_Pixels.Clone();
 		public void SetPixels(Color[] colors) { if (colors.Length == m_Pixels.Length) m_Pixels = (Color[])colors.Clone(); }
 		public Color GetPixel(int x, int y) => m_Pixels[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)];
@@ -204,7 +200,6 @@ namespace UnityEngine
 	{
 		public static RenderTexture active;
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-		public bool Create() => true;
 	}
 
 	public class Sprite : Object
@@ -212,7 +207,6 @@ namespace UnityEngine
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 		public Vector2 pivot { get; private set; }
-		public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / 100f, rect.height / 100f, 0));
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
 		{
 			return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name ?? "" };
@@ -223,11 +217,8 @@ namespace UnityEngine
 	{
 		public Vector3[] vertices = new Vector3[0];
 		public Vector3[] normals = new Vector3[0];
-		public Vector2[] uv = new Vector2[0];
 		public int[] triangles = new int[0];
-		public Color[] colors = new Color[0];
 		public Bounds bounds;
-		public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; }
 		public void RecalculateNormals() { normals = new Vector3[vertices.Length]; }
 		public void RecalculateBounds()
 		{
@@ -240,14 +231,10 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
 		public RenderTexture targetTexture;
-		public float depth;
 		public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>() ?? System.Linq.Enumerable.FirstOrDefault(allCameras);
 		public static Camera[] allCameras => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(FindObjectsOfType<Camera>(), c => c.enabled));
-		public static Camera current => main;
 		public float aspect => (float)Screen.width / Screen.height;
 		public void Render() { }
 
@@ -283,23 +270,15 @@ namespace UnityEngine
 		public static void Vertex(Vector3 v) { }
 	}
 
-	public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float range = 10f, spotAngle = 30f;
-		public LightType type = LightType.Point;
 	}
 
 	public class LensFlare : Behaviour
 	{
 		public Color color = Color.white;
-		public float fadeSpeed = 3f;
 	}
-
-	public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
-	public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
 
 	public class Font : Object { }
 
@@ -307,22 +286,14 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize;
-		public float lineSpacing = 1f, offsetZ;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
 		public Font font;
 	}
 
-	public class Canvas : Behaviour
-	{
-		public float scaleFactor = 1f;
-	}
+	public class Canvas : Behaviour { }
 
 	public class AudioClip : Object
 	{
 		public int samples, channels, frequency;
-		public float length => frequency > 0 ? (float)samples / frequency : 0f;
 		float[] m_Data = new float[0];
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{

@@ -8,8 +8,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum LogType { Error = 0, Log = 3, Exception = 4 }
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public static class Application
@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 		public static bool isEditor => false;
 		public static string identifier => "com.dashpanel.app";
-		public static string version => "1.0";
 		public static int targetFrameRate = -1;
 		public static bool isQuitting { get; internal set; }
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
@@ -41,9 +40,7 @@ namespace UnityEngine
 			Application.Raise(message, stack, type);
 		}
 		public static void Log(object message) => Write(message?.ToString() ?? "Null", Environment.StackTrace, LogType.Log);
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogError(object message) => Write(message?.ToString() ?? "Null", Environment.StackTrace, LogType.Error);
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void LogException(Exception e) => Write(e.GetType().Name + ": " + e.Message, e.StackTrace ?? "", LogType.Exception);
 	}
 
@@ -70,7 +67,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Menu = 319, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325 }
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum TouchPhase { Began = 0 }
 
 	public struct Touch
 	{
@@ -101,14 +98,10 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public byte[] bytes { get; }
-		public string text => System.Text.Encoding.UTF8.GetString(bytes);
 		public TextAsset(byte[] bytes) { this.bytes = bytes; }
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
-	}
+	public class ScriptableObject : Object { }
 
 	public static class Resources
 	{
@@ -156,7 +149,6 @@ namespace UnityEngine
 			hit = hits.FirstOrDefault();
 			return hits.Length > 0;
 		}
-		public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity) => RaycastAll(ray, maxDistance).Length > 0;
 
 		/// <summary>Tests the ray against every enabled box collider's world bounds, nearest first.</summary>
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity)
@@ -197,7 +189,7 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
 	public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f, height = 2f; public int direction = 1; }
-	public class MeshCollider : Collider { public Mesh sharedMesh; public bool convex; }
+	public class MeshCollider : Collider { public Mesh sharedMesh; }
 	public class PolygonCollider2D : Collider { public Vector2[] points = new Vector2[0]; }
 
 	public struct BoneWeight { public float weight0, weight1, weight2, weight3; public int boneIndex0, boneIndex1, boneIndex2, boneIndex3; }
@@ -205,9 +197,5 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }
 	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 }

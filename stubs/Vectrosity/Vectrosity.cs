@@ -5,8 +5,8 @@ using UnityEngine;
 
 namespace Vectrosity
 {
-	public enum LineType { Continuous = 0, Discrete = 1, Points = 2 }
-	public enum Joins { Fill = 0, Weld = 1, None = 2 }
+	public enum LineType { Continuous = 0 }
+	public enum Joins { Weld = 1 }
 
 	public class VectorLine
 	{
