@@ -371,12 +371,10 @@ namespace UnityEngine
 		float m_ResumeAt;
 		int m_LastFrame = -1;
 		internal bool done;
-		internal IEnumerator Routine { get; }
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			m_Owner = owner;
-			Routine = routine;
 			if (routine != null) m_Stack.Push(routine); else done = true;
 		}
 
