@@ -39,25 +39,27 @@ public class BoostGaugeEdit : BaseGaugeEdit
         BoostGauge boostGauge = GetBoostGauge();
         GetValuesFromControls(boostGauge);
         boostGauge.bDynamicMaxBoost = DynamicMaxBoostToggle.isOn;
-        // An empty fixed-max field keeps the previous value. The min and step fields are parsed
-        // unconditionally, so an empty or non-numeric entry throws.
-        if (FixedMaxBoostInput.text != string.Empty)
+        // An empty or non-numeric field keeps the previous value.
+        float maxBoost, minBoost, stepSize;
+        if (float.TryParse(FixedMaxBoostInput.text, out maxBoost))
         {
-            boostGauge.FixedMaxBoost = float.Parse(FixedMaxBoostInput.text);
+            boostGauge.FixedMaxBoost = maxBoost;
         }
-        boostGauge.MinBoost = float.Parse(MinBoostInput.text);
-        boostGauge.StepSize = float.Parse(StepSizeInput.text);
+        if (float.TryParse(MinBoostInput.text, out minBoost)) boostGauge.MinBoost = minBoost;
+        if (float.TryParse(StepSizeInput.text, out stepSize)) boostGauge.StepSize = stepSize;
 
         // Applying rebuilds the dial immediately with the new limits.
         boostGauge.SetOptions();
     }
 
     /// <summary>
-    /// Clamps the fixed maximum to 1..10 in the field only; the gauge receives it on close.
+    /// Clamps the fixed maximum to 1..10 in the field only; the gauge receives it on close. An empty
+    /// or non-numeric field is left alone, and keeps the gauge's value on close.
     /// </summary>
     public void OnMaxBoostEndEdit(string value)
     {
-        float maxBst = float.Parse(value);
+        float maxBst;
+        if (!float.TryParse(value, out maxBst)) return;
         if (maxBst < 1)
         {
             FixedMaxBoostInput.text = "1";
@@ -70,7 +72,8 @@ public class BoostGaugeEdit : BaseGaugeEdit
 
     public void OnMinBoostEndEdit(string value)
     {
-        float minBst = float.Parse(value);
+        float minBst;
+        if (!float.TryParse(value, out minBst)) return;
         if (minBst < 0)
         {
             MinBoostInput.text = "0";
@@ -87,10 +90,11 @@ public class BoostGaugeEdit : BaseGaugeEdit
     /// </summary>
     public void OnStepSizeEndEdit(string value)
     {
-        float stepSize = float.Parse(value);
+        float stepSize;
+        if (!float.TryParse(value, out stepSize)) return;
         if (stepSize < 0.1f)
         {
-            StepSizeInput.text = "0.1";
+            StepSizeInput.text = 0.1f.ToString();
         }
         if (stepSize > 2)
         {

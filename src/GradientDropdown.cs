@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -11,6 +12,10 @@ public class GradientDropdown : UnityEngine.UI.Dropdown, IPointerClickHandler
 	/// </summary>
 	private static int ItemNo;
 
+	/// <summary>
+	/// The items' sprites made by CreateItem, destroyed with their textures when the list closes.
+	/// </summary>
+	private readonly List<Sprite> itemSprites = new List<Sprite>();
 
 	/// <summary>
 	/// Samples the gradient at 100 points from 0 up to 0.99 into a 100x1 texture; the end key at
@@ -54,7 +59,8 @@ public class GradientDropdown : UnityEngine.UI.Dropdown, IPointerClickHandler
 		var captImage = captionImageTrans.gameObject.GetComponent<Image>();
 		if (captImage.sprite != null)
 		{
-			// Only the sprite is destroyed; its Texture2D is not.
+			// The old sprite goes with the texture SpriteFromGrad made for it.
+			Destroy(captImage.sprite.texture);
 			Destroy(captImage.sprite);
 		}
 		captImage.sprite = newSprite;
@@ -81,6 +87,7 @@ public class GradientDropdown : UnityEngine.UI.Dropdown, IPointerClickHandler
 			Destroy(img.sprite);
 		}
 		img.sprite = newSprite;
+		itemSprites.Add(newSprite);
 
 		// increment
 		GradientDropdown.ItemNo++;
@@ -95,6 +102,18 @@ public class GradientDropdown : UnityEngine.UI.Dropdown, IPointerClickHandler
 		GradientDropdown.ItemNo = 0;
 
 		return base.CreateDropdownList(template);
+	}
+
+	protected override void DestroyDropdownList(GameObject dropdownList)
+	{
+		foreach (Sprite sprite in itemSprites)
+		{
+			Destroy(sprite.texture);
+			Destroy(sprite);
+		}
+		itemSprites.Clear();
+
+		base.DestroyDropdownList(dropdownList);
 	}
 
 }

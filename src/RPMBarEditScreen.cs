@@ -18,8 +18,8 @@ public class RPMBarEditScreen : MonoBehaviour
 
     private RPMBarUpdater GetRPMBarUpdater()
     {
-        // The updater is looked up once and cached, so this panel stays bound to the item selected
-        // when first used.
+        // The updater is looked up when the panel opens (OnEnable clears the cache) and cached
+        // while it is open.
         if (_rpmBarUpdater == null)
         {
             _rpmBarUpdater = EditMenuController.currSelectedItem.GetComponentInChildren<RPMBarUpdater>();
@@ -29,6 +29,7 @@ public class RPMBarEditScreen : MonoBehaviour
 
     void OnEnable()
     {
+        _rpmBarUpdater = null;
         RPMBarUpdater t = GetRPMBarUpdater();
         DropdownHelper.SetDropdownToString(PresetDropdown, t.rpmBarPreset.ToString());
 

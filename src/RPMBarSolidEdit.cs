@@ -67,9 +67,9 @@ using UnityEngine.UI;
 			_RPMBarSolidUpdater.bUseShiftColour = ShiftAlarmToggle.isOn;
 			_RPMBarSolidUpdater.ShiftColour = ShiftAlarmColourWidget.CurrentColour;
 			_RPMBarSolidUpdater.bNonLinear = NonLinearToggle.isOn;
-			// float.Parse throws on empty or non-numeric text, and then the Init call below is
-			// skipped.
-			_RPMBarSolidUpdater.BarHeight = float.Parse(BarHeight.text);
+			// An empty or non-numeric height keeps the previous value.
+			float barHeight;
+			if (float.TryParse(BarHeight.text, out barHeight)) _RPMBarSolidUpdater.BarHeight = barHeight;
 
 			// Re-applies the edited settings, picking the selected gradient and resetting the
 			// colour.

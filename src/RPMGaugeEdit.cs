@@ -58,28 +58,27 @@ public class RPMGaugeEdit : BaseGaugeEdit
         rpmGauge.RedlinePercent = RedlinePctInput.Value;
         rpmGauge.bDynamicMaxRPM = DynamicRPMToggle.isOn;
         rpmGauge.bDivByHundred = By100Toggle.isOn;
-        // An empty fixed max keeps the old value. The minimum is always parsed, so an empty field
-        // throws.
-        if (MaxRPMSetInput.text != string.Empty)
+        // An empty or non-numeric field keeps the old value.
+        int maxRPM, minRPM;
+        if (int.TryParse(MaxRPMSetInput.text, out maxRPM))
         {
-            rpmGauge.FixedMaxRPM = int.Parse(MaxRPMSetInput.text);
+            rpmGauge.FixedMaxRPM = maxRPM;
         }
-        rpmGauge.MinimumRPM = int.Parse(MinRPMSetInput.text);
+        if (int.TryParse(MinRPMSetInput.text, out minRPM)) rpmGauge.MinimumRPM = minRPM;
 
         rpmGauge.SetOptions();
     }
 
     /// <summary>
     /// Keeps the fixed maximum at least 1000 above the new minimum, so the dial has at least one
-    /// step. A min of 8000 against a max of 8500 raises the max to 9000.
+    /// step. A min of 8000 against a max of 8500 raises the max to 9000. Only in the fixed max mode,
+    /// and only while both fields hold whole numbers.
     /// </summary>
     public void OnMinRPMEndEdit(string value)
     {
-        if (SetRPMToggle.enabled)
+        int maxRPM, newMin;
+        if (SetRPMToggle.isOn && int.TryParse(MaxRPMSetInput.text, out maxRPM) && int.TryParse(value, out newMin))
         {
-            int maxRPM = int.Parse(MaxRPMSetInput.text);
-
-            int newMin = int.Parse(value);
             if (newMin >= maxRPM - 1000)
             {
                 maxRPM = newMin + 1000;

@@ -28,10 +28,10 @@ public class SpeedGaugeEdit : BaseGaugeEdit
         SpeedGauge speedGauge = GetSpeedGauge();
         GetValuesFromControls(speedGauge);
 
-        // Both fields are parsed unconditionally; an empty entry throws, and a step of zero later
-        // divides by zero.
-        speedGauge.FixedMaxSpeed = int.Parse(MaxSpeedInput.text);
-        speedGauge.StepSize = int.Parse(StepSizeInput.text);
+        // An empty or non-numeric field, or a step below 1, keeps the previous value.
+        int maxSpeed, stepSize;
+        if (int.TryParse(MaxSpeedInput.text, out maxSpeed)) speedGauge.FixedMaxSpeed = maxSpeed;
+        if (int.TryParse(StepSizeInput.text, out stepSize) && stepSize > 0) speedGauge.StepSize = stepSize;
 
         speedGauge.SetOptions();
     }

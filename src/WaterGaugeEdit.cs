@@ -30,11 +30,11 @@ public class WaterGaugeEdit : BaseGaugeEdit
         WaterGauge waterGauge = GetWaterGauge();
         GetValuesFromControls(waterGauge);
 
-        // All three fields are parsed unconditionally; an empty or non-numeric entry throws on
-        // close.
-        waterGauge.MaxWaterTemp = int.Parse(MaxInput.text);
-        waterGauge.MinWaterTemp = int.Parse(MinInput.text);
-        waterGauge.StepSize = int.Parse(StepSizeInput.text);
+        // An empty or non-numeric field, or a step below 1, keeps the previous value.
+        int maxTemp, minTemp, stepSize;
+        if (int.TryParse(MaxInput.text, out maxTemp)) waterGauge.MaxWaterTemp = maxTemp;
+        if (int.TryParse(MinInput.text, out minTemp)) waterGauge.MinWaterTemp = minTemp;
+        if (int.TryParse(StepSizeInput.text, out stepSize) && stepSize > 0) waterGauge.StepSize = stepSize;
 
         waterGauge.SetOptions();
     }

@@ -139,10 +139,12 @@ public class GaugeTests
 		app.Run("type " + panel + "/MaxRPMSetInput\" 12000");
 		app.Run("type " + panel + "/RedlinePctInput/PercentInputControl\" 80.00%");
 		app.Run("toggle " + panel + "/By100Toggle\" on");
+		// An emptied minimum keeps its value.
+		app.Run("type " + panel + "/MinRPMSetInput\"");
 		app.Run("call " + panel + "\" MenuCloser.CloseMenu");
 		app.Frames(1, false);
 		RPMGauge g = gauge.GetComponentInChildren<RPMGauge>();
-		Assert.Equal((false, 12000, 0.8f, true), (g.bDynamicMaxRPM, g.FixedMaxRPM, g.RedlinePercent, g.bDivByHundred));
+		Assert.Equal((false, 12000, 0.8f, true, 0), (g.bDynamicMaxRPM, g.FixedMaxRPM, g.RedlinePercent, g.bDivByHundred, g.MinimumRPM));
 		Assert.Equal("120", Labels(gauge).Last());
 		Assert.Equal("RPM x 100", gauge.transform.Find("Gauge/Label").GetComponent<TextMeshPro>().text);
 		// From 80 % of the dial: the 10000, 11000 and 12000 ticks are red.
@@ -175,6 +177,48 @@ public class GaugeTests
 		Assert.Equal(0.8f, updater.FLWearBar.transform.localScale.y, 4);
 		Assert.Equal(0.2f, updater.RRWearBar.transform.localScale.y, 4);
 		Assert.Equal((Color.green, Color.red), (updater.FLWearBar.GetComponent<Renderer>().material.color, updater.RRWearBar.GetComponent<Renderer>().material.color));
+		Assert.Empty(errors);
+		app.Quit();
+	}
+
+	[Fact]
+	public void GaugePanelsKeepAFieldLeftEmptyOrAZeroStepAndApplyTheRest()
+	{
+		App app = OpenDashboard(out List<string> errors);
+		GameObject speed = Spawn(app, "Speed Gauge"), boost = Spawn(app, "Boost Gauge"), water = Spawn(app, "Water Gauge"), solid = Spawn(app, "RPM Bar Solid");
+		string panel = OpenPanel(app, speed, "SpeedGaugeEdit");
+		app.Run("type " + panel + "/MaxSpeedInput\" 200");
+		app.Run("type " + panel + "/StepSizeInput\"");
+		app.Run("call " + panel + "\" MenuCloser.CloseMenu");
+		panel = OpenPanel(app, speed, "SpeedGaugeEdit");
+		app.Run("type " + panel + "/StepSizeInput\" 0");
+		app.Run("call " + panel + "\" MenuCloser.CloseMenu");
+
+		panel = OpenPanel(app, boost, "BoostGaugeEdit");
+		app.Run("toggle " + panel + "/SetBoostToggle\" on");
+		app.Run("type " + panel + "/FixedMaxBoostInput\"");
+		app.Run("type " + panel + "/MinBoostInput\"");
+		app.Run("type " + panel + "/StepSizeInput\" 1");
+		app.Run("call " + panel + "\" MenuCloser.CloseMenu");
+
+		panel = OpenPanel(app, water, "WaterGaugeEdit");
+		app.Run("type " + panel + "/MaxInput\" 140");
+		app.Run("type " + panel + "/MinInput\"");
+		app.Run("type " + panel + "/StepSizeInput\" 0");
+		app.Run("call " + panel + "\" MenuCloser.CloseMenu");
+
+		panel = OpenPanel(app, solid, "RPMBarSolidEdit");
+		app.Run("pick " + panel + "/GradientDropdown\" 2");
+		app.Run("type " + panel + "/BarHeight\"");
+		app.Run("call " + panel + "\" MenuCloser.CloseMenu");
+		app.Frames(1, false);
+
+		Assert.Equal((20, "200"), (speed.GetComponentInChildren<SpeedGauge>().StepSize, Labels(speed).Last()));
+		BoostGauge b = boost.GetComponentInChildren<BoostGauge>();
+		Assert.Equal((false, 2f, 0f, 1f), (b.bDynamicMaxBoost, b.FixedMaxBoost, b.MinBoost, b.StepSize));
+		Assert.Equal(new[] { "40", "60", "80", "100", "120", "140" }, Labels(water));
+		RPMBarSolidUpdater bar = solid.GetComponentInChildren<RPMBarSolidUpdater>();
+		Assert.Equal((1f, bar.RPMGradients[2]), (bar.BarHeight, bar.RPMGrad));
 		Assert.Empty(errors);
 		app.Quit();
 	}
