@@ -48,10 +48,10 @@ public class BaseGaugeEdit : MonoBehaviour
 
     public void GetValuesFromControls(BaseGauge baseGauge)
 	{
-		// float.Parse throws on empty or non-numeric text; the end-edit handlers keep the fields
-		// numeric.
-		baseGauge.StartAngle = float.Parse(StartDegreesInput.text);
-		baseGauge.RangeAngle = float.Parse(RangeDegreesInput.text);
+		// An empty or non-numeric field keeps the previous angle.
+		float startAngle, rangeAngle;
+		if (float.TryParse(StartDegreesInput.text, out startAngle)) baseGauge.StartAngle = startAngle;
+		if (float.TryParse(RangeDegreesInput.text, out rangeAngle)) baseGauge.RangeAngle = rangeAngle;
 
 		baseGauge.bShowFace = GaugeFaceToggle.isOn;
 		baseGauge.bShowLabel  = LabelToggle.isOn;
@@ -72,18 +72,22 @@ public class BaseGaugeEdit : MonoBehaviour
 
     public void OnStartDegreesEndEdit(string value)
     {
-		StartDegreesInput.text = VerifyDegrees(value).ToString();
+		float degrees;
+		if (float.TryParse(value, out degrees))
+			StartDegreesInput.text = VerifyDegrees(value).ToString();
 	}
 
     public void OnRangeDegreesEndEdit(string value)
     {
-		RangeDegreesInput.text = VerifyDegrees(value).ToString();
+		float degrees;
+		if (float.TryParse(value, out degrees))
+			RangeDegreesInput.text = VerifyDegrees(value).ToString();
 	}
 	
 	private float VerifyDegrees(string value)
 	{
-		// Clamps to 0..360: for example 400 becomes 360 and -10 becomes 0. Non-numeric input
-		// throws.
+		// Clamps to 0..360: for example 400 becomes 360 and -10 becomes 0. The handlers pass only
+		// numbers; an empty or non-numeric field is left alone.
 		var degrees = float.Parse(value);
 		if(degrees >= 360)
 			degrees = 360;

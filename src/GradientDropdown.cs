@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -12,10 +11,6 @@ public class GradientDropdown : UnityEngine.UI.Dropdown, IPointerClickHandler
 	/// </summary>
 	private static int ItemNo;
 
-	/// <summary>
-	/// The items' sprites made by CreateItem, destroyed with their textures when the list closes.
-	/// </summary>
-	private readonly List<Sprite> itemSprites = new List<Sprite>();
 
 	/// <summary>
 	/// Samples the gradient at 100 points from 0 up to 0.99 into a 100x1 texture; the end key at
@@ -87,7 +82,6 @@ public class GradientDropdown : UnityEngine.UI.Dropdown, IPointerClickHandler
 			Destroy(img.sprite);
 		}
 		img.sprite = newSprite;
-		itemSprites.Add(newSprite);
 
 		// increment
 		GradientDropdown.ItemNo++;
@@ -102,18 +96,6 @@ public class GradientDropdown : UnityEngine.UI.Dropdown, IPointerClickHandler
 		GradientDropdown.ItemNo = 0;
 
 		return base.CreateDropdownList(template);
-	}
-
-	protected override void DestroyDropdownList(GameObject dropdownList)
-	{
-		foreach (Sprite sprite in itemSprites)
-		{
-			Destroy(sprite.texture);
-			Destroy(sprite);
-		}
-		itemSprites.Clear();
-
-		base.DestroyDropdownList(dropdownList);
 	}
 
 }

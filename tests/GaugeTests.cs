@@ -189,6 +189,7 @@ public class GaugeTests
 		string panel = OpenPanel(app, speed, "SpeedGaugeEdit");
 		app.Run("type " + panel + "/MaxSpeedInput\" 200");
 		app.Run("type " + panel + "/StepSizeInput\"");
+		app.Run("type " + panel + "/StartDegreesInput\"");
 		app.Run("call " + panel + "\" MenuCloser.CloseMenu");
 		panel = OpenPanel(app, speed, "SpeedGaugeEdit");
 		app.Run("type " + panel + "/StepSizeInput\" 0");
