@@ -22,9 +22,9 @@ public class BoxEdit : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fields are filled once in Start, not on each enable.
+	/// Fields are filled each time the panel opens, from the box selected then.
 	/// </summary>
-	void Start()
+	void OnEnable()
 	{
 		Init();
 	}
@@ -51,26 +51,24 @@ public class BoxEdit : MonoBehaviour
 		script.bIgnoreGlobal = IgnoreGlobalToggle.isOn;
 		script.LineColour = LineColourWidget.CurrentColour;
 		script.bRound = RoundToggle.isOn;
-		script.LineRadius = float.Parse(LineRadius.text);
-		// int.Parse and float.Parse throw on empty or non-numeric text, and then the box keeps its
-		// old values and Init does not run.
-		script.NumSegs = int.Parse(NumSegments.text);
-		script.Height = float.Parse(Height.text);
-		script.Width = float.Parse(Width.text);
-		script.TopGapSize = float.Parse(TopGap.text);
-		script.BottomGapSize = float.Parse(BottomGap.text);
+		// An empty or non-numeric field leaves its value as it was.
+		if (float.TryParse(LineRadius.text, out float radius)) script.LineRadius = radius;
+		if (int.TryParse(NumSegments.text, out int segments)) script.NumSegs = segments;
+		if (float.TryParse(Height.text, out float height)) script.Height = height;
+		if (float.TryParse(Width.text, out float width)) script.Width = width;
+		if (float.TryParse(TopGap.text, out float topGap)) script.TopGapSize = topGap;
+		if (float.TryParse(BottomGap.text, out float bottomGap)) script.BottomGapSize = bottomGap;
 
 		// Init redraws with force so the new settings show even if the transform has not moved.
 		script.Init();
 	}
 
 	/// <summary>
-	/// Values below 1 are raised to 1. Non-numeric input makes int.Parse throw.
+	/// Values below 1 are raised to 1. Non-numeric input is left as typed.
 	/// </summary>
 	public void SegmentsEndEdit(string value)
 	{
-		int val = int.Parse(value);
-		if(val < 1)
+		if(int.TryParse(value, out int val) && val < 1)
 		{
 			NumSegments.text = "1";
 		}

@@ -15,7 +15,7 @@ public class GearUpdaterEdit : MonoBehaviour
 	}
 	
 	// Use this for initialization
-	void Start () 
+	void OnEnable () 
 	{
 		NeutralStringInputField.text = GetGearUpdater().NeutralString;
 		ShiftAlarmToggle.isOn = GetGearUpdater().bShiftAlarm;

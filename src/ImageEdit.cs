@@ -66,13 +66,12 @@ public class ImageEdit : MonoBehaviour
             widget.ImportFilePath = string.Empty;
         }
 
-        // Parse runs on the field text as typed. Text that is not a number makes float.Parse throw
-        // before Init runs.
-        widget.TileX = float.Parse(TileX.text);
-        widget.TileY = float.Parse(TileY.text);
+        // An empty or non-numeric field leaves its value as it was.
+        if (float.TryParse(TileX.text, out float tileX)) widget.TileX = tileX;
+        if (float.TryParse(TileY.text, out float tileY)) widget.TileY = tileY;
 
-        widget.OffsetX = float.Parse(OffsetX.text);
-        widget.OffsetY = float.Parse(OffsetY.text);
+        if (float.TryParse(OffsetX.text, out float offsetX)) widget.OffsetX = offsetX;
+        if (float.TryParse(OffsetY.text, out float offsetY)) widget.OffsetY = offsetY;
 
         // Only a newly chosen import resizes the plane, which keeps any scaling the user already
         // applied.
@@ -80,11 +79,12 @@ public class ImageEdit : MonoBehaviour
     }
 
     /// <summary>
-    /// Clamps both offsets to the range -1 to 1, whichever field raised the event.
+    /// Clamps both offsets to the range -1 to 1, whichever field raised the event. Text that is not
+    /// a number is left as typed (TryParse gives 0, which needs no clamp).
     /// </summary>
     public void OnEndEditOffset(string value)
     {
-        float fValue = float.Parse(OffsetX.text);
+        float.TryParse(OffsetX.text, out float fValue);
         if(fValue > 1.0)
         {
             OffsetX.text = "1";
@@ -94,7 +94,7 @@ public class ImageEdit : MonoBehaviour
             OffsetX.text = "-1";
         }
 
-        fValue = float.Parse(OffsetY.text);
+        float.TryParse(OffsetY.text, out fValue);
         if(fValue > 1.0)
         {
             OffsetY.text = "1";

@@ -32,9 +32,9 @@ using UnityEngine.UI;
 
 			intv.bShowPlayer = ShowPlayerToggle.isOn;
 			intv.bColourAheadBehind = ColourAheadBehindToggle.isOn;
-			// int.Parse throws on empty text; OnEndEditNumPlaces clamps the field to 1..50
-			// beforehand.
-			intv.ShowNumPlaces = int.Parse(NumPlacesInput.text);
+			// An empty or non-numeric field leaves the number as it was; OnEndEditNumPlaces clamps
+			// a number to 1..50 beforehand.
+			if (int.TryParse(NumPlacesInput.text, out int places)) intv.ShowNumPlaces = places;
 
 			// enums from 1 to 6 - adjust to work properly with property
 			intv.PrecisionPlaces = (PrecisionDropDown.value + 1);
@@ -46,7 +46,11 @@ using UnityEngine.UI;
 			// ===========================
 			// validate for numerical formatting in drop downs
 			// ===========================
-			int intVal = int.Parse(value);
+			// text that is not a number is left as typed
+			if (!int.TryParse(value, out int intVal))
+			{
+				return;
+			}
 			
 			// lower limit
 			if (intVal < 1)

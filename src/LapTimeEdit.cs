@@ -28,8 +28,8 @@ using UnityEngine.UI;
 			
 			// enums from 1 to 6 - adjust to work properly with property
 			lap.PrecisionPlaces = (PrecisionDropDown.value + 1);
-			// float.Parse throws on empty or non-numeric text.
-			lap.PreviousLapSeconds = float.Parse( PrevLapSecInput.text );
+			// An empty or non-numeric field leaves the setting as it was.
+			if (float.TryParse( PrevLapSecInput.text, out float seconds )) lap.PreviousLapSeconds = seconds;
 		}
 		
 		// Called by unity outside editor (Buttos)
@@ -38,10 +38,8 @@ using UnityEngine.UI;
 			// ===========================
 			// validate for numerical formatting in drop downs
 			// ===========================
-			float floatVal = float.Parse(val);
-			
-			// no negative values
-			if (floatVal < 0)
+			// no negative values; text that is not a number is left as typed
+			if (float.TryParse(val, out float floatVal) && floatVal < 0)
 			{
 			    // Clamps the field text to 0; the value is only stored in OnDisable.
 			    floatVal = 0;

@@ -55,9 +55,10 @@ public class LineEdit : MonoBehaviour
         LineWidget LineWidget = GetLineWidget();
         // Pulls the current row edits first so they are kept when the list is rebuilt.
         LineWidget.LinePositions = LineScroller.GetPositions();        
-        // Needs at least one point, since an empty list makes this index -1. The new point
-        // duplicates the last one so the user can move it from there.
-        Vector2 lastPoint = LineWidget.LinePositions[LineWidget.LinePositions.Count-1];
+        // The new point duplicates the last one, or is the origin when none is left, so the user
+        // can move it from there.
+        int count = LineWidget.LinePositions.Count;
+        Vector2 lastPoint = count > 0 ? LineWidget.LinePositions[count-1] : Vector2.zero;
         
         LineWidget.LinePositions.Add(new Vector2(lastPoint.x,lastPoint.y));
         // Reloads the list with the scroll position at 1.
@@ -76,6 +77,8 @@ public class LineEdit : MonoBehaviour
         LineWidget.LinePositions = LineScroller.GetPositions();
         LineWidget.LinePositions.RemoveAt(LineScroller.SelectedItem);
         LineScroller.LoadScrollList();
+        // The reloaded rows are all unselected.
+        LineScroller.SelectedItem = -1;
     }
 
     private void ApplyPreset(List<Vector2> preset)

@@ -30,12 +30,15 @@ public class PercentageInput : MonoBehaviour
     }
 
     /// <summary>
-    /// The "%" this control itself displays is dropped; float.Parse throws on other non-numeric
-    /// text. The input is clamped to 0..100, then divided, so 12.5 becomes 0.125.
+    /// The "%" this control itself displays is dropped; other non-numeric text is left as typed
+    /// and the value as it was. The input is clamped to 0..100, then divided, so 12.5 becomes 0.125.
     /// </summary>
     public void OnEndEdit(string value)
     {
-        float f = float.Parse(value.TrimEnd('%'));
+        if (!float.TryParse(value.TrimEnd('%'), out float f))
+        {
+            return;
+        }
         if (f > _maxValue)
         {
             PercentInputControl.text = _maxValue.ToString();

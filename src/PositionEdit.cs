@@ -14,7 +14,7 @@ public class PositionEdit : MonoBehaviour
 		return EditMenuController.currSelectedItem.GetComponentInChildren<PositionUpdater>();
 	}
 	
-	void Start ()
+	void OnEnable ()
 	{
         ShowTotalToggle.isOn = GetPositionUpdater().bShowTotal;
 	}

@@ -19,9 +19,12 @@ public class SteeringInputEdit : MonoBehaviour
 
     public void OnWheelRangeEndEdit(string value)
     {
-        // Throws on text that does not parse as a float; negative values are clamped to 0, which
-        // freezes the wheel in the non-UDP path.
-        float wheelRange = float.Parse(value);
+        // Text that does not parse as a float leaves the range as it was; negative values are
+        // clamped to 0, which freezes the wheel in the non-UDP path.
+        if (!float.TryParse(value, out float wheelRange))
+        {
+            return;
+        }
         if(wheelRange <= 0.0f)
         {
             wheelRange = 0;

@@ -23,7 +23,7 @@ public class TyreTempIndicatorEdit : MonoBehaviour
     }
 
 
-    private void Start()
+    private void OnEnable()
     {
         TyreTempIndicator tempIndicator = GetTyreTempIndicator();
 

@@ -254,6 +254,37 @@ public class EditingTests
 		app.Run("call \"" + Panel + "\" MenuCloser.CloseMenu");
 		Assert.True(updater.bShowAlarm);
 		Assert.Equal(Color.blue, updater.AlarmColour);
+
+		// An empty or non-numeric field keeps its setting; the panel's other settings still apply.
+		var errors = new List<string>();
+		Application.LogCallback onLog = (message, stack, type) => { if (type == LogType.Exception) errors.Add(message); };
+		Application.logMessageReceived += onLog;
+		void Edit(string widget, params string[] commands)
+		{
+			app.Run("call \"Root/Page_001/" + widget + "\" WidgetSelector.SelectForEdit");
+			app.Run("call \"Root/Page_001/" + widget + "\" WidgetDetails.ShowDetails");
+			foreach (string command in commands) app.Run(command);
+			app.Run("key Escape");
+		}
+		BoxWidget box = Spawn(app, "Box").GetComponentInChildren<BoxWidget>();
+		Edit("Box", "type Root/Page_001/BoxDetails(Clone)/NumSegments", "type Root/Page_001/BoxDetails(Clone)/Width 2");
+		Assert.Equal((1, 2f), (box.NumSegs, box.Width));
+		ImageWidget image = Spawn(app, "Image").GetComponentInChildren<ImageWidget>();
+		Edit("Image", "type Root/Page_001/ImageDetails(Clone)/TileX abc", "type Root/Page_001/ImageDetails(Clone)/OffsetY 0.5");
+		Assert.Equal((1f, 0.5f), (image.TileX, image.OffsetY));
+		IntervalsUpdater intervals = Spawn(app, "Intervals").GetComponentInChildren<IntervalsUpdater>();
+		Edit("Intervals", "type " + Panel + "IntervalsEdit/NumPlacesInput", "pick " + Panel + "IntervalsEdit/PrecisionDropDown 3");
+		Assert.Equal((2, 3), (intervals.ShowNumPlaces, intervals.PrecisionPlaces));
+		LapTimeUpdater lap = Spawn(app, "Lap Time").GetComponentInChildren<LapTimeUpdater>();
+		Edit("Lap Time", "type " + Panel + "LapTimeEdit/PrevLapSecInput x", "pick " + Panel + "LapTimeEdit/PrecisionDropDown 1");
+		Assert.Equal((15f, 1), (lap.PreviousLapSeconds, lap.PrecisionPlaces));
+		app.Run("call EditMenuController EditMenuController.ShowDashboardSettings");
+		app.Run("toggle EditMenuController/DashboardSettings_MenuObject/Tabs/Car on");
+		app.Run("type EditMenuController/DashboardSettings_MenuObject/CarPanel/LowFuel/PercentInputControl");
+		app.Run("call EditMenuController EditMenuController.CloseDashboardSettings");
+		Assert.Equal(0.05f, DashboardSettings.LowFuelWarning);
+		Application.logMessageReceived -= onLog;
+		Assert.Empty(errors);
 		app.Quit();
 	}
 

@@ -186,6 +186,28 @@ public class LightTests
 	}
 
 	[Fact]
+	public void LinePanelRemovesTheSelectedPointOnceAndAddsToAnEmptyLine()
+	{
+		App app = OpenDashboard();
+		LineWidget line = Spawn(app, "Line").GetComponentInChildren<LineWidget>();
+		const string panel = "\"Root/Page_001/LineDetails(Clone)\"";
+		const string row = "\"Root/Page_001/LineDetails(Clone)/LineScroller/myScroller/Container/LineCell0\" LineCellView.OnSelected";
+		OpenPanel(app, "Line", "LineDetails");
+		app.Run("call " + row);
+		app.Run("call " + panel + " LineEdit.RemovePoint");
+		app.Run("call " + panel + " LineEdit.RemovePoint");
+		Assert.Equal(new[] { new Vector2(1f, 0f) }, line.LinePositions);
+
+		// With no point left, a new one starts at the origin.
+		app.Run("call " + row);
+		app.Run("call " + panel + " LineEdit.RemovePoint");
+		app.Run("call " + panel + " LineEdit.AddPoint");
+		app.Run("call " + panel + " MenuCloser.CloseMenu");
+		Assert.Equal(new[] { Vector2.zero }, line.LinePositions);
+		app.Quit();
+	}
+
+	[Fact]
 	public void RpmLightsPanelAppliesLightsAlarmAndCustomPoints()
 	{
 		App app = OpenDashboard();
