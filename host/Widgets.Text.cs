@@ -94,7 +94,7 @@ namespace Host
 		}
 
 		/// <summary>A readout's own controls: its edit script T, with its controls as children.</summary>
-		static Action<Transform> Own<T>(Action<T> setup = null) where T : Component => p => setup?.Invoke(Build.Add<T>(typeof(T).Name, p));
+		static Action<Transform> Own<T>(Action<T> setup = null) where T : Component => p => { T c = Build.Add<T>(typeof(T).Name, p); setup?.Invoke(c); };
 
 		/// <summary>A colour swatch: its colour shows on its image; OpenColourTray is its button.</summary>
 		static T Swatch<T>(string name, Transform parent) where T : BaseColourWidget
