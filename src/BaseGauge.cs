@@ -48,10 +48,13 @@ public class BaseGauge : MonoBehaviour
 		BezelObj.SetActive(bShowBezel);
 
 		LabelObj.SetActive(bShowLabel);
-		// Read before the null check below, so a label without UpdateTextData throws here.
+		// A label without UpdateTextData keeps its own style; the rest of the options still apply.
 		var labelElem = LabelObj.GetComponent<UpdateTextData>();
 
-		labelElem.IgnoreGlobalValues = bIgnoreGlobal;
+		if(labelElem != null)
+		{
+			labelElem.IgnoreGlobalValues = bIgnoreGlobal;
+		}
 		// Font and colour are set only when the gauge overrides the global style.
 		if(bIgnoreGlobal && labelElem != null)
 		{

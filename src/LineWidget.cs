@@ -15,6 +15,7 @@ public class LineWidget : MonoBehaviour
     public Color LineColour;
     public FastLineRenderer FLRender;
     public List<Vector2> LinePositions = null;
+    private Material lineMaterial;
     // Use this for initialization
     void Start()
     {
@@ -51,8 +52,12 @@ public class LineWidget : MonoBehaviour
             prop.LineJoin = FastLineRendererLineJoin.AdjustPosition;
         }
 
-        // A new material is created on every redraw, and this method can run each frame.
-        FLRender.Material = new Material(Shader.Find("Custom/FastLineRendererShaderNoGlow"));
+        // The material is made on the first redraw and kept, as this method can run each frame.
+        if (lineMaterial == null)
+        {
+            lineMaterial = new Material(Shader.Find("Custom/FastLineRendererShaderNoGlow"));
+        }
+        FLRender.Material = lineMaterial;
 
         Material globMat = (Material)Resources.Load("WidgetColourMaterial", typeof(Material));
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Draws a track outline from a text file of semicolon-separated X;Y;Z lines; only the X and Z
@@ -50,8 +51,8 @@ public class MapUpdater : MonoBehaviour
                     continue;
                 }
 
-                float x = float.Parse(split[0]);
-                float y = float.Parse(split[2]);
+                float x = float.Parse(split[0], CultureInfo.InvariantCulture);
+                float y = float.Parse(split[2], CultureInfo.InvariantCulture);
                            
                 Vector3 newPosition = new Vector3(x, y, 0);
                 prop.Start = newPosition;
@@ -94,8 +95,8 @@ public class MapUpdater : MonoBehaviour
                     continue;
                 }
 
-                float x = float.Parse(split[0]);
-                float y = float.Parse(split[2]);
+                float x = float.Parse(split[0], CultureInfo.InvariantCulture);
+                float y = float.Parse(split[2], CultureInfo.InvariantCulture);
 
                 // Grows the point count one at a time so SetPosition never writes past the end of
                 // the array.

@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Oil temperature needle. It is scaled by WaterGauge when that gauge has bOil set.
+/// Oil temperature needle. It is scaled by its WaterGauge when that gauge has bOil set.
 /// </summary>
 public class OilNeedle : NeedleBase 
 {
-    public static float ValueDegreeRatio = 0;
+    public float ValueDegreeRatio = 0;
 	public bool bTest;
 	public float TestValue;
-    public static float MinimumValue;
+    public float MinimumValue;
 
 	// Update is called once per frame
 	void Update () 

@@ -110,11 +110,17 @@ using UnityEngine;
 			// new 'shift alarm' override colour
 			if (this.bUseShiftColour && ratio >= DashboardSettings.RPMShiftPoint)
 			{
-				// The shift colour is a plain colour, so any gradient texture is removed first.
+				// The shift colour is a plain colour, so any gradient texture is removed first; one
+				// made here is destroyed, and the next gradient starts again from GradientTexture.
 				if (this._meshRend.material.mainTexture != null)
 				{
+					if (bGradTextSet)
+					{
+						Destroy(this._meshRend.material.mainTexture);
+					}
 					this._meshRend.material.mainTexture = null;
 				}
+				bGradTextSet = false;
 
 				// cant get it to go nice in here, just make it a final solid colour
 				SetColour(ShiftColour);
@@ -136,7 +142,8 @@ using UnityEngine;
 				// create a new one based on the display value
 				// For actual gradient
 				// IMPORTANT!! Width 1, length = colors.length
-				int colCount = (int)(ratio * 10000);
+				// At least one colour, so no RPM (or a negative reading) still gives a valid texture.
+				int colCount = Mathf.Max(1, (int)(ratio * 10000));
 
 				Color[] cols = new Color[colCount];
 				float pointInc = ratio / colCount;
@@ -161,8 +168,6 @@ using UnityEngine;
 				}
 				// use as texture
 				_meshRend.material.mainTexture = gradTex;
-				// A ratio of exactly 0 gives colCount 0 and pointInc NaN, producing an empty
-				// texture.
 				this.bGradTextSet = true;
 			}
 			else

@@ -13,6 +13,7 @@ public class RPMGuideDrawer : MonoBehaviour
     public Color LineColor;
 
     bool bEnabled;
+    Material guideMaterial;
 
     /// <summary>
     /// Disabling clears the existing line at once; enabling only takes effect at the next
@@ -41,8 +42,12 @@ public class RPMGuideDrawer : MonoBehaviour
 
         FastLineRenderer line = gameObject.GetComponent<FastLineRenderer>();
         line.Camera = Camera.main;
-        // A new material is created on every redraw.
-        line.Material = new Material(Shader.Find("Custom/FastLineRendererShaderNoGlow"));
+        // The material is made on the first redraw and kept for the later ones.
+        if (guideMaterial == null)
+        {
+            guideMaterial = new Material(Shader.Find("Custom/FastLineRendererShaderNoGlow"));
+        }
+        line.Material = guideMaterial;
         line.Reset();
 
         FastLineRendererProperties rp = new FastLineRendererProperties();

@@ -70,8 +70,8 @@ public class TyreWearUpdater : MonoBehaviour
     private float ScaleWear(float inWear)
     {
         float scaleRange = 1f - ScaleFloor;
-        // A floor of 1 makes the range zero, and the division then gives infinity or NaN.
-        float newScale = (inWear - ScaleFloor) / scaleRange;
+        // A floor of 1 makes the range zero: the bar is then full at the floor and empty below it.
+        float newScale = scaleRange > 0f ? (inWear - ScaleFloor) / scaleRange : (inWear < ScaleFloor ? 0f : 1f);
 
         if(newScale < 0f)
         {

@@ -32,21 +32,21 @@ public class WaterGauge : BaseGauge
         int totalTemp = MaxWaterTemp - MinWaterTemp;
 
         // Integer division: a range of 80 with a step of 40 gives 2 steps. A range smaller than
-        // the step gives zero steps and a divide-by-zero below.
-        int steps = totalTemp / StepSize;
+        // the step gives one step, from the minimum to the maximum.
+        int steps = Mathf.Max(1, totalTemp / StepSize);
 
         placeGaugeElem.ValueSteps = steps;
 
         float waterTemp = MinWaterTemp;
-        // totalTemp / steps is integer division before becoming float, so label increments are
-        // whole degrees.
-        float tempIncrement = totalTemp / steps;
+        // The steps share the whole range, so the last label is the maximum; labels show whole
+        // degrees.
+        float tempIncrement = (float)totalTemp / steps;
 
         placeGaugeElem.ValueStepNumbers.Clear();
 
         for (int i = 0; i <= placeGaugeElem.ValueSteps; ++i)
         {
-            string numStr = waterTemp.ToString();
+            string numStr = waterTemp.ToString("0");
             placeGaugeElem.ValueStepNumbers.Add(numStr);
 
             waterTemp += tempIncrement;
@@ -55,16 +55,16 @@ public class WaterGauge : BaseGauge
         placeGaugeElem.ResetGaugeElements();
 
         float rotRatio = RangeAngle / totalTemp;
-        // Only one needle type's statics are set, so the oil and water dials keep separate scales.
+        // Only this gauge's own needle is scaled, so each dial keeps its own range.
         if (bOil == true)
         {
-            OilNeedle.ValueDegreeRatio = rotRatio;
-            OilNeedle.MinimumValue = MinWaterTemp;
+            NeedleHolderObject.GetComponentInChildren<OilNeedle>().ValueDegreeRatio = rotRatio;
+            NeedleHolderObject.GetComponentInChildren<OilNeedle>().MinimumValue = MinWaterTemp;
         }
         else
         {
-            WaterNeedle.ValueDegreeRatio = rotRatio;
-            WaterNeedle.MinimumValue = MinWaterTemp;
+            NeedleHolderObject.GetComponentInChildren<WaterNeedle>().ValueDegreeRatio = rotRatio;
+            NeedleHolderObject.GetComponentInChildren<WaterNeedle>().MinimumValue = MinWaterTemp;
         }
     }
 

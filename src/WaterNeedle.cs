@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Water temperature needle. It uses the statics set by WaterGauge when bOil is false.
+/// Water temperature needle. It uses the scale set by its WaterGauge when bOil is false.
 /// </summary>
 public class WaterNeedle : NeedleBase 
 {
-    public static float ValueDegreeRatio = 0;
+    public float ValueDegreeRatio = 0;
 	public bool bTest;
 	public float TestValue;
-    public static float MinimumValue;
+    public float MinimumValue;
 
 	// Update is called once per frame
 	void Update () 

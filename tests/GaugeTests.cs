@@ -91,6 +91,19 @@ public class GaugeTests
 		d.Rpm = 4000;
 		app.Frames(1, false);
 		Assert.Equal(0.25f, rpm.localScale.x, 4);
+
+		// With the gradient on, past the shift point and back the bar's GradientTexture asset is kept,
+		// and with no RPM the bar still gets a texture of at least one colour.
+		RPMBarSolidUpdater bar = rpm.GetComponent<RPMBarSolidUpdater>();
+		Texture2D asset = bar.GradientTexture = new Texture2D(1, 2);
+		bar.bUseGradient = true;
+		foreach (int r in new[] { 4000, 8000, 4000, 0 })
+		{
+			d.Rpm = r;
+			app.Frames(1, false);
+		}
+		Assert.True(asset);
+		Assert.Equal(1, rpmColour.material.mainTexture.height);
 		Assert.Empty(errors);
 		app.Quit();
 	}
@@ -175,6 +188,28 @@ public class GaugeTests
 		Assert.Equal(0.8f, updater.FLWearBar.transform.localScale.y, 4);
 		Assert.Equal(0.2f, updater.RRWearBar.transform.localScale.y, 4);
 		Assert.Equal((Color.green, Color.red), (updater.FLWearBar.GetComponent<Renderer>().material.color, updater.RRWearBar.GetComponent<Renderer>().material.color));
+		Assert.Empty(errors);
+		app.Quit();
+	}
+
+	[Fact]
+	public void TemperatureGaugePanelLabelsTheWholeRangeAndTheLookAppliesWithoutALabelScript()
+	{
+		App app = OpenDashboard(out List<string> errors);
+		GameObject widget = Spawn(app, "Water Gauge");
+		// A step wider than the range (40 to 120) gives one step, from the minimum to the maximum.
+		string panel = OpenPanel(app, widget, "WaterGaugeEdit");
+		app.Run("type " + panel + "/StepSizeInput\" 100");
+		app.Run("call " + panel + "\" MenuCloser.CloseMenu");
+		app.Frames(1, false);
+		Assert.Equal(new[] { "40", "120" }, Labels(widget));
+
+		// A label without its text script still leaves the needle colours to apply.
+		WaterGauge gauge = widget.GetComponentInChildren<WaterGauge>();
+		GameObject.DestroyImmediate(gauge.LabelObj.GetComponent<UpdateTextData>());
+		gauge.NeedlePointerColour = Color.green;
+		gauge.SetOptions();
+		Assert.Equal(Color.green, gauge.Needle.GetComponent<Renderer>().materials[1].color);
 		Assert.Empty(errors);
 		app.Quit();
 	}

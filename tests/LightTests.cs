@@ -1,6 +1,8 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using DigitalRuby.FastLineRenderer;
 using Host;
 using Shared;
 using UnityEngine;
@@ -15,7 +17,7 @@ public class LightTests
 	[ModuleInitializer]
 	internal static void PutTrackMap()
 	{
-		File.WriteAllText(@"D:\Dev\Projects\RacingDash\_VisualStudio\DashServer\DashServer\bin\Debug\map.txt", "0;0;0\n10;0;5\n20;0;15\n");
+		File.WriteAllText(@"D:\Dev\Projects\RacingDash\_VisualStudio\DashServer\DashServer\bin\Debug\map.txt", "0;0;0\n10.5;0;5.25\n20;0;15\n");
 	}
 
 	/// <summary>Selects the widget and opens its edit panel, as the edit menu's button does.</summary>
@@ -182,6 +184,37 @@ public class LightTests
 		Assert.Equal(Path.Combine(Path.GetFullPath(data), "logo.png"), image.ImportFilePath);
 		Assert.Equal(400, image.GetComponent<Renderer>().sharedMaterial.mainTexture.width);
 		Assert.Equal(new Vector3(1f, 0.5f, 1f), image.transform.parent.localScale);
+		app.Quit();
+	}
+
+	[Fact]
+	public void TrackMapDrawsTheMapFilesPointsOnACommaLocaleDevice()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			App app = OpenDashboard(true);
+			FastLineRenderer map = Spawn(app, "Track Map").GetComponentInChildren<FastLineRenderer>();
+			// The "0;0;0" row is skipped; the file's x and z are the line's x and y.
+			Assert.Equal(new[] { new Vector3(10.5f, 5.25f, 0f), new Vector3(20f, 15f, 0f) }, map.Applied.Select(p => p.Start));
+			app.Quit();
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
+	}
+
+	[Fact]
+	public void ALineRedrawnEachFrameWhileRootIsSelectedKeepsOneMaterial()
+	{
+		App app = OpenDashboard();
+		LineWidget line = Spawn(app, "Line").GetComponentInChildren<LineWidget>();
+		app.Run("pick EditMenuController/EditMenuObject/Selection/SelectionDropdown Root");
+		Material material = line.FLRender.Material;
+		app.Frames(3, false);
+		Assert.Same(material, line.FLRender.Material);
 		app.Quit();
 	}
 
