@@ -15,8 +15,7 @@ public class CodeGen
 
         FieldInfo[] reflectedFields;
         reflectedFields = typeof(Shared.UpdateData).GetFields(BindingFlags.Instance | BindingFlags.Public);
-        // The first two outputs are deleted and rebuilt; the third is only appended to, so running
-        // this again repeats its contents.
+        // Each output is deleted and rebuilt, so running this again does not repeat its contents.
         File.Delete(@"D:\UpdateDataMap.txt");
         using (StreamWriter sw = File.AppendText(@"D:\UpdateDataMap.txt"))
         {
@@ -48,6 +47,7 @@ public class CodeGen
             sw.WriteLine("#endregion");
         }
 
+        File.Delete(@"D:\UpdateDataMapNet.txt");
         using (StreamWriter sw = File.AppendText(@"D:\UpdateDataMapNet.txt"))
         {
             sw.WriteLine("public static void WriteMessage(ref NetOutgoingMessage outMessage, ref UpdateDataMap uDataMap)");

@@ -114,8 +114,10 @@ public class Connect : MonoBehaviour
 		ES2.Save<int>(ConnectModeDropdown.value, "conmode");
 
 		ES2.Save<string>(PortInput.text, "port");
-		// int.Parse throws on empty or non-numeric port text.
-		int Port = int.Parse(PortInput.text);
+		// Empty or non-numeric port text makes no connect attempt.
+		int Port;
+		if (!int.TryParse(PortInput.text, out Port))
+			return;
 
 		string IPAddress = string.Empty;
 

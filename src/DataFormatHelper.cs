@@ -16,7 +16,7 @@ public class DataFormatHelper
 		int num = Marshal.SizeOf(str);
 		byte[] array = new byte[num];
 		IntPtr intPtr = Marshal.AllocHGlobal(num);
-		Marshal.StructureToPtr(str, intPtr, true);
+		Marshal.StructureToPtr(str, intPtr, false);
 		Marshal.Copy(intPtr, array, 0, num);
 		Marshal.FreeHGlobal(intPtr);
 		return array;

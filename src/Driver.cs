@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Shared;
 
 public class DriverData
@@ -128,20 +129,21 @@ public class StandingsDataHelper
 			driverData.Name = strArrays1[1];
 			driverData.Laps = int.Parse(strArrays1[2]);
 			driverData.Sector = int.Parse(strArrays1[3]);
-			driverData.DistanceIntoLap = float.Parse(strArrays1[4]);
-			driverData.GapBehind = float.Parse(strArrays1[5]);
-			driverData.BestLap = float.Parse(strArrays1[6]);
-			driverData.BestS1 = float.Parse(strArrays1[7]);
+			driverData.DistanceIntoLap = float.Parse(strArrays1[4], CultureInfo.InvariantCulture);
+			driverData.GapBehind = float.Parse(strArrays1[5], CultureInfo.InvariantCulture);
+			driverData.BestLap = float.Parse(strArrays1[6], CultureInfo.InvariantCulture);
+			driverData.BestS1 = float.Parse(strArrays1[7], CultureInfo.InvariantCulture);
 			// Sector 2 arrives as a cumulative split and is turned into a sector time; e.g. best
 			// split 61.2 with S1 30.0 gives S2 31.2, and S3 = lap - S2 - S1.
-			driverData.BestS2 = float.Parse(strArrays1[8]) - driverData.BestS1;
+			driverData.BestS2 = float.Parse(strArrays1[8], CultureInfo.InvariantCulture) - driverData.BestS1;
 			driverData.BestS3 = driverData.BestLap - driverData.BestS2 - driverData.BestS1;
-			driverData.CurrS1 = float.Parse(strArrays1[9]);
-			// CurrS3 is never set here, so it stays 0 and the BestS3 update below never fires.
-			driverData.CurrS2 = float.Parse(strArrays1[10]) - driverData.CurrS1;
-			driverData.LastLap = float.Parse(strArrays1[11]);
-			driverData.LastS1 = float.Parse(strArrays1[12]);
-			driverData.LastS2 = float.Parse(strArrays1[13]) - driverData.LastS1;
+			driverData.CurrS1 = float.Parse(strArrays1[9], CultureInfo.InvariantCulture);
+			// CurrS3 is never set here: the current lap has no sector 3 time yet, so the session
+			// best S3 is taken from the last lap, as the standings colour it.
+			driverData.CurrS2 = float.Parse(strArrays1[10], CultureInfo.InvariantCulture) - driverData.CurrS1;
+			driverData.LastLap = float.Parse(strArrays1[11], CultureInfo.InvariantCulture);
+			driverData.LastS1 = float.Parse(strArrays1[12], CultureInfo.InvariantCulture);
+			driverData.LastS2 = float.Parse(strArrays1[13], CultureInfo.InvariantCulture) - driverData.LastS1;
 			driverData.LastS3 = driverData.LastLap - driverData.LastS2 - driverData.LastS1;
 			driverDatas.Add(driverData);
 			// Zero or negative times mean no time set and are ignored when updating session bests.
@@ -157,9 +159,9 @@ public class StandingsDataHelper
 			{
 				StandingsDataHelper.sessionData.BestS2 = driverData.CurrS2;
 			}
-			if (driverData.CurrS3 > 0f && driverData.CurrS3 < StandingsDataHelper.sessionData.BestS3)
+			if (driverData.LastS3 > 0f && driverData.LastS3 < StandingsDataHelper.sessionData.BestS3)
 			{
-				StandingsDataHelper.sessionData.BestS3 = driverData.CurrS3;
+				StandingsDataHelper.sessionData.BestS3 = driverData.LastS3;
 			}
 		}
 		// Records may arrive in any order; sorting by position makes index 0 the leader that

@@ -42,8 +42,7 @@ public class ES2UserType_BackgroundUpdater : ES2Type
  		if(version == 1)
  		{
  			component.gameObject.transform.localScale = new Vector3(5,5,1);
- 			// A default-constructed Quaternion is all zeros rather than the identity rotation.
- 			component.gameObject.transform.localRotation = new Quaternion();
+ 			component.gameObject.transform.localRotation = Quaternion.identity;
  		}
  		if(version >= 2)
  		{

@@ -21,8 +21,11 @@ public class FavoriteFileHelper : MonoBehaviour
 		var dashModel = DataAccessor.CarModel;
 		if (data.TagExists(dashModel + "_dash"))
 		{
-			return data.Read<string>(dashModel + "_dash");
+			var dashFile = data.Read<string>(dashModel + "_dash");
+			data.Dispose();
+			return dashFile;
 		}
+		data.Dispose();
 		return "None";
 	}
 

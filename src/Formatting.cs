@@ -56,7 +56,7 @@ public static class Formatting
 		// 2:37.893
 		else
 		{
-			 timeString = ts.Minutes + ":" + ts.Seconds + "." + ts.Milliseconds.ToString("000").Substring(0, precision);
+			 timeString = ts.Minutes + ":" + ts.Seconds.ToString("00") + "." + ts.Milliseconds.ToString("000").Substring(0, precision);
 		}
 		
 		return timeString;

@@ -24,7 +24,7 @@ public class LFSDataFetcher
         RPMTable.Add("UF1", 6983);  // UF 1000
         RPMTable.Add("XFG", 7978);  // XFG
         RPMTable.Add("XRG", 6980);  // XRG
-        RPMTable.Add("LX4", 3490);  // LX4
+        RPMTable.Add("LX4", 8490);  // LX4
         RPMTable.Add("LX6", 8975);  // LX6
         RPMTable.Add("RB4", 7480);  // RB4
         RPMTable.Add("FXO", 7482);  // FXO

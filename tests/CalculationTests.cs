@@ -86,7 +86,8 @@ public class CalculationTests
 		var app = FullData();
 		for (int m = 10; m <= 90; m += 10)
 			Read(1, m / 34, m, m / 2f);
-		Read(2, 0, 0, 0.25f, last: 50); // a 50 s lap, the best so far
+		Read(2, 0, -1, 0.1f, last: 50); // a 50 s lap, the best so far; the car is still short of the line
+		Read(2, 0, 0, 0.25f, last: 50);
 		Read(2, 1, 50, 26, last: 50);   // 1 s slower than the best lap at 50 m
 		Assert.Equal(1f, d.Delta, 3);
 		app.Quit();

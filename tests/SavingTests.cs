@@ -113,6 +113,25 @@ public class SavingTests
 	}
 
 	[Fact]
+	public void AVersionOneBackgroundLoadsWithTheFixedScaleAndNoTurn()
+	{
+		App app = OpenDashboard();
+		BackgroundUpdater bg = Spawn(app, "Background").GetComponentInChildren<BackgroundUpdater>();
+		// The file holds one tag, "bg": version 1, the two switches, the shift point and three colours.
+		string file = Path.Combine(NewFolder(), "v1.txt");
+		using (var w = new BinaryWriter(File.Create(file)))
+		{
+			w.Write("ES2\0".ToCharArray());
+			w.Write(1); w.Write("bg"); w.Write(58);
+			w.Write(1); w.Write(true); w.Write(false); w.Write(0.9f);
+			for (int i = 0; i < 12; i++) w.Write(1f);
+		}
+		ES2.Load(file + "?tag=bg", bg);
+		Assert.Equal((new Vector3(5, 5, 1), Quaternion.identity), (bg.transform.localScale, bg.transform.localRotation));
+		app.Quit();
+	}
+
+	[Fact]
 	public void BuiltInDashboardLoadsFromTheResourcesAndSavesOnlyUnderANewName()
 	{
 		App app = Start();

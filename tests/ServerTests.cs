@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading;
 using Host;
 using Lidgren.Network;
@@ -169,6 +170,14 @@ public class ServerTests
 
 			string shown = app.Run("show MainMenu/Standings");
 			Assert.Matches("positionText Text.text=\"1\"\\s+nameText Text.text=\"Alice\"(.|\\n)*nameText Text.text=\"Bob\"(.|\\n)*gapText Text.text=\"\\+0.200\"", shown);
+
+			// A phone with a decimal comma reads the server's dot times the same.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			server.Send(m => { m.Write(4); m.Write("@1|Alice|4|1|0.5|0|91.8|30.1|61.2|30.5|62|92.1|30.2|61.5"); });
+			Until(app, () => StandingsDataHelper.StandingsData.Count == 1);
+			CultureInfo.CurrentCulture = culture;
+			Assert.Equal((0.5f, 91.8f), (StandingsDataHelper.StandingsData[0].DistanceIntoLap, StandingsDataHelper.StandingsData[0].BestLap));
 		}
 		app.Quit();
 	}

@@ -208,6 +208,7 @@ public class TextWidgetTests
 		Assert.Equal("2:05.500", Formatting.SecondsToTimeString(725.5f)); // one minute digit only
 		Assert.Equal("0.8", Formatting.FormatDeltaTime(0.8934f, 1));     // truncated, not rounded
 		Assert.Equal("37.89", Formatting.FormatDeltaTime(37.8934f, 2));
+		Assert.Equal("1:05.25", Formatting.FormatDeltaTime(65.25f, 2));
 		Assert.Equal("0.000", Formatting.FormatDeltaTime(-1f));
 		Assert.Equal("1:02:05", Formatting.GetStringForTime(3725f));
 		Assert.Equal("2:05", Formatting.GetStringForTime(125f));

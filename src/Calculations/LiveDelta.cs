@@ -156,8 +156,9 @@ namespace Calculations
 
 			int indexIn = (int)Math.Round((double)distIn);
 
-			// A cleared or short list has no slot here, so the sample is skipped.
-			if (indexIn >= CurrentInfo.Count)
+			// A cleared or short list has no slot here, nor has a distance short of the line, so the
+			// sample is skipped.
+			if (indexIn < 0 || indexIn >= CurrentInfo.Count)
 				return;
 
 			bool bStoreData = false;
