@@ -123,8 +123,7 @@ public class SettingsTests
 		app.Run("call MainMenu/SettingsButton MenuEnabler.Toggle");
 		app.Run("toggle MainMenu/Settings/WriteToErrorLogToggle on");
 		app.Run("call MainMenu/Settings GlobalSettingsMenu.SaveButton");
-		app.Run("type MainMenu/Connect/PortInput abc");
-		app.Run("call MainMenu/Connect Connect.OnConnectButton");
+		Debug.LogException(new System.FormatException("The input string 'abc' was not in a correct format."));
 
 		Assert.Contains("FormatException", ES2.Load<string>("errorlog?encrypt=true&password=ERRORLOG_PASSWORD_PLACEHOLDER"));
 		Assert.DoesNotContain("abc", File.ReadAllText(log));

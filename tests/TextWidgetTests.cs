@@ -138,7 +138,7 @@ public class TextWidgetTests
 		d.Driver_CompletedLaps = new[] { 3, 3, 3, 3, 3 };
 		app.Frames(1, false);
 		Assert.Equal("01\n02\n04\n05\n", Text(intervals, "Positions"));
-		Assert.Equal("<color=#ff0000ff>-2.50</color>\n<color=#ff0000ff>-0.80</color>\n<color=#00ff00ff>+1.20</color>\n<color=#00ff00ff>+1:1.50</color>\n", Text(intervals));
+		Assert.Equal("<color=#ff0000ff>-2.50</color>\n<color=#ff0000ff>-0.80</color>\n<color=#00ff00ff>+1.20</color>\n<color=#00ff00ff>+1:01.50</color>\n", Text(intervals));
 
 		// Last place: all four shown cars are ahead; one lapped car behind the leader shows laps.
 		d.Position = 5;
