@@ -138,7 +138,7 @@ public class TextWidgetTests
 		d.Driver_CompletedLaps = new[] { 3, 3, 3, 3, 3 };
 		app.Frames(1, false);
 		Assert.Equal("01\n02\n04\n05\n", Text(intervals, "Positions"));
-		Assert.Equal("<color=#ff0000ff>-2.50</color>\n<color=#ff0000ff>-0.80</color>\n<color=#00ff00ff>+1.20</color>\n<color=#00ff00ff>+1:1.50</color>\n", Text(intervals));
+		Assert.Equal("<color=#ff0000ff>-2.50</color>\n<color=#ff0000ff>-0.80</color>\n<color=#00ff00ff>+1.20</color>\n<color=#00ff00ff>+1:01.50</color>\n", Text(intervals));
 
 		// Last place: all four shown cars are ahead; one lapped car behind the leader shows laps.
 		d.Position = 5;
@@ -208,6 +208,7 @@ public class TextWidgetTests
 		Assert.Equal("2:05.500", Formatting.SecondsToTimeString(725.5f)); // one minute digit only
 		Assert.Equal("0.8", Formatting.FormatDeltaTime(0.8934f, 1));     // truncated, not rounded
 		Assert.Equal("37.89", Formatting.FormatDeltaTime(37.8934f, 2));
+		Assert.Equal("1:05.25", Formatting.FormatDeltaTime(65.25f, 2));
 		Assert.Equal("0.000", Formatting.FormatDeltaTime(-1f));
 		Assert.Equal("1:02:05", Formatting.GetStringForTime(3725f));
 		Assert.Equal("2:05", Formatting.GetStringForTime(125f));
