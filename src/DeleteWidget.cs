@@ -22,8 +22,9 @@ public class DeleteWidget : EditButtonBase
 
         if (EditMenuController.currSelectedItem != null)
         {
-            // Overrides the base enable state with the widget's CanDelete flag.
-            gameObject.GetComponent<Button>().interactable = EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanDelete;
+            // Overrides the base enable state with the widget's CanDelete flag (off without a WidgetDetails).
+            WidgetDetails details = EditMenuController.currSelectedItem.GetComponent<WidgetDetails>();
+            gameObject.GetComponent<Button>().interactable = details != null && details.CanDelete;
         }
 
         if(bIsDeleting)

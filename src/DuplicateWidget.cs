@@ -24,7 +24,8 @@ public class DuplicateWidget : EditButtonBase
 
         if (EditMenuController.currSelectedItem != null)
         {
-            gameObject.GetComponent<Button>().interactable = EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanDuplicate;
+            WidgetDetails details = EditMenuController.currSelectedItem.GetComponent<WidgetDetails>();
+            gameObject.GetComponent<Button>().interactable = details != null && details.CanDuplicate;
         }
         else if(bHasCopied == true)
         {

@@ -21,8 +21,8 @@ public class FileBrowser : MonoBehaviour
     private static string _previousPath = string.Empty;
 
 	/// <summary>
-	/// An empty path means persistentDataPath. On access denied it retries the previous folder; if
-	/// that is also denied, the recursion does not stop.
+	/// An empty path means persistentDataPath. On access denied it retries the previous folder, and
+	/// persistentDataPath when there is none or that is also denied.
 	/// </summary>
 	public static void BrowseFolder(string path = "", string filter = "*")
 	{
@@ -61,7 +61,8 @@ public class FileBrowser : MonoBehaviour
 		catch (UnauthorizedAccessException e)
 		{
 			Main.Log(e.Message, true);
-			BrowseFolder(_previousPath, filter);
+			CurrentFolder = null;
+			BrowseFolder(_previousPath ?? string.Empty, filter);
 		}
 	}
 

@@ -55,14 +55,19 @@ public class ImageCellView : EnhancedScrollerCellView
     /// <param name="data">The data used for this cell view.</param>
     public void SetData(int dataIndex, ImageData data)
     {
-        // be sure to turn off the handler if one already exists 
+        // be sure to turn off this view's handler if one already exists (another view may hold that
+        // data now), and drop the sprite made for it
         if (_data != null)
-            _data.selectedChanged = null;
+        {
+            _data.selectedChanged -= SelectedChanged;
+            Destroy(TextureImage.sprite);
+        }
 
         this.DataIndex = dataIndex; 
         this._data = data;
         // A new sprite is built on every bind, covering the whole texture with a centred pivot;
-        // the cast yields null when the texture is not a Texture2D.
+        // the cast yields null when the texture is not a Texture2D. The previous bind's is destroyed
+        // above.
         Sprite newSprite =  Sprite.Create(_data.texture as Texture2D, new UnityEngine.Rect(0, 0, _data.texture.width, _data.texture.height), new UnityEngine.Vector2(0.5f, 0.5f));
         TextureImage.sprite = newSprite;
         // Only one listener is kept per data item; assigning rather than adding means the newest

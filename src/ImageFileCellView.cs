@@ -31,11 +31,16 @@ public class ImageFileCellView : EnhancedScrollerCellView
 
     public void SetData(int dataIndex, ImageFileData data)
     {
-        // Recycled views can still be attached to their previous data. The link is cut so an old
-        // row does not recolour this view.
+        // Recycled views can still be attached to their previous data. Only this view's link is cut
+        // (another view may hold that data now), so an old row does not recolour this view. A
+        // sprite made for the previous data goes with it.
         if (_data != null)
         {
-            _data.selectedChanged = null;
+            _data.selectedChanged -= SelectedChanged;
+            if (_data.texture)
+            {
+                Destroy(TextureImage.sprite);
+            }
         }
 
         DataIndex = dataIndex;

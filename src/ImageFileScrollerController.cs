@@ -56,6 +56,9 @@ public class ImageFileScrollerController : MonoBehaviour, IEnhancedScrollerDeleg
 		}
 		
 		_data = new List<ImageFileData>();
+		// The new list starts with nothing chosen, so Open adds no name from the old folder.
+		bSelItemFolder = false;
+		selItemPath = string.Empty;
 
 		foreach(string folder in FileBrowser.Folders)
 		{
@@ -118,6 +121,13 @@ public class ImageFileScrollerController : MonoBehaviour, IEnhancedScrollerDeleg
 			_data[i].Selected = (index == i);
 		}
 
+		// The shown preview was made for the file picked before; its sprite and texture go with it.
+		if(PreviewImage.sprite != null)
+		{
+			Destroy(PreviewImage.sprite.texture);
+			Destroy(PreviewImage.sprite);
+		}
+
 		if(_data[index].bIsFolder)
 		{
 
@@ -157,7 +167,8 @@ public class ImageFileScrollerController : MonoBehaviour, IEnhancedScrollerDeleg
 	public void OpenFolder()
 	{
 		// A folder opens in the list, while a file is handed to ImageEdit and the menu closes.
-		// Before any selection, bSelItemFolder is false and the path is the bare folder.
+		// Before any selection in the folder shown, bSelItemFolder is false and the path is the bare
+		// folder.
 		if(bSelItemFolder)
 		{
 			FileBrowser.BrowseFolder(FileBrowser.CurrentFolder+selItemPath, fileFilter);

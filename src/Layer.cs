@@ -19,6 +19,7 @@ public class Layer : MonoBehaviour
             return;
 
         if (EditMenuController.currSelectedItem == null
+            || EditMenuController.currSelectedItem.GetComponent<WidgetDetails>() == null
             || EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().AllowLayer == false)
         {
             LayerInput.interactable = false;
@@ -44,15 +45,15 @@ public class Layer : MonoBehaviour
 
     #region Edit Layer
     /// <summary>
-    /// Values of zero or below are dropped and the widget keeps its layer. Non-numeric text makes
-    /// float.Parse throw.
+    /// Values of zero or below, and text that is not a number, are dropped and the widget keeps its
+    /// layer.
     /// </summary>
     public void OnEndEditLayer(string value)
     {
         Widget = EditMenuController.currSelectedItem.transform;
-        float val = float.Parse(value);
+        float val;
 
-        if (val <= 0)
+        if (!float.TryParse(value, out val) || val <= 0)
         {
             return;
         }

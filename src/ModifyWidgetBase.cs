@@ -36,7 +36,8 @@ public class ModifyWidgetBase : MonoBehaviour
         }
 
         // Stop widgets being scaled
-        if (bScale && EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanScale == false)
+        if (bScale && (EditMenuController.currSelectedItem.GetComponent<WidgetDetails>() == null
+            || EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanScale == false))
         {
             XInput.interactable = false;
             YInput.interactable = false;
@@ -89,8 +90,8 @@ public class ModifyWidgetBase : MonoBehaviour
     }
 
     /// <summary>
-    /// On a parse failure this returns Vector3.zero rather than the unchanged vector, so the caller
-    /// writes zero to the whole transform value.
+    /// On a parse failure this returns the vector unchanged, so the caller's transform value stays
+    /// as it was.
     /// </summary>
     public Vector3 EditX(string value, Vector3 editVector)
     {
@@ -104,7 +105,7 @@ public class ModifyWidgetBase : MonoBehaviour
         catch (Exception e)
         {
             Debug.Log(e.Message);
-            return Vector3.zero;
+            return editVector;
         }
     }
 
@@ -118,7 +119,7 @@ public class ModifyWidgetBase : MonoBehaviour
         catch (Exception e)
         {
             Debug.Log(e.Message);
-            return Vector3.zero;
+            return editVector;
         }
 
     }

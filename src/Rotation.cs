@@ -15,6 +15,7 @@ public class Rotation : MonoBehaviour
             return;
 
         if (EditMenuController.currSelectedItem == null 
+            || EditMenuController.currSelectedItem.GetComponent<WidgetDetails>() == null
             || EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanRotate == false)
         {
             RotationInput.interactable = false;
@@ -40,15 +41,16 @@ public class Rotation : MonoBehaviour
 
     #region Edit Rotation
     /// <summary>
-    /// Only 0 to 360 degrees is accepted; other values put the current angle back into the field.
+    /// Only 0 to 360 degrees is accepted; other values and text that is not a number put the
+    /// current angle back into the field.
     /// The widget is rotated about z only, and any x or y rotation is reset to zero.
     /// </summary>
     public void OnEndEditRotation(string value)
     {
         Widget = EditMenuController.currSelectedItem.transform;
-        float val = float.Parse(value);
+        float val;
 
-        if (val < 0 || val > 360)
+        if (!float.TryParse(value, out val) || val < 0 || val > 360)
         {
             RotationInput.text = Widget.transform.localRotation.eulerAngles.z.ToString();
             return;

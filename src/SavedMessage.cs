@@ -18,6 +18,9 @@ public class SavedMessage : MonoBehaviour
     {
         MessageText.text = SaveMessageString;
 
+        // The previous fade left both at zero, so they are shown in full again first.
+        PanelImage.CrossFadeAlpha(1f, 0f, true);
+        MessageText.CrossFadeAlpha(1f, 0f, true);
         PanelImage.CrossFadeAlpha(0f, FadeTime, false);
         MessageText.CrossFadeAlpha(0f, FadeTime, false);
 

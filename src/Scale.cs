@@ -18,9 +18,9 @@ public class Scale : ModifyWidgetBase
     {
         var widget = GetWidget();
 
-        float val = float.Parse(value);
+        float val;
 
-        if (val <= 0)
+        if (!float.TryParse(value, out val) || val <= 0)
         {
             return;
         }

@@ -53,6 +53,7 @@ public class ScreenCap : MonoBehaviour {
 		TextureScale.Bilinear(tex, (int)(tex.width * scale), (int)(tex.height * scale) );
 		
 		byte[] bytes = tex.EncodeToPNG();
+		Destroy(tex);
 		System.IO.File.WriteAllBytes(filePath, bytes);
 	}
 	

@@ -19,11 +19,11 @@ public class WidgetFont : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets the same font on every text child, including the label.
+    /// Sets the same font on every text child, including the label when it is hidden.
     /// </summary>
     public void ChangeFont(int SelectedOption)
     {
-        UpdateTextData[] AllTextData = EditMenuController.currSelectedItem.GetComponentsInChildren<UpdateTextData>();
+        UpdateTextData[] AllTextData = EditMenuController.currSelectedItem.GetComponentsInChildren<UpdateTextData>(true);
 
         foreach (var textData in AllTextData)
         {

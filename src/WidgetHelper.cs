@@ -68,8 +68,8 @@ public class WidgetHelper : MonoBehaviour
             var bounds = localRend.bounds;
 		
 			// For example, pos.x 0 with a renderer centred at 0 and extents 2 gives x = 2.
-			newx = pos.x - bounds.center.x + bounds.extents.x;
-			newy = pos.y - bounds.center.y + bounds.extents.y;
+			newx = Mathf.Abs(bounds.center.x - pos.x) + bounds.extents.x;
+			newy = Mathf.Abs(bounds.center.y - pos.y) + bounds.extents.y;
 
 			if (newx > x)
 				x = newx;
@@ -125,7 +125,7 @@ public class WidgetHelper : MonoBehaviour
             }
             else
             {
-                col.center = combinedBounds.center - widgetObj.transform.position;
+                col.center = widgetObj.transform.InverseTransformPoint(combinedBounds.center);
             }
 
             Quaternion localRot = widgetObj.transform.localRotation;

@@ -24,10 +24,11 @@ public class WidgetMover : EditButtonBase
 		bool bDisable = false;
 
 		// Despite its name, bDisable true makes the button clickable. Scale buttons also need the
-		// selected widget's CanScale, and that GetComponent assumes a WidgetDetails is present.
+		// selected widget's WidgetDetails, with CanScale set.
 		if (MoveDirection == Direction.Expand || MoveDirection == Direction.Shrink)
 		{
-			if (EditMenuController.currSelectedItem != null && EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanScale)
+			WidgetDetails details = EditMenuController.currSelectedItem != null ? EditMenuController.currSelectedItem.GetComponent<WidgetDetails>() : null;
+			if (details != null && details.CanScale)
 			{
 				bDisable = true;
 			}
@@ -56,7 +57,8 @@ public class WidgetMover : EditButtonBase
 			// Re-checks CanScale here because the held state can outlive a selection change.
 			if (MoveDirection == Direction.Expand || MoveDirection == Direction.Shrink)
 			{
-				if (!EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanScale)
+				WidgetDetails details = EditMenuController.currSelectedItem.GetComponent<WidgetDetails>();
+				if (details == null || !details.CanScale)
 				{
 					return;
 				}

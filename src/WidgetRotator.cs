@@ -7,7 +7,8 @@ public class WidgetRotator : EditButtonBase
     {
         bool bDisable = false;
         // Clickable only with a selection whose WidgetDetails allows rotation.
-        if (EditMenuController.currSelectedItem != null && EditMenuController.currSelectedItem.GetComponent<WidgetDetails>().CanRotate)
+        WidgetDetails details = EditMenuController.currSelectedItem != null ? EditMenuController.currSelectedItem.GetComponent<WidgetDetails>() : null;
+        if (details != null && details.CanRotate)
         {
             bDisable = true;
         }
@@ -21,9 +22,9 @@ public class WidgetRotator : EditButtonBase
 			return;
 		}
 		GameObject obj = EditMenuController.currSelectedItem as GameObject;
-		// Cycles 0→90→180→270→0 in quarter turns. Any angle not landing exactly on one of those
-		// integers after truncation is left unrotated.
-		int quat = (int)obj.transform.localRotation.eulerAngles.z;
+		// Cycles 0→90→180→270→0 in quarter turns. The angle is rounded (359.99 reads as 0), so one
+		// read back a little below a quarter still turns; any other angle is left unrotated.
+		int quat = Mathf.RoundToInt(obj.transform.localRotation.eulerAngles.z) % 360;
 		if (quat == 0)
 		{
 			obj.transform.localRotation = Quaternion.Euler(0, 0, 90);

@@ -92,10 +92,16 @@ public class WidgetSelector : MonoBehaviour
 			Ray r = new Ray(new Vector3(hitData.Point.x, hitData.Point.y, -1), transform.forward);
 			float closestZ = float.MaxValue;
 			GameObject closestObject = null;
-			// Picks the lowest world z, which is treated as the front-most widget.
+			// Picks the lowest world z, which is treated as the front-most widget. A hit on a widget's
+			// child counts as that widget; a hit outside any widget is skipped.
 			foreach (RaycastHit ray_hit in Physics.RaycastAll(r))
 			{
-				GameObject currObj = ray_hit.transform.gameObject;
+				WidgetSelector hitWidget = ray_hit.transform.GetComponentInParent<WidgetSelector>();
+				if (hitWidget == null)
+				{
+					continue;
+				}
+				GameObject currObj = hitWidget.gameObject;
 				if (!PrevSelections.Contains(currObj.GetInstanceID()) && currObj.transform.position.z < closestZ)
 				{
 					closestZ = currObj.transform.position.z;

@@ -130,6 +130,10 @@ public class EditingTests
 			app.Run("call " + Menu + "Rotate WidgetRotator.RotateSelectedWidget");
 			Assert.Equal(turn * 90 % 360, Mathf.RoundToInt(speed.localEulerAngles.z));
 		}
+		// An angle a little below a quarter turn still turns on to the next one.
+		app.Run("type " + Menu + "Rotation/RotationInput 89.999");
+		app.Run("call " + Menu + "Rotate WidgetRotator.RotateSelectedWidget");
+		Assert.Equal(180f, speed.localEulerAngles.z, 3);
 		app.Run("type " + Menu + "Rotation/RotationInput 45");
 		Assert.Equal(45f, speed.localEulerAngles.z, 3);
 		app.Quit();
@@ -143,12 +147,28 @@ public class EditingTests
 		app.Run("tap Root/Page_001/Speed");
 		app.Run("type " + Menu + "Rotation/RotationInput 400");
 		app.Run("type " + Menu + "Layer/LayerInput -1");
-		Assert.Throws<System.FormatException>(() => app.Run("type " + Menu + "Layer/LayerInput abc"));
+		app.Run("type " + Menu + "Layer/LayerInput abc");
 		app.Run("type " + Menu + "Scale/Uniform 0");
+		app.Run("type " + Menu + "Scale/XInput abc");
+		app.Run("type " + Menu + "Scale/YInput \"\"");
 		Assert.Equal(0f, speed.localEulerAngles.z);
 		Assert.Equal(Vector3.zero, speed.localPosition);
 		Assert.Equal(Vector3.one, speed.localScale);
 		Assert.Equal("0", App.Find(Menu + "Rotation/RotationInput").GetComponent<InputField>().text);
+		app.Quit();
+	}
+
+	[Fact]
+	public void AFontChosenWhileTheLabelIsHiddenReachesTheLabel()
+	{
+		App app = OpenDashboard();
+		GameObject speed = Spawn(app, "Speed");
+		app.Run("tap Root/Page_001/Speed");
+		app.Run("call " + Menu + "Details WidgetEdit.ShowWidgetDetails");
+		app.Run("toggle " + Panel + "IgnoreGlobal/IgnoreToggle on");
+		app.Run("toggle " + Panel + "Label/LabelToggle off");
+		app.Run("pick \"" + Panel + "Font/FontDropdown\" SEG7");
+		Assert.Equal("DSEG7Classic-Regular SDF", speed.transform.Find("Label").GetComponent<TextMeshPro>().font.name);
 		app.Quit();
 	}
 

@@ -166,6 +166,7 @@ public class LightTests
 	{
 		string data = TestData.NewFolder();
 		File.WriteAllBytes(Path.Combine(data, "logo.png"), new Texture2D(400, 200).EncodeToPNG());
+		Directory.CreateDirectory(Path.Combine(data, "empty"));
 		App app = OpenDashboard(false, Start(data));
 		ImageWidget image = Spawn(app, "Image").GetComponentInChildren<ImageWidget>();
 		Assert.Equal("Carbon", image.SelectedTextureName);
@@ -174,7 +175,13 @@ public class LightTests
 		app.Run("call \"Root/Page_001/ImageDetails(Clone)\" ImageEdit.OpenImportSelector");
 		string list = app.Run("show \"Root/Page_001/ImageDetails(Clone)/ImportSelector\"");
 		Assert.Contains("FileNameText Text.text=\"logo.png\"", list);
+		// A folder opened, Open again with nothing picked in it opens no folder of the same name there.
 		app.Run("call \"Root/Page_001/ImageDetails(Clone)/ImportSelector/myScroller/Container/FileCell0\" ImageFileCellView.OnSelected");
+		app.Run("call \"Root/Page_001/ImageDetails(Clone)/ImportSelector\" ImageFileScrollerController.OpenFolder");
+		app.Run("call \"Root/Page_001/ImageDetails(Clone)/ImportSelector\" ImageFileScrollerController.OpenFolder");
+		app.Run("call \"Root/Page_001/ImageDetails(Clone)\" ImageEdit.OpenImportSelector");
+		app.Run("call \"Root/Page_001/ImageDetails(Clone)/ImportSelector\" ImageFileScrollerController.FolderUp");
+		app.Run("call \"Root/Page_001/ImageDetails(Clone)/ImportSelector/myScroller/Container/FileCell1\" ImageFileCellView.OnSelected");
 		app.Run("call \"Root/Page_001/ImageDetails(Clone)/ImportSelector\" ImageFileScrollerController.OpenFolder");
 		app.Run("call \"Root/Page_001/ImageDetails(Clone)\" MenuCloser.CloseMenu");
 
