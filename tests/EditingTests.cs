@@ -159,20 +159,6 @@ public class EditingTests
 	}
 
 	[Fact]
-	public void AFontChosenWhileTheLabelIsHiddenReachesTheLabel()
-	{
-		App app = OpenDashboard();
-		GameObject speed = Spawn(app, "Speed");
-		app.Run("tap Root/Page_001/Speed");
-		app.Run("call " + Menu + "Details WidgetEdit.ShowWidgetDetails");
-		app.Run("toggle " + Panel + "IgnoreGlobal/IgnoreToggle on");
-		app.Run("toggle " + Panel + "Label/LabelToggle off");
-		app.Run("pick \"" + Panel + "Font/FontDropdown\" SEG7");
-		Assert.Equal("DSEG7Classic-Regular SDF", speed.transform.Find("Label").GetComponent<TextMeshPro>().font.name);
-		app.Quit();
-	}
-
-	[Fact]
 	public void CopyPastesOntoThePageShownAndDeleteRemoves()
 	{
 		App app = OpenDashboard();
@@ -246,6 +232,9 @@ public class EditingTests
 		Assert.Equal("DSEG7Classic-Regular SDF", gear.transform.Find("TextData").GetComponent<TextMeshPro>().font.name);
 		app.Run("toggle " + Panel + "Label/LabelToggle off");
 		Assert.False(gear.transform.Find("Label").gameObject.activeSelf);
+		// A font chosen while the label is hidden reaches the label too.
+		app.Run("pick \"" + Panel + "Font/FontDropdown\" SEG7_B");
+		Assert.Equal("DSEG7Classic-Bold SDF", gear.transform.Find("Label").GetComponent<TextMeshPro>().font.name);
 		app.Run("type " + Panel + "GearUpdaterEdit/NeutralStringInputField N");
 		app.Run("call " + Panel + "GearUpdaterEdit/ShiftAlarmColour GearShiftAlarmColourWidget.OpenColourTray");
 		app.Run("call ColourTray/Custom CustomColourSlector.ColourChanged 00FF80");
