@@ -74,21 +74,20 @@ public class BaseGaugeEdit : MonoBehaviour
     {
 		float degrees;
 		if (float.TryParse(value, out degrees))
-			StartDegreesInput.text = VerifyDegrees(value).ToString();
+			StartDegreesInput.text = VerifyDegrees(degrees).ToString();
 	}
 
     public void OnRangeDegreesEndEdit(string value)
     {
 		float degrees;
 		if (float.TryParse(value, out degrees))
-			RangeDegreesInput.text = VerifyDegrees(value).ToString();
+			RangeDegreesInput.text = VerifyDegrees(degrees).ToString();
 	}
 	
-	private float VerifyDegrees(string value)
+	private float VerifyDegrees(float degrees)
 	{
 		// Clamps to 0..360: for example 400 becomes 360 and -10 becomes 0. The handlers pass only
 		// numbers; an empty or non-numeric field is left alone.
-		var degrees = float.Parse(value);
 		if(degrees >= 360)
 			degrees = 360;
 		if(degrees < 0)

@@ -58,13 +58,15 @@ public class WaterGauge : BaseGauge
         // Only this gauge's own needle is scaled, so each dial keeps its own range.
         if (bOil == true)
         {
-            NeedleHolderObject.GetComponentInChildren<OilNeedle>().ValueDegreeRatio = rotRatio;
-            NeedleHolderObject.GetComponentInChildren<OilNeedle>().MinimumValue = MinWaterTemp;
+            OilNeedle needle = NeedleHolderObject.GetComponentInChildren<OilNeedle>();
+            needle.ValueDegreeRatio = rotRatio;
+            needle.MinimumValue = MinWaterTemp;
         }
         else
         {
-            NeedleHolderObject.GetComponentInChildren<WaterNeedle>().ValueDegreeRatio = rotRatio;
-            NeedleHolderObject.GetComponentInChildren<WaterNeedle>().MinimumValue = MinWaterTemp;
+            WaterNeedle needle = NeedleHolderObject.GetComponentInChildren<WaterNeedle>();
+            needle.ValueDegreeRatio = rotRatio;
+            needle.MinimumValue = MinWaterTemp;
         }
     }
 
