@@ -13,13 +13,13 @@ public class DataFormatHelper
 	/// </summary>
 	public static byte[] StructureToByteArray(object str)
 	{
-		int num = Marshal.SizeOf(str);
-		byte[] array = new byte[num];
-		IntPtr intPtr = Marshal.AllocHGlobal(num);
-		Marshal.StructureToPtr(str, intPtr, false);
-		Marshal.Copy(intPtr, array, 0, num);
-		Marshal.FreeHGlobal(intPtr);
-		return array;
+		int size = Marshal.SizeOf(str);
+		byte[] bytes = new byte[size];
+		IntPtr buffer = Marshal.AllocHGlobal(size);
+		Marshal.StructureToPtr(str, buffer, false);
+		Marshal.Copy(buffer, bytes, 0, size);
+		Marshal.FreeHGlobal(buffer);
+		return bytes;
 	}
 
 	/// <summary>
@@ -31,11 +31,11 @@ public class DataFormatHelper
 		// A short packet is read as if zeros followed it, not from the memory past its end.
 		if (bytes.Length < Marshal.SizeOf(typeof(T)))
 			Array.Resize(ref bytes, Marshal.SizeOf(typeof(T)));
-		GCHandle gCHandle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
+		GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
 		T result;
 		try
 		{
-			result = (T)Marshal.PtrToStructure(gCHandle.AddrOfPinnedObject(), typeof(T));
+			result = (T)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(T));
 		}
 		catch (Exception ex)
 		{
@@ -44,7 +44,7 @@ public class DataFormatHelper
 		}
 		finally
 		{
-			gCHandle.Free();
+			handle.Free();
 		}
 		return result;
 	}
