@@ -66,34 +66,34 @@ public class StandingsDataHelper
 	/// </summary>
 	public static string GetGapForSession(int driverIndex)
 	{
-		string str;
+		string gap;
 		if (driverIndex == 0)
 		{
 			return string.Empty;
 		}
-		DriverData item = StandingsDataHelper.StandingsData[driverIndex];
+		DriverData driver = StandingsDataHelper.StandingsData[driverIndex];
 		switch (DataAccessor.SessionType)
 		{
 			case 2:
 				{
-					str = item.GapBehind.ToString("0.###");
+					gap = driver.GapBehind.ToString("0.###");
 					break;
 				}
 			default:
 				{
-					DriverData item1 = StandingsDataHelper.StandingsData[0];
-					if (item1.BestLap > 0f && item.BestLap > 0f)
+					DriverData leader = StandingsDataHelper.StandingsData[0];
+					if (leader.BestLap > 0f && driver.BestLap > 0f)
 					{
-						str = (item.BestLap - item1.BestLap).ToString("+#0.000");
+						gap = (driver.BestLap - leader.BestLap).ToString("+#0.000");
 					}
 					else
 					{
-						str = string.Empty;
+						gap = string.Empty;
 					}
 					break;
 				}
 		}
-		return str;
+		return gap;
 	}
 
 	/// <summary>
@@ -112,40 +112,40 @@ public class StandingsDataHelper
 		{
 			StandingsDataHelper.sessionData = new SessionLapData()
 			{
-				BestLap = 3.40282347E+38f,
-				BestS1 = 3.40282347E+38f,
-				BestS2 = 3.40282347E+38f,
-				BestS3 = 3.40282347E+38f
+				BestLap = float.MaxValue,
+				BestS1 = float.MaxValue,
+				BestS2 = float.MaxValue,
+				BestS3 = float.MaxValue
 			};
 			StandingsDataHelper.sessionData.CurrentSession = DataAccessor.SessionType;
 		}
-		List<DriverData> driverDatas = new List<DriverData>();
-		string[] strArrays = standingsString.Split(new char[] { '@' });
-		for (int i = 1; i < (int)strArrays.Length; i++)
+		List<DriverData> drivers = new List<DriverData>();
+		string[] records = standingsString.Split(new char[] { '@' });
+		for (int i = 1; i < records.Length; i++)
 		{
 			DriverData driverData = new DriverData();
-			string[] strArrays1 = strArrays[i].Split(new char[] { '|' });
-			driverData.Position = int.Parse(strArrays1[0]);
-			driverData.Name = strArrays1[1];
-			driverData.Laps = int.Parse(strArrays1[2]);
-			driverData.Sector = int.Parse(strArrays1[3]);
-			driverData.DistanceIntoLap = float.Parse(strArrays1[4], CultureInfo.InvariantCulture);
-			driverData.GapBehind = float.Parse(strArrays1[5], CultureInfo.InvariantCulture);
-			driverData.BestLap = float.Parse(strArrays1[6], CultureInfo.InvariantCulture);
-			driverData.BestS1 = float.Parse(strArrays1[7], CultureInfo.InvariantCulture);
+			string[] fields = records[i].Split(new char[] { '|' });
+			driverData.Position = int.Parse(fields[0]);
+			driverData.Name = fields[1];
+			driverData.Laps = int.Parse(fields[2]);
+			driverData.Sector = int.Parse(fields[3]);
+			driverData.DistanceIntoLap = float.Parse(fields[4], CultureInfo.InvariantCulture);
+			driverData.GapBehind = float.Parse(fields[5], CultureInfo.InvariantCulture);
+			driverData.BestLap = float.Parse(fields[6], CultureInfo.InvariantCulture);
+			driverData.BestS1 = float.Parse(fields[7], CultureInfo.InvariantCulture);
 			// Sector 2 arrives as a cumulative split and is turned into a sector time; e.g. best
 			// split 61.2 with S1 30.0 gives S2 31.2, and S3 = lap - S2 - S1.
-			driverData.BestS2 = float.Parse(strArrays1[8], CultureInfo.InvariantCulture) - driverData.BestS1;
+			driverData.BestS2 = float.Parse(fields[8], CultureInfo.InvariantCulture) - driverData.BestS1;
 			driverData.BestS3 = driverData.BestLap - driverData.BestS2 - driverData.BestS1;
-			driverData.CurrS1 = float.Parse(strArrays1[9], CultureInfo.InvariantCulture);
+			driverData.CurrS1 = float.Parse(fields[9], CultureInfo.InvariantCulture);
 			// CurrS3 is never set here: the current lap has no sector 3 time yet, so the session
 			// best S3 is taken from the last lap, as the standings colour it.
-			driverData.CurrS2 = float.Parse(strArrays1[10], CultureInfo.InvariantCulture) - driverData.CurrS1;
-			driverData.LastLap = float.Parse(strArrays1[11], CultureInfo.InvariantCulture);
-			driverData.LastS1 = float.Parse(strArrays1[12], CultureInfo.InvariantCulture);
-			driverData.LastS2 = float.Parse(strArrays1[13], CultureInfo.InvariantCulture) - driverData.LastS1;
+			driverData.CurrS2 = float.Parse(fields[10], CultureInfo.InvariantCulture) - driverData.CurrS1;
+			driverData.LastLap = float.Parse(fields[11], CultureInfo.InvariantCulture);
+			driverData.LastS1 = float.Parse(fields[12], CultureInfo.InvariantCulture);
+			driverData.LastS2 = float.Parse(fields[13], CultureInfo.InvariantCulture) - driverData.LastS1;
 			driverData.LastS3 = driverData.LastLap - driverData.LastS2 - driverData.LastS1;
-			driverDatas.Add(driverData);
+			drivers.Add(driverData);
 			// Zero or negative times mean no time set and are ignored when updating session bests.
 			if (driverData.LastLap > 0f && driverData.LastLap < StandingsDataHelper.sessionData.BestLap)
 			{
@@ -166,8 +166,8 @@ public class StandingsDataHelper
 		}
 		// Records may arrive in any order; sorting by position makes index 0 the leader that
 		// GetGapForSession relies on.
-		driverDatas.Sort((DriverData x, DriverData y) => x.Position.CompareTo(y.Position));
-		StandingsDataHelper.StandingsData = driverDatas;
+		drivers.Sort((DriverData x, DriverData y) => x.Position.CompareTo(y.Position));
+		StandingsDataHelper.StandingsData = drivers;
 	}
 
 	public static SessionLapData sessionData;
