@@ -67,8 +67,8 @@ public class PCarsFetcher
 
 			// Game state is in the low 3 bits and session state from bit 4 up. Race state is the
 			// low 3 bits of the flags.
-			mGameState = (PacketReaders.GameState)( (int)(data.sGameSessionState & 0x7) );
-			mSessionState = (PacketReaders.SessionState)( (int)(data.sGameSessionState >> 4) );
+			mGameState = (PacketReaders.GameState)(data.sGameSessionState & 0x7);
+			mSessionState = (PacketReaders.SessionState)(data.sGameSessionState >> 4);
 			mRaceState = (data.sRaceStateFlags & 0x7);
 
 			// Outside playing or paused, session data is reset, currSession is cleared, and
@@ -82,7 +82,7 @@ public class PCarsFetcher
 			}
 
 			// The gear is in the low 4 bits; 15 is mapped to -1.
-			updateData.Gear = (int)( data.sGearNumGears & 0xF );
+			updateData.Gear = data.sGearNumGears & 0xF;
 			if (updateData.Gear == 15)
 				updateData.Gear = -1;
 
@@ -268,7 +268,7 @@ public class PCarsFetcher
 			workingData.LapValid = !((((data.sRaceStateFlags >> 3) & 0x1) == 1));
 
 			// Any pit mode other than none counts as being in the pit lane.
-			PacketReaders.PitMode pitMode = (PacketReaders.PitMode)( (int)(data.sPitModeSchedule & 0x7) );
+			PacketReaders.PitMode pitMode = (PacketReaders.PitMode)(data.sPitModeSchedule & 0x7);
 			if (pitMode == PacketReaders.PitMode.PIT_MODE_NONE)
 				workingData.InPitLane = 0;
 			else

@@ -114,23 +114,23 @@ namespace Calculations
 					updateData.lapTimePrevious == updateData.lapTimeBest)
 				{
 					// Finish stats
-					int indexBeforeLast = CurrentInfo.Count - 1;
-					CurrentInfo[indexBeforeLast].Time = updateData.lapTimeBest;
+					int finishIndex = CurrentInfo.Count - 1;
+					CurrentInfo[finishIndex].Time = updateData.lapTimeBest;
 
 					if (LastMeterRecordedOnLap.ContainsKey(updateData.CompletedLaps - 1))
 					{
-						if (LastMeterRecordedOnLap[updateData.CompletedLaps - 1] != indexBeforeLast)
+						if (LastMeterRecordedOnLap[updateData.CompletedLaps - 1] != finishIndex)
 						{
 							// Slots after the last metre recorded on the finished lap are filled
 							// back from the finish time at an even rate.
-							int count = indexBeforeLast - LastMeterRecordedOnLap[updateData.CompletedLaps - 1] + 1;
+							int count = finishIndex - LastMeterRecordedOnLap[updateData.CompletedLaps - 1] + 1;
 
 							// Calculate stats
-							float totalTime = CurrentInfo[indexBeforeLast].Time - CurrentInfo[indexBeforeLast - count].Time;
+							float totalTime = CurrentInfo[finishIndex].Time - CurrentInfo[finishIndex - count].Time;
 
 							float time = totalTime / count;
 
-							for (int i = indexBeforeLast - 1; i != indexBeforeLast - count; i--)
+							for (int i = finishIndex - 1; i != finishIndex - count; i--)
 							{
 								// Try catching up without adding too much but not by much
 								CurrentInfo[i].Time = CurrentInfo[i + 1].Time - time;
@@ -154,7 +154,7 @@ namespace Calculations
 				timeIn < 0.01)
 				return;
 
-			int indexIn = (int)Math.Round((double)distIn);
+			int indexIn = (int)Math.Round(distIn);
 
 			// A cleared or short list has no slot here, nor has a distance short of the line, so the
 			// sample is skipped.
