@@ -27,146 +27,146 @@ public class TextUpdaterPersistence : ElementPersistence
         base.Load(Id);
         bTextUpdater = false;
         ES2Reader reader = WidgetPersistence.reader;
-        string str = base.gameObject.name;
+        string objectName = base.gameObject.name;
         // Layouts without a type tag skip updater restore entirely and keep the component's
         // current values.
-        if (reader.TagExists(Id + str + "_updaterType"))
+        if (reader.TagExists(Id + objectName + "_updaterType"))
         {
-            string updaterString = reader.Read<string>(Id + str + "_updaterType");
+            string updaterString = reader.Read<string>(Id + objectName + "_updaterType");
             // The switch must list every updater type that Save can write; an unlisted name falls
             // through silently and that widget's updater settings are not restored.
             switch (updaterString)
             {
                 case "UpdateTextData":
-                    reader.Read<UpdateTextData>(Id + str + "_updater", base.gameObject.GetComponent<UpdateTextData>());
+                    reader.Read<UpdateTextData>(Id + objectName + "_updater", base.gameObject.GetComponent<UpdateTextData>());
                     break;
 
                 case "GearUpdater":
-                    reader.Read<GearUpdater>(Id + str + "_updater", base.gameObject.GetComponent<GearUpdater>());
+                    reader.Read<GearUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<GearUpdater>());
                     break;
 
                 case "BestLapUpdater":
-                    reader.Read<BestLapUpdater>(Id + str + "_updater", base.gameObject.GetComponent<BestLapUpdater>());
+                    reader.Read<BestLapUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<BestLapUpdater>());
                     break;
 
                 case "FuelUpdater":
-                    reader.Read<FuelUpdater>(Id + str + "_updater", base.gameObject.GetComponent<FuelUpdater>());
+                    reader.Read<FuelUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<FuelUpdater>());
                     break;
 
                 case "LapTimeUpdater":
-                    reader.Read<LapTimeUpdater>(Id + str + "_updater", base.gameObject.GetComponent<LapTimeUpdater>());
+                    reader.Read<LapTimeUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<LapTimeUpdater>());
                     break;
 
                 case "LapUpdater":
-                    reader.Read<LapUpdater>(Id + str + "_updater", base.gameObject.GetComponent<LapUpdater>());
+                    reader.Read<LapUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<LapUpdater>());
                     break;
 
                 case "LastLapUpdater":
-                    reader.Read<LastLapUpdater>(Id + str + "_updater", base.gameObject.GetComponent<LastLapUpdater>());
+                    reader.Read<LastLapUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<LastLapUpdater>());
                     break;
 
                 case "PositionUpdater":
-                    reader.Read<PositionUpdater>(Id + str + "_updater", base.gameObject.GetComponent<PositionUpdater>());
+                    reader.Read<PositionUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<PositionUpdater>());
                     break;
 
                 case "RPMUpdater":
-                    reader.Read<RPMUpdater>(Id + str + "_updater", base.gameObject.GetComponent<RPMUpdater>());
+                    reader.Read<RPMUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<RPMUpdater>());
                     break;
 
                 case "SessionTimeUpdater":
-                    reader.Read<SessionTimeUpdater>(Id + str + "_updater", base.gameObject.GetComponent<SessionTimeUpdater>());
+                    reader.Read<SessionTimeUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<SessionTimeUpdater>());
                     break;
 
                 case "SpeedUpdater":
-                    reader.Read<SpeedUpdater>(Id + str + "_updater", base.gameObject.GetComponent<SpeedUpdater>());
+                    reader.Read<SpeedUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<SpeedUpdater>());
                     break;
 
                 case "SessionUpdater":
-                    reader.Read<SessionUpdater>(Id + str + "_updater", base.gameObject.GetComponent<SessionUpdater>());
+                    reader.Read<SessionUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<SessionUpdater>());
                     break;
 
                 case "AirTempUpdater":
-                    reader.Read<AirTempUpdater>(Id + str + "_updater", base.gameObject.GetComponent<AirTempUpdater>());
+                    reader.Read<AirTempUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<AirTempUpdater>());
                     break;
 
                 case "TrackTempUpdater":
-                    reader.Read<TrackTempUpdater>(Id + str + "_updater", base.gameObject.GetComponent<TrackTempUpdater>());
+                    reader.Read<TrackTempUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<TrackTempUpdater>());
                     break;
 
                 case "OilTempUpdater":
-                    reader.Read<OilTempUpdater>(Id + str + "_updater", base.gameObject.GetComponent<OilTempUpdater>());
+                    reader.Read<OilTempUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<OilTempUpdater>());
                     break;
 
                 case "WaterTempUpdater":
-                    reader.Read<WaterTempUpdater>(Id + str + "_updater", base.gameObject.GetComponent<WaterTempUpdater>());
+                    reader.Read<WaterTempUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<WaterTempUpdater>());
                     break;
 
                 case "TyreTempUpdater":
-                    reader.Read<TyreTempUpdater>(Id + str + "_updater", base.gameObject.GetComponent<TyreTempUpdater>());
+                    reader.Read<TyreTempUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<TyreTempUpdater>());
                     break;
 
                 case "BrakeTempUpdater":
-                    reader.Read<BrakeTempUpdater>(Id + str + "_updater", base.gameObject.GetComponent<BrakeTempUpdater>());
+                    reader.Read<BrakeTempUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<BrakeTempUpdater>());
                     break;
 
                 case "TyreWearValuesUpdater":
-                    reader.Read<TyreWearValuesUpdater>(Id + str + "_updater", base.gameObject.GetComponent<TyreWearValuesUpdater>());
+                    reader.Read<TyreWearValuesUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<TyreWearValuesUpdater>());
                     break;
 
                 case "SplitTimeUpdater":
-                    reader.Read<SplitTimeUpdater>(Id + str + "_updater", base.gameObject.GetComponent<SplitTimeUpdater>());
+                    reader.Read<SplitTimeUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<SplitTimeUpdater>());
                     break;
 
                 case "FuelLapsUpdater":
-                    reader.Read<FuelLapsUpdater>(Id + str + "_updater", base.gameObject.GetComponent<FuelLapsUpdater>());
+                    reader.Read<FuelLapsUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<FuelLapsUpdater>());
                     break;
 
                 case "FuelLastLapUpdater":
-                    reader.Read<FuelLastLapUpdater>(Id + str + "_updater", base.gameObject.GetComponent<FuelLastLapUpdater>());
+                    reader.Read<FuelLastLapUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<FuelLastLapUpdater>());
                     break;
 
                 case "DeltaUpdater":
-                    reader.Read<DeltaUpdater>(Id + str + "_updater", base.gameObject.GetComponent<DeltaUpdater>());
+                    reader.Read<DeltaUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<DeltaUpdater>());
                     break;
 
                 case "IntervalsUpdater":
-                    reader.Read<IntervalsUpdater>(Id + str + "_updater", base.gameObject.GetComponent<IntervalsUpdater>());
+                    reader.Read<IntervalsUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<IntervalsUpdater>());
                     break;
 
                 case "TyrePressureUpdater":
-                    reader.Read<TyrePressureUpdater>(Id + str + "_updater", base.gameObject.GetComponent<TyrePressureUpdater>());
+                    reader.Read<TyrePressureUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<TyrePressureUpdater>());
                     break;
 
                 case "BrakeBiasUpdater":
-                    reader.Read<BrakeBiasUpdater>(Id + str + "_updater", base.gameObject.GetComponent<BrakeBiasUpdater>());
+                    reader.Read<BrakeBiasUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<BrakeBiasUpdater>());
                     break;
 
                 case "BatteryUpdater":
-                    reader.Read<BatteryUpdater>(Id + str + "_updater", base.gameObject.GetComponent<BatteryUpdater>());
+                    reader.Read<BatteryUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<BatteryUpdater>());
                     break;
 
                 case "BatteryAllocNumUpdater":
-                    reader.Read<BatteryAllocNumUpdater>(Id + str + "_updater", base.gameObject.GetComponent<BatteryAllocNumUpdater>());
+                    reader.Read<BatteryAllocNumUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<BatteryAllocNumUpdater>());
                     break;
 
                 case "TimeLapUpdater":
-                    reader.Read<TimeLapUpdater>(Id + str + "_updater", base.gameObject.GetComponent<TimeLapUpdater>());
+                    reader.Read<TimeLapUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<TimeLapUpdater>());
                     break;
 
                 case "ABSActiveUpdater":
-                    reader.Read<ABSActiveUpdater>(Id + str + "_updater", base.gameObject.GetComponent<ABSActiveUpdater>());
+                    reader.Read<ABSActiveUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<ABSActiveUpdater>());
                     break;
 
                 case "TCActiveUpdater":
-                    reader.Read<TCActiveUpdater>(Id + str + "_updater", base.gameObject.GetComponent<TCActiveUpdater>());
+                    reader.Read<TCActiveUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<TCActiveUpdater>());
                     break;
 
                 case "FuelTimeUpdater":
-                    reader.Read<FuelTimeUpdater>(Id + str + "_updater", base.gameObject.GetComponent<FuelTimeUpdater>());
+                    reader.Read<FuelTimeUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<FuelTimeUpdater>());
                     break;
 
                 case "FuelLapAverageUpdater":
-                    reader.Read<FuelLapAverageUpdater>(Id + str + "_updater", base.gameObject.GetComponent<FuelLapAverageUpdater>());
+                    reader.Read<FuelLapAverageUpdater>(Id + objectName + "_updater", base.gameObject.GetComponent<FuelLapAverageUpdater>());
                     break;
             }
         }
@@ -179,7 +179,7 @@ public class TextUpdaterPersistence : ElementPersistence
             // A temporary GameObject is needed because the reader fills an existing component
             // rather than creating one.
             TextMesh t = oldTextMesh.AddComponent<TextMesh>();
-            reader.Read<TextMesh>(Id + str + "_textMesh", t);
+            reader.Read<TextMesh>(Id + objectName + "_textMesh", t);
 
             //convert
             TMPro.TextMeshPro newTextMesh = base.gameObject.GetComponent<TMPro.TextMeshPro>();
@@ -222,7 +222,7 @@ public class TextUpdaterPersistence : ElementPersistence
         else
         {
             // Every version other than 1 stores the TextMeshPro directly under the same tag.
-            reader.Read<TMPro.TextMeshPro>(Id + str + "_textMesh", base.gameObject.GetComponent<TMPro.TextMeshPro>());
+            reader.Read<TMPro.TextMeshPro>(Id + objectName + "_textMesh", base.gameObject.GetComponent<TMPro.TextMeshPro>());
         }
     }
 }
