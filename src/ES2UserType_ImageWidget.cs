@@ -32,9 +32,7 @@ public class ES2UserType_ImageWidget : ES2Type
     {
         ImageWidget my = (ImageWidget)c;
 
-        // This variable is spelled differently from the others, but it holds the same leading
-        // version number.
-        int file_number_version = reader.Read<int>();
+        int file_version_number = reader.Read<int>();
 
         my.SelectedTextureName = reader.Read<string>();
         my.TileX = reader.Read<float>();
@@ -44,13 +42,13 @@ public class ES2UserType_ImageWidget : ES2Type
 
         // Older files have no import data, so bImportedImage and ImportFilePath keep their
         // existing values.
-        if(file_number_version >= 2)
+        if(file_version_number >= 2)
         {
             my.bImportedImage = reader.Read<bool>();
             my.ImportFilePath = reader.Read<string>();
         }
 
-        if(file_number_version >= 3)
+        if(file_version_number >= 3)
         {
             my.bTransparentMat = reader.Read<bool>();
         }
