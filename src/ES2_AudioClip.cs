@@ -35,13 +35,13 @@ public sealed class ES2_AudioClip : ES2Type
     public override object Read(ES2Reader reader)
     {
         AudioClip loadAC = null;
-        int readByte = reader.reader.ReadByte();
+        int fieldCount = reader.reader.ReadByte();
         string clipName = string.Empty;
         int clipSamples = 0;
         int clipChannels = 0;
         int clipFrequency = 0;
 
-        for (int i = 0; i < readByte; i++)
+        for (int i = 0; i < fieldCount; i++)
         {
             switch (i)
             {
