@@ -55,11 +55,10 @@ public class DefaultsHelper : MonoBehaviour
 
 		//load defaults from file
 		var reader = ES2Reader.Create(defPath, resourceSettings);
-		var model = carModel;
 
-		if (reader.TagExists(model + "_RPM"))
+		if (reader.TagExists(carModel + "_RPM"))
 		{
-			DashboardSettings.RPMShiftPoint = reader.Read<float>(model + "_RPM");
+			DashboardSettings.RPMShiftPoint = reader.Read<float>(carModel + "_RPM");
 		}
 
 		// The reader is disposed only on this path; the earlier returns happen before it is
