@@ -175,31 +175,31 @@ public class TextUpdaterPersistence : ElementPersistence
         if (SaveLoadLayout.GlobalFileVersion == 1)
         {
             //load into temp text mesh
-            var oldTextMesh = new GameObject();
+            var tempObject = new GameObject();
             // A temporary GameObject is needed because the reader fills an existing component
             // rather than creating one.
-            TextMesh t = oldTextMesh.AddComponent<TextMesh>();
-            reader.Read<TextMesh>(Id + objectName + "_textMesh", t);
+            TextMesh oldTextMesh = tempObject.AddComponent<TextMesh>();
+            reader.Read<TextMesh>(Id + objectName + "_textMesh", oldTextMesh);
 
             //convert
             TMPro.TextMeshPro newTextMesh = base.gameObject.GetComponent<TMPro.TextMeshPro>();
 
             if (newTextMesh != null)
             {
-                newTextMesh.color = t.color;
-                newTextMesh.text = t.text;
+                newTextMesh.color = oldTextMesh.color;
+                newTextMesh.text = oldTextMesh.text;
 
                 // Only "arial" is compared case-insensitively; the other names must match exactly,
                 // and any unknown font falls back to arial SDF.
-                if (t.font.name.ToLower() == "arial")
+                if (oldTextMesh.font.name.ToLower() == "arial")
                 {
                     newTextMesh.font = Resources.Load("arial SDF", typeof(TMPro.TMP_FontAsset)) as TMPro.TMP_FontAsset;
                 }
-                else if (t.font.name == "bd-digital")
+                else if (oldTextMesh.font.name == "bd-digital")
                 {
                     newTextMesh.font = Resources.Load("BD-Digital SDF", typeof(TMPro.TMP_FontAsset)) as TMPro.TMP_FontAsset;
                 }
-                else if (t.font.name == "quartz")
+                else if (oldTextMesh.font.name == "quartz")
                 {
                     newTextMesh.font = Resources.Load("quartz SDF", typeof(TMPro.TMP_FontAsset)) as TMPro.TMP_FontAsset;
                 }
@@ -217,7 +217,7 @@ public class TextUpdaterPersistence : ElementPersistence
             }
 
             //destroy temp object
-            Destroy(oldTextMesh);
+            Destroy(tempObject);
         }
         else
         {
