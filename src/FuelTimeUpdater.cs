@@ -41,19 +41,19 @@ public class FuelTimeUpdater : UpdateTextData
             float diff = timeLeft - DataAccessor.SessionTimeLeft;
             // The magnitude is formatted and the sign is added by hand, so negative times never
             // reach the formatter.
-            string sign = Formatting.GetStringForTime(Math.Abs(diff));
+            string diffString = Formatting.GetStringForTime(Math.Abs(diff));
 
             if(diff > 0)
             {
-                sign = "+"+sign;
+                diffString = "+"+diffString;
                 ChangeColour(Color.green);
             }
             else
             {
-                sign = "-"+sign;
+                diffString = "-"+diffString;
                 ChangeColour(Color.red);
             }
-            TextString = sign;
+            TextString = diffString;
         }
         else
         {
