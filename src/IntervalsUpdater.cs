@@ -151,7 +151,7 @@ using UnityEngine;
 			string posText = string.Empty;
 
 			// basic info
-			bool bIsRace = DataAccessor.SessionType == 2;
+			bool bIsRace = DataAccessor.SessionType == (int)Shared.SessionType.Race;
 			// Driver arrays are indexed by position minus 1, so currPos must be within
 			// NumberOfCars.
 			double playerDistanceIntoLap = DataAccessor.Driver_DistanceIntoLap[(currPos - 1)];

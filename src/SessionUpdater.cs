@@ -20,23 +20,23 @@ using UnityEngine;
 			/*	0x00 Practice
 				0x01 Qualify
 				0x02 Race*/
-			if (session == 2)
+			if (session == (int)Shared.SessionType.Race)
 			{
 			    TextString = "RACE";
 			}
-			else if (session == 1)
+			else if (session == (int)Shared.SessionType.Qualify)
 			{
 			    TextString = "QUAL";
 			}
-			else if (session == 0)
+			else if (session == (int)Shared.SessionType.Practice)
 			{
 			    TextString = "PRAC";
 			}
-			else if (session == 3)
+			else if (session == (int)Shared.SessionType.Warmup)
 			{
 			    TextString = "WARM";
 			}
-			else if (session == -1)
+			else if (session == (int)Shared.SessionType.Unknown)
 			{
 			    TextString = System.String.Empty;
 			}
