@@ -83,8 +83,8 @@ using UnityEngine;
 			int numInRace = DataAccessor.NumberOfCars;
 
 			// check if we're at the top or bottom positions - used to keep display even and concentrate leftover to bottom or top
-			bool bBottomCarReached = false;
-			bool bTopCarReached = false;
+			bool bFirstCarReached = false;
+			bool bLastCarReached = false;
 
 
 			// The window widens one place each way per pass; when one side hits P1 or the last
@@ -101,7 +101,7 @@ using UnityEngine;
 				// attempt to count up and subtract row total, but only if it is an achievable amount
 				if ( (jointPlayerAboveIndex - 1) > 0)
 				{
-					if (!bBottomCarReached)
+					if (!bFirstCarReached)
 					{
 						// lets add
 						jointPlayerAboveIndex--;
@@ -110,14 +110,14 @@ using UnityEngine;
 				}
 				else
 				{
-					bBottomCarReached = true;
+					bFirstCarReached = true;
 				}
 					
 
 				// Once a side is blocked, the loop ends only when both sides are blocked.
 				if (jointPlayerBelowIndex + 1 <= numInRace)
 				{
-					if (!bTopCarReached)
+					if (!bLastCarReached)
 					{
 						// lets add
 						jointPlayerBelowIndex++;
@@ -126,13 +126,13 @@ using UnityEngine;
 				}
 				else
 				{
-					bTopCarReached = true;
+					bLastCarReached = true;
 				}
 
 
 				// if we have reached top and bottom positions, jump out due to being finished (also negating infinite loops, although should never be reached as relies on ints)
 				// again the concern is infinite loops which would be horrific on device
-				if (bBottomCarReached && bTopCarReached)
+				if (bFirstCarReached && bLastCarReached)
 				{
 					break;
 				}
