@@ -146,12 +146,12 @@ public class RPMLightController : MonoBehaviour
 	void InitialiseLights()
 	{
 		List<RPMLight> NewLights = new List<RPMLight>();
-		int num;
+		int lightCount;
 		float startXPos = 0f;
 		if (bFullEdit)
 		{
-			num = NumberOfLights;
-			int actualNumber = num - 1;
+			lightCount = NumberOfLights;
+			int actualNumber = lightCount - 1;
 			// Centres the row on the parent, e.g. 12 lights at step 1.254545 start at -6.9.
 			startXPos = -(actualNumber * LightStepSize / 2);
 		}
@@ -159,10 +159,10 @@ public class RPMLightController : MonoBehaviour
 		{
 			// Without full edit, the light count follows the colour list and positions are copied
 			// from the existing lights, so RPMLights must hold at least that many entries.
-			num = RPMLightColourList.Count;
+			lightCount = RPMLightColourList.Count;
 		}
 
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < lightCount; i++)
 		{
 
 			//apply prefab
