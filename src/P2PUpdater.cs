@@ -40,7 +40,7 @@ public class P2PUpdater : MonoBehaviour
 
     void Update()
     {
-        int Indicator = DataAccessor.PTP;
+        int p2pState = DataAccessor.PTP;
         if(bDisplayNumber)
         {            
             P2PNumber.TextString = DataAccessor.PTPNum.ToString();
@@ -52,7 +52,7 @@ public class P2PUpdater : MonoBehaviour
         {
             // State 0 hides the indicator, 1 shows it in the available colour and 2 in the open
             // colour; other values keep the last colour.
-            if (Indicator == 0)
+            if (p2pState == 0)
             {
                 P2PIndicator.SetActive(false);
             }
@@ -62,11 +62,11 @@ public class P2PUpdater : MonoBehaviour
             }
         }
         
-        if (Indicator == 1)
+        if (p2pState == 1)
         {
             P2PIndicator.GetComponent<Renderer>().material.color = P2PAvailableColour;
         }
-        else if (Indicator == 2)
+        else if (p2pState == 2)
         {
             P2PIndicator.GetComponent<Renderer>().material.color = P2POpenColour;
         }
