@@ -257,7 +257,7 @@ public class BoxWidget : MonoBehaviour
 
 		// Dividers sit at even fractions between the two sides. Example: with NumSegs 4 they sit
 		// at 0.25, 0.5 and 0.75, which gives 3 lines.
-		float div = 1f / (float)NumSegs;
+		float div = 1f / NumSegs;
 		for (int i = 1; i < NumSegs; ++i)
 		{
 			// Stops partway if the editor starts closing, and then lastNumSegs is left unchanged.

@@ -149,7 +149,6 @@ public class RPMTicks : MonoBehaviour
 		}
 
 		Transform targetObjTransform = this.rpmBarBuilder.RPMTarget.transform.GetChild(towardsIndex);
-		Vector3 localPos = targetObjTransform.transform.position;
 		
 
 		// spawn as child

@@ -100,12 +100,11 @@ public class TyreTempIndicator : MonoBehaviour
     }
 
     
-    // set the colour of the passed in tyre based on inTemp
+    // set the colour of the passed in tyre based on temp
     void SetColourForTyre(GameObject tyre, float temp)
     {
         // get value from temp
-        float key = temp;
-        float value = ValueCurve.Evaluate(key);
+        float value = ValueCurve.Evaluate(temp);
         Color col = TemperatureGradient.Evaluate(value);
 
         // set colour
