@@ -90,7 +90,7 @@ public class DashboardSettings : MonoBehaviour
 		foreach(UpdateTextData t in textData)
 		{
 			t.SetColour();
-			// -1 presumably means use the global font; its handling is not shown here.
+			// -1 means the global font; a text that ignores the global values keeps its own.
 			t.SetFont(-1);
 		}
 	}
