@@ -19,18 +19,18 @@ public class RPMPointSelector : MonoBehaviour
 			Destroy(point.gameObject);
 		}
 
-		int num;
+		int numPoints;
 
 		if (lightController.bFullEdit)
 		{
-			num = lightController.NumberOfLights;
+			numPoints = lightController.NumberOfLights;
 		}
 		else
 		{
-			num = lightController.RPMLightColourList.Count;
+			numPoints = lightController.RPMLightColourList.Count;
 		}
 
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < numPoints; i++)
 		{
 			GameObject newGO = Instantiate<GameObject>(RPMSelectorUIPrefab);
 			newGO.transform.SetParent(LayoutObject.transform, false);
