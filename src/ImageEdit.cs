@@ -46,7 +46,7 @@ public class ImageEdit : MonoBehaviour
     {
         ImageWidget widget =GetImageWidget();
         widget.bTransparentMat = Transparent.isOn;
-        bool bExportChange = false;
+        bool bImportChange = false;
         // An empty path means a built-in texture, so the imported-image flag is cleared along with
         // the path.
         if(ImportFilePath != string.Empty)
@@ -55,7 +55,7 @@ public class ImageEdit : MonoBehaviour
             widget.ImportFilePath = ImportFilePath;
             if(ImportFilePath != previousImportFile)
             {
-                bExportChange = true;
+                bImportChange = true;
             }
 
         
@@ -75,7 +75,7 @@ public class ImageEdit : MonoBehaviour
 
         // Only a newly chosen import resizes the plane, which keeps any scaling the user already
         // applied.
-        widget.Init(bExportChange);
+        widget.Init(bImportChange);
     }
 
     /// <summary>
