@@ -12,10 +12,7 @@ public class InputHelper
 	/// </summary>
 	public static bool IsMenuKeyDown()
 	{
-		bool bReturnVal = false;
-		bReturnVal = Input.GetKeyDown(KeyCode.Mouse1) ||
+		return Input.GetKeyDown(KeyCode.Mouse1) ||
 						Input.GetKeyDown(KeyCode.Escape);
-		
-		return bReturnVal;
 	}
 }
