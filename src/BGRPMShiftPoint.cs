@@ -26,6 +26,6 @@ public class BGRPMShiftPoint : RPMShiftPointBase
 	{
 		// Setting the slider value raises its change event, which writes the default through
 		// SliderChange.
-		RPMSliderControl.value = 0.954f;
+		RPMSliderControl.value = DashboardSettings.DefaultRPMShiftPoint;
 	}
 }

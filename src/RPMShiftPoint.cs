@@ -113,7 +113,7 @@ public class RPMShiftPointGlobal : RPMShiftPointBase
     public void SetDefaultValue()
     {
 		// Goes through the slider so its change event also updates the stored value.
-		RPMSliderControl.value = 0.954f;		//set to global default
+		RPMSliderControl.value = DashboardSettings.DefaultRPMShiftPoint;		//set to global default
     }
 
 }
