@@ -177,7 +177,7 @@ public class ImageFileScrollerController : MonoBehaviour, IEnhancedScrollerDeleg
 		else
 		{
             ImageEdit.ImportFilePath = FileBrowser.CurrentFolder+selItemPath;
-            base.gameObject.GetComponent<MenuCloser>().CloseMenu();
+            gameObject.GetComponent<MenuCloser>().CloseMenu();
         }
 
 		StoreLastFolder();

@@ -64,7 +64,7 @@ public class WidgetMover : EditButtonBase
 				}
 			}
 
-            GameObject currSelectedObj = EditMenuController.currSelectedItem as GameObject;
+            GameObject currSelectedObj = EditMenuController.currSelectedItem;
             Vector3 pos = currSelectedObj.transform.localPosition;
             switch (MoveDirection)
             {

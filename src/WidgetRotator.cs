@@ -21,7 +21,7 @@ public class WidgetRotator : EditButtonBase
 		{
 			return;
 		}
-		GameObject obj = EditMenuController.currSelectedItem as GameObject;
+		GameObject obj = EditMenuController.currSelectedItem;
 		// Cycles 0→90→180→270→0 in quarter turns. The angle is rounded (359.99 reads as 0), so one
 		// read back a little below a quarter still turns; any other angle is left unrotated.
 		int quat = Mathf.RoundToInt(obj.transform.localRotation.eulerAngles.z) % 360;

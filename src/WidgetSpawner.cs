@@ -25,7 +25,7 @@ public class WidgetSpawner : MonoBehaviour
 		// under the new page parent.
 		spawned.transform.SetParent(PageController.GetCurrentParent(), false);
 
-		((BoxCollider) spawned.GetComponent<BoxCollider> ()).enabled = true;
+		spawned.GetComponent<BoxCollider> ().enabled = true;
 
 		return spawned;
 	}
