@@ -29,7 +29,6 @@ public class ImageFileHelper : MonoBehaviour
 			return null;
 		}
 		
-		var sprt = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
-		return sprt;
+		return Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
 	}
 }

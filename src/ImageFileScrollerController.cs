@@ -33,7 +33,6 @@ public class ImageFileScrollerController : MonoBehaviour, IEnhancedScrollerDeleg
 	void Start () 
 	{
         string savedFolder = string.Empty; 
-        savedFolder = string.Empty;
         // Without a saved folder, browsing starts from an empty path.
         if(ES2.Exists("lfolder"))
         {

@@ -34,8 +34,6 @@ public class StoreScrollerController : MonoBehaviour, IEnhancedScrollerDelegate
 			}
 		}
     
-		_data = new List<StoreItemData>();
-
 		_data = Main.Store.GetProducts ();
 
 		myScroller.Delegate = this;

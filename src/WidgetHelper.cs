@@ -140,7 +140,6 @@ public class WidgetHelper : MonoBehaviour
         {
             // With no renderers the collider collapses to zero size.
             col.size = col.center = Vector3.zero;
-            col.size = Vector3.zero;
         }
     }
 }
