@@ -21,24 +21,24 @@ public class WidgetMover : EditButtonBase
 
     public void Update()
     {
-		bool bDisable = false;
+		bool bEnable = false;
 
-		// Despite its name, bDisable true makes the button clickable. Scale buttons also need the
+		// Move buttons need a selection to be clickable. Scale buttons also need the
 		// selected widget's WidgetDetails, with CanScale set.
 		if (MoveDirection == Direction.Expand || MoveDirection == Direction.Shrink)
 		{
 			WidgetDetails details = EditMenuController.currSelectedItem != null ? EditMenuController.currSelectedItem.GetComponent<WidgetDetails>() : null;
 			if (details != null && details.CanScale)
 			{
-				bDisable = true;
+				bEnable = true;
 			}
 		}
 		else if (EditMenuController.currSelectedItem != null)
 		{
-			bDisable = true;
+			bEnable = true;
 		}
 
-		gameObject.GetComponent<Button>().interactable = bDisable;
+		gameObject.GetComponent<Button>().interactable = bEnable;
     }
 
     /// <summary>

@@ -5,14 +5,14 @@ public class WidgetRotator : EditButtonBase
 {
     public void Update()
     {
-        bool bDisable = false;
+        bool bEnable = false;
         // Clickable only with a selection whose WidgetDetails allows rotation.
         WidgetDetails details = EditMenuController.currSelectedItem != null ? EditMenuController.currSelectedItem.GetComponent<WidgetDetails>() : null;
         if (details != null && details.CanRotate)
         {
-            bDisable = true;
+            bEnable = true;
         }
-        gameObject.GetComponent<Button>().interactable = bDisable;
+        gameObject.GetComponent<Button>().interactable = bEnable;
     }
 
 	public void RotateSelectedWidget()
