@@ -50,9 +50,9 @@ public class FileBrowser : MonoBehaviour
 			foreach (string type in types)
 			{
 				string[] subfiles = Directory.GetFiles (path, type);
-				foreach (string dir in subfiles)
+				foreach (string file in subfiles)
 				{
-					Files.Add(Path.GetFileName(dir));
+					Files.Add(Path.GetFileName(file));
 				}
 			}
 			

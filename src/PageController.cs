@@ -87,9 +87,9 @@ public class PageController : MonoBehaviour
 			Pages[SelectedPage - 1].SetActive(true);
 	}
 
-	public void CreatePages(GameObject RootObject, int num)
+	public void CreatePages(GameObject RootObject, int count)
 	{
-		for (int i = 1; i <= num; i++)
+		for (int i = 1; i <= count; i++)
 		{
 			AddPage(false);
 		}

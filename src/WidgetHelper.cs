@@ -133,8 +133,8 @@ public class WidgetHelper : MonoBehaviour
             // size is multiplied by the transform's scale. For example, a world width of 2 at
             // scale 0.5 gives a local size of 4.
             Vector3 rotatedVector = localRot * combinedBounds.size;
-            Vector3 localScale = new Vector3(1f / widgetObj.transform.localScale.x, 1f / widgetObj.transform.localScale.y, 1f / widgetObj.transform.localScale.z);
-            col.size = Vector3.Scale(rotatedVector, localScale);
+            Vector3 inverseScale = new Vector3(1f / widgetObj.transform.localScale.x, 1f / widgetObj.transform.localScale.y, 1f / widgetObj.transform.localScale.z);
+            col.size = Vector3.Scale(rotatedVector, inverseScale);
         }
         else
         {

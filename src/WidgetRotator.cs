@@ -21,25 +21,25 @@ public class WidgetRotator : EditButtonBase
 		{
 			return;
 		}
-		GameObject obj = EditMenuController.currSelectedItem;
+		GameObject widget = EditMenuController.currSelectedItem;
 		// Cycles 0→90→180→270→0 in quarter turns. The angle is rounded (359.99 reads as 0), so one
 		// read back a little below a quarter still turns; any other angle is left unrotated.
-		int quat = Mathf.RoundToInt(obj.transform.localRotation.eulerAngles.z) % 360;
-		if (quat == 0)
+		int angle = Mathf.RoundToInt(widget.transform.localRotation.eulerAngles.z) % 360;
+		if (angle == 0)
 		{
-			obj.transform.localRotation = Quaternion.Euler(0, 0, 90);
+			widget.transform.localRotation = Quaternion.Euler(0, 0, 90);
 		}
-		else if (quat == 90)
+		else if (angle == 90)
 		{
-			obj.transform.localRotation = Quaternion.Euler(0, 0, 180);
+			widget.transform.localRotation = Quaternion.Euler(0, 0, 180);
 		}
-		else if (quat == 180)
+		else if (angle == 180)
 		{
-			obj.transform.localRotation = Quaternion.Euler(0, 0, 270);
+			widget.transform.localRotation = Quaternion.Euler(0, 0, 270);
 		}
-		else if (quat == 270)
+		else if (angle == 270)
 		{
-			obj.transform.localRotation = Quaternion.Euler(0, 0, 0);
+			widget.transform.localRotation = Quaternion.Euler(0, 0, 0);
 		}
 	}
 }

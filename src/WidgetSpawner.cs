@@ -14,9 +14,9 @@ public class WidgetSpawner : MonoBehaviour
 
 	public static GameObject SpawnWidget(string name)
 	{
-		UnityEngine.Object obj = Resources.Load("Widgets/" + name);
+		UnityEngine.Object prefab = Resources.Load("Widgets/" + name);
 
-		GameObject spawned = Instantiate(obj) as GameObject;
+		GameObject spawned = Instantiate(prefab) as GameObject;
 
 		// Apply original path
 		spawned.name = name;
