@@ -33,7 +33,6 @@ public class ImageFileScrollerController : MonoBehaviour, IEnhancedScrollerDeleg
 	void Start () 
 	{
         string savedFolder = string.Empty; 
-        savedFolder = string.Empty;
         // Without a saved folder, browsing starts from an empty path.
         if(ES2.Exists("lfolder"))
         {
@@ -177,7 +176,7 @@ public class ImageFileScrollerController : MonoBehaviour, IEnhancedScrollerDeleg
 		else
 		{
             ImageEdit.ImportFilePath = FileBrowser.CurrentFolder+selItemPath;
-            base.gameObject.GetComponent<MenuCloser>().CloseMenu();
+            gameObject.GetComponent<MenuCloser>().CloseMenu();
         }
 
 		StoreLastFolder();

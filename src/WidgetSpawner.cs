@@ -14,9 +14,9 @@ public class WidgetSpawner : MonoBehaviour
 
 	public static GameObject SpawnWidget(string name)
 	{
-		UnityEngine.Object obj = Resources.Load("Widgets/" + name);
+		UnityEngine.Object prefab = Resources.Load("Widgets/" + name);
 
-		GameObject spawned = Instantiate(obj) as GameObject;
+		GameObject spawned = Instantiate(prefab) as GameObject;
 
 		// Apply original path
 		spawned.name = name;
@@ -25,7 +25,7 @@ public class WidgetSpawner : MonoBehaviour
 		// under the new page parent.
 		spawned.transform.SetParent(PageController.GetCurrentParent(), false);
 
-		((BoxCollider) spawned.GetComponent<BoxCollider> ()).enabled = true;
+		spawned.GetComponent<BoxCollider> ().enabled = true;
 
 		return spawned;
 	}
