@@ -84,7 +84,6 @@ public static class Formatting
 		string minString = minutes.ToString("0");
 		string secString = ts.Seconds.ToString("00");
 		
-		float fractionalSeconds = ts.Milliseconds / 1000.0f;
 		string millisecString = ts.Milliseconds.ToString("000").Substring(0, precision);
 
 		string timeString = minString + ":" + secString + "." + millisecString;

@@ -28,7 +28,6 @@ public class MapUpdater : MonoBehaviour
         {
             string s;
             int i = 1;  //cells in line
-            int p = 0;//count active line points
             Vector3 pos = new Vector3();
             int count = 0;
             do

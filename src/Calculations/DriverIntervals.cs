@@ -29,7 +29,6 @@ namespace Calculations
 						previousInterval = interval;
 					}
 
-					int numCarsBehind = updateData.NumberOfCars - updateData.Position;
 					previousInterval = 0.0f;
 					// Cars behind accumulate the same way, starting from the car directly behind
 					// the player.
